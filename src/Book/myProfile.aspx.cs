@@ -1,0 +1,89 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Book
+{
+    public partial class MyProfile : System.Web.UI.Page
+    {
+        public string avtor = "";
+        public int uid = 0;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Request.IsAuthenticated)
+            {
+                Response.Redirect("login.aspx");
+            }
+           
+            uid = int.Parse(this.Page.User.Identity.Name);
+
+            if (!Page.IsPostBack)
+            {
+                DataTable dt = UsersHelper.GetUserInfoById((uid));
+
+                if (dt.Rows.Count > 0)
+                {
+                    var dr = dt.Rows[0];
+
+                    username.Text = dr["username"].ToString();
+                    email.Text = dr["email"].ToString();
+                    department.Text = dr["department"].ToString();
+                    txt_displayname.Text = dr["displayname"].ToString();
+                    tel.Text = dr["tel"].ToString();
+                    fax.Text = dr["fax"].ToString();
+                    office.Text = dr["office"].ToString();
+                    txt_title.Text = dr["title"].ToString();
+                    txt_staffcode.Text = dr["staffcode"].ToString();
+
+
+                    avtor= image_small.Text = dr["avtor"].ToString();
+
+                    txt_intro.Text = dr["intro"].ToString(); ;
+
+                    mobile.Text = dr["mobile"].ToString();
+
+                    cb_issec.Checked = (dr["issec"].ToString() == "1" ? true : false);
+                    cb_ismgr.Checked = (dr["ismgr"].ToString() == "1" ? true : false);
+                    cb_isstaff.Checked = (dr["isstaff"].ToString() == "1" ? true : false);
+
+                    try
+                    {
+                        ddl_sex.Items.FindByValue(dr["sex"].ToString()).Selected = true;
+                    }
+                    catch { }
+
+                }
+
+            }
+ 
+        }
+
+        protected void submit_Click(object sender, EventArgs e)
+        {
+            string stauts = "1";
+            string ismgr = "0";
+            string issec = "0";
+
+            stauts = cb_isstaff.Checked ? "1" : "0";
+            ismgr = cb_ismgr.Checked ? "1" : "0";
+            issec = cb_issec.Checked ? "1" : "0"; 
+
+            if (Helper.IsUseAd)
+            {
+                UsersHelper.UpdateUser(uid, this.username.Text, this.password.Text, this.email.Text, this.department.Text, this.txt_displayname.Text, this.tel.Text, this.fax.Text, this.office.Text, this.txt_title.Text, this.txt_staffcode.Text, image_small.Text, ddl_sex.SelectedItem.Value, txt_intro.Text, mobile.Text, "");
+ 
+                Helper.Result(this, "本地更新成功,但是在集成域AD模式下，windows server会在下次登录时，再次覆盖本次更新，请联系管理员在服务器上更新。");
+            }
+            else
+            {
+                UsersHelper.UpdateUser(uid, this.username.Text, this.password.Text, this.email.Text, this.department.Text, this.txt_displayname.Text, this.tel.Text,  this.fax.Text, this.office.Text, this.txt_title.Text, this.txt_staffcode.Text, image_small.Text, ddl_sex.SelectedItem.Value, txt_intro.Text, mobile.Text, ""); 
+ 
+                Helper.Result(this, "更新成功");
+            } 
+        }
+
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using System.Web;
+
+public class DtHelper
+{
+    //格式化日期 2012-12-12格式
+    public static string FormatDt(object dt)
+    {
+        if (dt.ToString() == "")
+        {
+            return "--";
+        }
+        else
+        {
+            try
+            {
+                DateTime dt2 = DateTime.Parse(dt.ToString());
+
+                if ((dt2).Year == 1900) return "--";
+
+                return dt2.ToString("yyyy-MM-dd");
+            }
+            catch
+            {
+                return "--";
+            }
+        }
+    }
+
+    public static string FormatDt2(object dt)
+    {
+        if (dt.ToString() == "")
+        {
+            return "--";
+        }
+        else
+        {
+            try
+            {
+                DateTime dt2 = DateTime.Parse(dt.ToString());
+
+                if ((dt2).Year == 1900) return "--";
+
+                return dt2.ToString("MM-dd");
+            }
+            catch
+            {
+                return "--";
+            }
+        }
+    }
+
+    public static string FormatDtShort(object dt)
+    { 
+        if (dt.ToString() == "")
+        {
+            return "--";
+        }
+        else
+        {
+            try
+            {
+                DateTime dt2 = DateTime.Parse(dt.ToString());
+
+                if ((dt2).Year == 1900) return "--";
+
+                return dt2.ToString("yyyy-MM-dd HH:mm");
+            }
+            catch
+            {
+                return "--";
+            }
+        } 
+ 
+    }
+
+    //取得星期
+    public static string Week(DateTime dt)
+    {
+        string[] weekdays = new string[] { "周日", "周一", "周二", "周三", "周四", "周五", "周六" };
+
+        string week = weekdays[Convert.ToInt32(dt.DayOfWeek)];
+
+        return week;
+    }
+
+    //取得日期
+    public static string GetDay()
+    {
+        return DateTime.Now.ToString("yyyy-MM-dd");
+    }
+
+    //取得日期
+    public static string GetDay(object dt)
+    {
+
+        string d = dt.ToString();
+
+        if ((d == "") || d.StartsWith("1900"))
+        {
+            return "";
+        }
+        else
+            return DateTime.Parse(d).ToString("yyyy-MM-dd");
+    }
+
+    public static string GetShortDay(object dt)
+    {
+        string d = dt.ToString();
+
+        if ((d == "") || d.StartsWith("1900"))
+        {
+            return "";
+        }
+        else
+            return DateTime.Parse(d).ToString("MM-dd");
+    }
+
+    //取得日期
+    public static string GetDayTime(object dt)
+    {
+        string d = dt.ToString();
+
+        if ((d == "") || d.StartsWith("1900"))
+            return "";
+        else
+            return DateTime.Parse(d).ToString("yyyy-MM-dd HH:mm");
+    }
+
+    //取得Time
+    public static string GetTime(object dt)
+    {
+        string d = dt.ToString();
+
+        if ((d == "") || d.StartsWith("1900"))
+            return "";
+        else
+            return DateTime.Parse(d).ToString("HH:mm");
+    }
+
+
+
+    public static string FormatDate(object dt)
+    {
+        string d = dt.ToString();
+
+        if (d == "")
+            return "";
+        else
+            return DateTime.Parse(d).ToString("yyyy-MM-dd HH:mm");
+    }
+
+    public static string FormatShortDt(object dt)
+    {
+        string d = dt.ToString();
+
+        if (d == "")
+            return "";
+        else
+            return DateTime.Parse(d).ToString("yyyy-MM-dd");
+    }
+
+    public static string FormatDateNoYear(object dt)
+    { 
+        string d = dt.ToString();
+
+        if (d == "")
+            return "";
+        else
+            return DateTime.Parse(d).ToString("MM-dd");
+    }
+ 
+}

@@ -1,0 +1,7 @@
+namespace Vote
+{
+    public partial class deny
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+
+namespace bid.bid
+{
+    public partial class Bid_Para : System.Web.UI.Page
+    {
+        public string currenttype = "";
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            currenttype = Request.QueryString["types"] ?? "";
+            if (currenttype != "")
+            {
+                pnl_add.Visible = true;
+            }
+        }
+
+        public string IsHover(string _t)
+        {
+            if (_t == currenttype)
+            {
+                return "layui-this";
+            }
+            else return "";
+        }
+
+        protected void txt_add_Click(object sender, EventArgs e)
+        {
+            if (txt_cat.Text == "") return;
+
+            Cache.Remove("bid_param");
+            SqlParameter[] spm = {
+                                     new SqlParameter("@name", txt_cat.Text),
+                                     new SqlParameter("@types", currenttype)
+                                 };
+            DBHelper.Instance.ExeNonquery(" insert into bid_param(name,types) values (@name,@types)", spm);
+
+            txt_cat.Text = "";
+            GridView1.DataBind();
+            UpdatePanel2.Update();
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace bid.bid
+{
+    public partial class _default
+    {
+        protected global::System.Web.UI.WebControls.Label lbl_count;
+        protected global::System.Web.UI.WebControls.PlaceHolder ph_tip;
+        protected global::EeekSoft.Web.PopupWin popupWin;
+    }
+}

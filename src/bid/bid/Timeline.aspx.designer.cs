@@ -1,0 +1,13 @@
+namespace bid.bid
+{
+    public partial class Timeline
+    {
+        protected global::System.Web.UI.WebControls.TextBox txt_projname;
+        protected global::System.Web.UI.WebControls.TextBox txt_projmgrname;
+        protected global::System.Web.UI.WebControls.TextBox txt_per1;
+        protected global::System.Web.UI.WebControls.TextBox txt_per2;
+        protected global::System.Web.UI.WebControls.Button btn_search;
+        protected global::System.Web.UI.WebControls.ListView lv_lists;
+        protected global::System.Web.UI.WebControls.DataPager DataPager1;
+    }
+}

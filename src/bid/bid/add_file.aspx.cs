@@ -1,0 +1,37 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using bid;
+using Newtonsoft.Json;
+
+namespace bid.bid
+{
+    public partial class add_file : System.Web.UI.Page
+    {
+        public string id = "0";//询价ID
+        public string treeid = "0";//客户ID
+
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+            try
+            {
+                int pid = int.Parse(Request.QueryString["pid"]);
+            }
+            catch
+            {
+                Response.End();
+            }
+
+            this.treeid = id = Request.QueryString["pid"];//用于加载树
+        }
+
+
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace bid.bid
+{
+    public partial class addattach
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.FileUpload f;
+
+        protected global::System.Web.UI.WebControls.Button btn_upload;
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.SessionState;
+using System.Data.SqlClient;
+using bid.Code.Linq;
+
+namespace bid.bid.ajax
+{
+    public class Pay_Handler : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+            string t = Request["t"];
+            //add
+            if (t == "add")
+            {
+                _Add();
+            }
+            //modify
+            else if (t == "edit")
+            {
+                _Edit();
+            }
+
+
+
+        }
+
+
+
+        /// <summary>
+
+        /// Add
+
+        /// </summary>
+
+        public void _Add()
+        {
+            try
+            {
+                string p1 = Request.Form["obj1"] != null ? Request.Form["obj1"].Replace("ctl00$body$", "") : ""; // 获取表单数据
+                string hsql = "";
+
+
+                //序列化成对象模式
+                System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
+                global::bid.Code.Linq.sln_pay kbase = js.Deserialize(p1, typeof(global::bid.Code.Linq.sln_pay)) as global::bid.Code.Linq.sln_pay;
+
+
+                //定义数据上下文变量
+                global::bid.Code.Linq.DataClasses1DataContext db = new global::bid.Code.Linq.DataClasses1DataContext(Helper.GetCon());
+
+                db.sln_pays.InsertOnSubmit(kbase);
+
+
+                db.SubmitChanges();
+
+                int vid = kbase.id;
+
+
+                hsql = " update sln_pay set opdate=getdate(), guid=@guid  where id=" + vid.ToString();
+
+                SqlParameter[] parames = {
+                    new SqlParameter("@guid", kbase.guid.ToString())
+                    };
+
+                DBHelper.Instance.ExeNonquery(hsql, parames);
+
+                Response.Write(vid);
+            }
+            catch (Exception exp2)
+            {
+                Response.Write(exp2.Message);
+            }
+        }
+
+
+        /// <summary>
+
+        /// Edit
+
+        /// </summary>
+
+        public void _Edit()
+        {
+            try
+            {
+                string p1 = Request.Form["obj1"] != null ? Request.Form["obj1"].Replace("ctl00$body$", "") : ""; // 获取表单数据
+
+                int ID = Int32.Parse(Request.Form["id"]);
+
+                //序列化成对象模式
+
+                System.Web.Script.Serialization.JavaScriptSerializer js = new System.Web.Script.Serialization.JavaScriptSerializer();
+                global::bid.Code.Linq.sln_pay kbase = js.Deserialize(p1, typeof(global::bid.Code.Linq.sln_pay)) as global::bid.Code.Linq.sln_pay;
+
+
+                //定义数据上下文变量
+                global::bid.Code.Linq.DataClasses1DataContext db = new global::bid.Code.Linq.DataClasses1DataContext(Helper.GetCon());
+                //取出要修改的记录
+                global::bid.Code.Linq.sln_pay item = db.sln_pays.First(c => c.id == ID);
+
+                ModelTools.CopyModel<global::bid.Code.Linq.sln_pay>(item, kbase);
+
+                db.SubmitChanges();
+
+                Response.Write(ID);
+            }
+            catch (Exception exp)
+            {
+                Response.Write(exp.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using EeekSoft.Web;
+using Valnedex.Gallatia;
+using System.Data.SqlClient;
+namespace bid.bid
+{
+    public partial class bid : System.Web.UI.MasterPage
+    {
+
+        public string apppath = AppHelper.GetAppPath();
+
+        public int uid = 0;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            uid = UserHelper.GetUserId;
+
+            if (!this.Page.IsPostBack)
+            {
+                CopyRight.Check(this.Page);
+                if (uid <= 0)
+                    this.Response.Redirect("../login.aspx");
+
+                else
+                {
+
+                    lbluser.Text = " <li><a href='#' onclick=\"openprofile()\"  class='u'>" + UserHelper.GetUserName + "</a> </li> <li> <a  class='u' href='../logout.aspx'>退出</a> </li> ";
+
+                    if (UserHelper.IsInRole("administrators"))
+                    {
+                        ph_admin.Visible = true;
+                    }
+                    else
+                    {
+                        ph_admin.Visible = false;
+                    }
+                }
+
+                DataSet _ds = TipHelper.GetCount(uid);
+                string _str = _ds.Tables[0].Rows[0][0].ToString();
+
+                if (_str != "0")
+                {
+                    lbl_auditcount.Text = "<font color=red>(" + _str + ")</font>";
+                    lbl_auditcount.Visible = true;
+                }
+                else
+                {
+                    lbl_auditcount.Visible = false;
+                }
+            }
+
+        }
+        public string GetCss(string url)
+        {
+            url = apppath + "bid/" + url;
+            if (this.Request.CurrentExecutionFilePath.StartsWith(url, StringComparison.OrdinalIgnoreCase))
+            {
+                return "current_nav";
+            }
+            return "";
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace bid.bid
+{
+    public partial class bid_lists
+    {
+        protected global::System.Web.UI.WebControls.TextBox txt_id;
+        protected global::System.Web.UI.WebControls.TextBox txt_key;
+        protected global::System.Web.UI.WebControls.DropDownList ddl_projtype;
+        protected global::System.Web.UI.WebControls.Button lb_search;
+        protected global::System.Web.UI.WebControls.ListView lv_lists;
+        protected global::System.Web.UI.WebControls.DataPager DataPager1;
+    }
+}

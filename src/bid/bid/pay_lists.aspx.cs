@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data.SqlClient;
+using System.Data;
+
+namespace bid.bid
+{
+    public partial class pay_lists : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Request["t"] == "del")
+            {
+                string ids = string.Join(",", (Request["ids"] ?? "").Split(',').Where(s => { int n; return int.TryParse(s, out n); }));
+                DBHelper.Instance.ExeNonquery("delete from sln_pay where id in (" + ids + ");  "); 
+                Response.End();
+            }
+            else
+            {
+                if (!Page.IsPostBack)
+                {
+                    Bind();
+                }
+            }
+
+        }
+
+        public void Bind()
+        {
+            string sql = " select id,pid,projname,invoicemoney,realmoney,paydate, paypurpose,per3 from sln_pay  where 1=1 ";
+            if (txt_key.Text != "")
+            {
+                sql += " and  projname   like '%" + txt_key.Text.Replace("'", "''") + "%' ";
+            }
+            if (ddl_paypurpose.SelectedItem.Value != "")
+            {
+                sql += " and paypurpose='" + ddl_paypurpose.SelectedItem.Value.Replace("'", "''") + "' ";
+            }
+            sql += " order by id desc ";
+
+
+            lv_lists.DataSource = DBHelper.Instance.ExeDataSet(sql);
+            lv_lists.DataBind();
+
+
+        }
+
+        protected void lv_lists_PagePropertiesChanging(object sender, PagePropertiesChangingEventArgs e)
+        {
+            DataPager1.SetPageProperties(e.StartRowIndex, e.MaximumRows, false);
+            Bind();
+        }
+
+        protected void lb_search_Click(object sender, EventArgs e)
+        {
+            Bind();
+
+        }
+
+        protected void ddl_projtype_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            Bind();
+        }
+    }
+}

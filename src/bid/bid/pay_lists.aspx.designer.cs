@@ -1,0 +1,11 @@
+namespace bid.bid
+{
+    public partial class pay_lists
+    {
+        protected global::System.Web.UI.WebControls.TextBox txt_key;
+        protected global::System.Web.UI.WebControls.DropDownList ddl_paypurpose;
+        protected global::System.Web.UI.WebControls.Button lb_search;
+        protected global::System.Web.UI.WebControls.ListView lv_lists;
+        protected global::System.Web.UI.WebControls.DataPager DataPager1;
+    }
+}

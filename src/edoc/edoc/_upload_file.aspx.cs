@@ -1,0 +1,120 @@
+using edoc.global;
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+
+namespace edoc.edoc
+{ 
+    public partial class _upload_file : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            HttpContext.Current.Response.ContentType = "application/json";
+            SaveFile();
+        }
+
+        private void SaveFile()
+        {
+            int tree = int.Parse(Request["id"]);
+            string projid = Request["projid"];
+            string note = Request["note"]??"";
+            if(string.IsNullOrEmpty(projid))
+            {
+                projid="0";
+            }
+
+            HttpFileCollection files = HttpContext.Current.Request.Files;
+            HttpPostedFile file = files[0];
+
+            string ext = System.IO.Path.GetExtension(file.FileName).ToLower();
+
+            string allow_ext = ((object)Helper.ReadConfigValue(Helper.ReadConfigXml("~/app_data/allow_ext.xml"), "allow_ext")).ToString();
+
+            if (!allow_ext.Contains(ext))
+            {
+                string err = "{ 'errorcode':'1','errtext':'禁止上传此类型文件'    }";
+                HttpContext.Current.Response.Write(err.Replace("'", "\""));
+                return;
+            }
+
+            int userid = 0;
+            if (HttpContext.Current.Request.IsAuthenticated)
+            {
+                int.TryParse(HttpContext.Current.User.Identity.Name, out userid);
+            }
+
+            string displayname = HttpContext.Current.Server.UrlDecode(HttpContext.Current.Request.Cookies["userinfo"]["displayname"]);
+
+            if (userid <= 0)
+            {
+                string err = "{ 'errorcode':'5','errtext':'请登录后上传'    }";
+                HttpContext.Current.Response.Write(err.Replace("'", "\""));
+                return;
+            }
+
+            string url = AppHelper.SaveFile(file);
+
+            string filename = System.IO.Path.GetFileName(file.FileName).Replace("&", "").Replace("#", "").Replace("'", "").Trim();
+
+            int length = 0;
+            string contentype = "0"; 
+            string contenttype = "";
+            string sys_date = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
+
+            string guid = Guid.NewGuid().ToString();
+
+            try
+            {
+                System.Data.SqlClient.SqlConnection sqlConn = new System.Data.SqlClient.SqlConnection(Helper.GetCon());
+                System.Data.SqlClient.SqlCommand sqlComm = new System.Data.SqlClient.SqlCommand();
+
+                sqlComm.Connection = sqlConn;
+
+                sqlComm.CommandText = " insert into edoc_docs(username,murl,filename,ext,length,contentType,size,isdelete,treeid,uid,click,guid,note,projid) values (@username,@murl,@filename,@ext,@length,@contenttype,@size,0,@treeid,@uid,0,@guid,@note,@projid);  select SCOPE_IDENTITY() ";
+                        //添加参数
+                sqlComm.Parameters.AddWithValue("@murl", url);
+                sqlComm.Parameters.AddWithValue("@username", displayname);
+                sqlComm.Parameters.AddWithValue("@filename", filename);
+                sqlComm.Parameters.AddWithValue("@ext", ext);
+                sqlComm.Parameters.AddWithValue("@length", length);
+                sqlComm.Parameters.AddWithValue("@note", note);
+                sqlComm.Parameters.AddWithValue("@contentType", contenttype);
+
+                try
+                {
+                    float.Parse(contentype);
+                }
+                catch
+                {
+                    contentype = "1";
+                }
+
+
+                sqlComm.Parameters.AddWithValue("@size", contentype);
+                sqlComm.Parameters.AddWithValue("@uid", userid);
+                sqlComm.Parameters.AddWithValue("@guid", guid);
+                sqlComm.Parameters.AddWithValue("@treeid", tree);
+                sqlComm.Parameters.AddWithValue("@projid", projid);
+
+                sqlConn.Open();
+
+                object o = sqlComm.ExecuteScalar();
+                sqlConn.Close();
+
+                string resu = "{ 'errorcode':'0','errtext':'','filename':'" + filename + "','size':'" + contentype + " KB','date':'" + sys_date + "','id':'" + o?.ToString() + "', 'guid':'" + guid + "', 'treeid':'" + tree+"','username':'"+displayname+"' }";
+
+                HttpContext.Current.Response.Write(resu.Replace("'", "\""));
+            }
+            catch (Exception ex)
+            {
+                string resu = "{ 'errorcode':'15','errtext':'上传失败," + ex.Message + "'}";
+
+                HttpContext.Current.Response.Write(resu.Replace("'", "\""));
+             }
+
+             
+        }
+    }
+}

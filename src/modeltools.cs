@@ -1,0 +1,32 @@
+using System;
+
+public class ModelTools
+{
+    //拷贝model
+    public static void CopyModel(object target, object source, string exclud)
+    {
+
+        Type tt = target.GetType();
+        Type st = source.GetType();
+
+        System.Reflection.PropertyInfo[] pArrayS = st.GetProperties();
+
+        foreach (System.Reflection.PropertyInfo pS in pArrayS)
+        {
+            System.Reflection.PropertyInfo pT = tt.GetProperty(pS.Name);
+
+            if (pT != null)
+            {
+                if (pT.CanWrite)
+                {
+                    if ((pS.Name.ToString() != "id") && (pS.Name.ToString() != "guid") && (pS.Name.ToString() != "guid2") && (pS.Name.ToString() != "createdate") && (pS.Name.ToString() != exclud))
+                    {
+                        pT.SetValue(target, pS.GetValue(source));
+                    }
+                }
+            }
+        }
+
+    }
+ 
+}
