@@ -5,9 +5,6 @@ namespace Dotnet.Admin {
     using System.Web.UI.WebControls;
     using System.Web.UI.HtmlControls;
 
-    public class About_Intro : System.Web.UI.Page {
-        protected void Page_Load(object sender, EventArgs e) {
-
-        }
+    public partial class About_Intro : System.Web.UI.Page {
     }
 }

@@ -7,7 +7,7 @@ using System.Data.SqlTypes;
 
 namespace Dotnet.Admin
 {
-    public class About_Intro : System.Web.UI.Page
+    public partial class About_Intro : System.Web.UI.Page
     {
         #region Events
 

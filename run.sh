@@ -1,0 +1,99 @@
+#!/usr/bin/env bash
+# Starts the suite: ./run.sh (start, print the URLs, run until stopped) or ./run.sh test (start, run the tests, stop).
+set -u
+ROOT=$(cd "$(dirname "$0")" && pwd)
+RUN=$ROOT/.run
+APPS="Appform Book Car Dotnet Helpdesk Portal ServiceDesk Vote Worklog bid edoc mould oa profile quote"
+PIDS=()
+mkdir -p "$RUN"
+export MONO_IOMAP=all
+
+log() { echo "[run] $*"; }
+
+install_missing() {
+    local need=()
+    command -v mono >/dev/null || need+=(mono-complete)
+    command -v fastcgi-mono-server4 >/dev/null || need+=(mono-fastcgi-server4)
+    command -v nginx >/dev/null || need+=(nginx-light)
+    command -v curl >/dev/null || need+=(curl)
+    if [ ${#need[@]} -gt 0 ]; then
+        log "installing ${need[*]}"
+        apt-get update -q >/dev/null && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}" >"$RUN/apt.log" 2>&1 \
+            || { log "apt-get failed, see $RUN/apt.log"; exit 1; }
+    fi
+}
+
+build() {
+    log "building"
+    dotnet build "$ROOT/Suite.csproj" -c Release -nologo -v q >"$RUN/build.log" 2>&1 \
+        || { tail -30 "$RUN/build.log"; log "build failed, see $RUN/build.log"; exit 1; }
+}
+
+start_web() {
+    local apps="" a
+    for a in $APPS; do apps="$apps,/$a:$ROOT/src/$a/"; done
+    fastcgi-mono-server4 "/applications=${apps#,}" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+    PIDS+=($!)
+    cat >"$RUN/nginx.conf" <<NGX
+user root;
+worker_processes 1;
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events { worker_connections 256; }
+http {
+    access_log off;
+    client_max_body_size 50m;
+    client_body_temp_path $RUN/nginx-body;
+    fastcgi_temp_path $RUN/nginx-fastcgi;
+    proxy_temp_path $RUN/nginx-proxy;
+    uwsgi_temp_path $RUN/nginx-uwsgi;
+    scgi_temp_path $RUN/nginx-scgi;
+    server {
+        listen 127.0.0.1:8080;
+        location / {
+            include /etc/nginx/fastcgi_params;
+            fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+            fastcgi_param PATH_INFO "";
+            fastcgi_read_timeout 300;
+            fastcgi_pass 127.0.0.1:9000;
+        }
+    }
+}
+NGX
+    nginx -c "$RUN/nginx.conf" -g "daemon off;" &
+    PIDS+=($!)
+}
+
+wait_http() {
+    local i
+    for i in $(seq 1 120); do
+        curl -s -o /dev/null -m 60 "http://127.0.0.1:8080/Vote/deny.aspx" && return 0
+        sleep 1
+    done
+    log "the web server did not answer; see $RUN/fastcgi.log"; return 1
+}
+
+stop_all() {
+    local p
+    for p in "${PIDS[@]}"; do kill "$p" 2>/dev/null; done
+    wait 2>/dev/null
+}
+
+install_missing
+build
+trap stop_all EXIT
+start_web
+wait_http || exit 1
+
+if [ "${1:-}" = test ]; then
+    dotnet test "$ROOT/tests/Tests.csproj" -nologo 2>&1 | tee "$RUN/test.log"
+    code=${PIPESTATUS[0]}
+    passed=$(grep -oP 'Passed:\s*\K\d+' "$RUN/test.log" | tail -1)
+    failed=$(grep -oP 'Failed:\s*\K\d+' "$RUN/test.log" | tail -1)
+    echo "${passed:-0} passed, ${failed:-0} failed"
+    exit $code
+fi
+
+log "the suite is up; stop it with Ctrl+C"
+for a in $APPS; do echo "  http://127.0.0.1:8080/$a/"; done
+wait
