@@ -5,6 +5,12 @@ ROOT=$(cd "$(dirname "$0")" && pwd)
 RUN=$ROOT/.run
 APPS="Appform Book Car Dotnet Helpdesk Portal ServiceDesk Vote Worklog bid edoc mould oa profile quote"
 PIDS=()
+PGBIN=/usr/lib/postgresql/15/bin
+PGPORT=5433
+DB=helpdesk
+STANDIN=$ROOT/stubs/SqlServer/bin/Release/net10.0/SqlServer.dll
+# The test run gets a new database each time; a plain start keeps its data between starts.
+PGDATA=/var/lib/postgresql/suite-$(echo "$ROOT" | cksum | cut -d' ' -f1)${1:+-$1}
 mkdir -p "$RUN"
 export MONO_IOMAP=all
 
@@ -16,6 +22,7 @@ install_missing() {
     command -v fastcgi-mono-server4 >/dev/null || need+=(mono-fastcgi-server4)
     command -v nginx >/dev/null || need+=(nginx-light)
     command -v curl >/dev/null || need+=(curl)
+    [ -x "$PGBIN/postgres" ] || need+=(postgresql)
     if [ ${#need[@]} -gt 0 ]; then
         log "installing ${need[*]}"
         apt-get update -q >/dev/null && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}" >"$RUN/apt.log" 2>&1 \
@@ -25,8 +32,32 @@ install_missing() {
 
 build() {
     log "building"
+    dotnet build "$ROOT/stubs/SqlServer/SqlServer.csproj" -c Release -nologo -v q >"$RUN/build-standin.log" 2>&1 \
+        || { tail -30 "$RUN/build-standin.log"; log "build of the SQL Server stand-in failed"; exit 1; }
     dotnet build "$ROOT/Suite.csproj" -c Release -nologo -v q >"$RUN/build.log" 2>&1 \
         || { tail -30 "$RUN/build.log"; log "build failed, see $RUN/build.log"; exit 1; }
+}
+
+start_db() {
+    [ "${1:-}" = test ] && rm -rf "$PGDATA"
+    if [ ! -f "$PGDATA/PG_VERSION" ]; then
+        mkdir -p "$PGDATA" && chown postgres "$PGDATA"
+        runuser -u postgres -- "$PGBIN/initdb" -D "$PGDATA" -A trust -U postgres -E UTF8 --locale=C.UTF-8 >"$RUN/initdb.log" 2>&1 \
+            || { log "initdb failed, see $RUN/initdb.log"; exit 1; }
+    fi
+    runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" -o "-h 127.0.0.1 -p $PGPORT -k /tmp" -l "$RUN/postgres.log" -w start >/dev/null \
+        || { log "PostgreSQL did not start, see $RUN/postgres.log"; exit 1; }
+    PIDS+=($(head -1 "$PGDATA/postmaster.pid"))
+    export TDS_LISTEN=127.0.0.1:1433 PG_CONN="Host=127.0.0.1;Port=$PGPORT;Username=postgres"
+    local tables
+    tables=$(psql -h 127.0.0.1 -p $PGPORT -U postgres -d $DB -tAc "select count(*) from pg_tables where schemaname='public'" 2>/dev/null)
+    if [ "${tables:-0}" = 0 ]; then
+        log "loading src/Helpdesk/app_data/$DB.sql into the empty database"
+        dotnet "$STANDIN" --load "$ROOT/src/Helpdesk/app_data/$DB.sql" $DB >"$RUN/load.log" 2>&1 \
+            || { tail -20 "$RUN/load.log"; log "loading failed, see $RUN/load.log"; exit 1; }
+    fi
+    dotnet "$STANDIN" >"$RUN/sqlserver.log" 2>&1 &
+    PIDS+=($!)
 }
 
 start_web() {
@@ -82,6 +113,7 @@ stop_all() {
 install_missing
 build
 trap stop_all EXIT
+start_db "${1:-}"
 start_web
 wait_http || exit 1
 

@@ -1,6 +1,6 @@
 using System.Web;
 
-public class AdmBase : System.Web.UI.Page
+public partial class AdmBase : System.Web.UI.Page
 {
     public void Page_Init()
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Web;
 
-public class DtHelper
+public partial class DtHelper
 {
     //格式化日期 2012-12-12格式
     public static string FormatDt(object dt)
@@ -48,30 +48,6 @@ public class DtHelper
                 return "--";
             }
         }
-    }
-
-    public static string FormatDtShort(object dt)
-    { 
-        if (dt.ToString() == "")
-        {
-            return "--";
-        }
-        else
-        {
-            try
-            {
-                DateTime dt2 = DateTime.Parse(dt.ToString());
-
-                if ((dt2).Year == 1900) return "--";
-
-                return dt2.ToString("yyyy-MM-dd HH:mm");
-            }
-            catch
-            {
-                return "--";
-            }
-        } 
- 
     }
 
     //取得星期

@@ -1,13 +1,6 @@
 using System.Web.UI;
 
-//权限验证
-public class AdmBase : Page
+//权限验证（Page_Init 在 AdmBase.2.cs：管理员检查 + 试用检查）
+public partial class AdmBase : Page
 {
-    public void Page_Init()
-    {
-       if (!R.IsAdmin)
-        {
-            Response.Redirect("../deny.aspx");
-        }
-    }
 } 

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Web;
 
-public class BidParam
+public partial class BidParam
 {
     /// <summary>
     /// 取得所有参数,优先级，花费

@@ -8,12 +8,12 @@ using System.Web.UI.HtmlControls;
 /// Summary description for CopyRight
 /// </summary>
 
-public class CopyRight
+public partial class CopyRight
 {
     public static void Check(System.Web.UI.Page page)
     {
         string domain = System.Web.HttpContext.Current.Request.Url.Host.ToLower();
-        if (domain.Contains("zalvatro.org") || domain.Contains("localhost"))
+        if (domain.Contains("zalvatro.org") || domain.Contains("zalvatro.cn") || domain.Contains("localhost"))
         {
             return;
         }

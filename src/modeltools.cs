@@ -28,5 +28,11 @@ public class ModelTools
         }
 
     }
+
+    //泛型两参数形式：同样的拷贝规则，不另外排除
+    public static void CopyModel<T>(T target, T source)
+    {
+        CopyModel(target, source, null);
+    }
  
 }

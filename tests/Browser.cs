@@ -31,6 +31,13 @@ public class Browser
         http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = true }) { Timeout = TimeSpan.FromMinutes(3) };
     }
 
+    /// <summary>Logs in on an app's login page (admin / 123456 unless told) and returns the page it was sent on to.</summary>
+    public async Task<Page> Login(string loginPath, string user = "admin", string password = "123456")
+    {
+        var page = await Get(loginPath);
+        return await Post(page, "Button1", new Dictionary<string, string> { ["txt_username"] = user, ["txt_pwd"] = password });
+    }
+
     public Task<Page> Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, Root + path));
 
     /// <summary>Posts the page's first form with its current fields, the given values over them, and the button pressed.</summary>

@@ -12,23 +12,5 @@ namespace Helpdesk
 {
     public partial class Logout : System.Web.UI.Page
     {
-        protected void Page_Load(object sender, EventArgs e)
-        {
-
-            try
-            {
-                Cache.Remove("module");
-                Session["uid"] = null;
-                Session["name"] = null;
-                Session.Clear();
-                Session.Abandon();
-                UsersHelper.Logout();
-            }
-            catch (Exception)
-            {
-
-            }
-            Response.Redirect("default.aspx");
-        }
     }
 }

@@ -9,10 +9,8 @@ using System.Xml.Linq;
 
 namespace Helpdesk
 {
-    public class Logout : System.Web.UI.Page
+    public partial class Logout : System.Web.UI.Page
     {
-        protected HtmlForm form1;
-
         protected void Page_Load(object sender, EventArgs e)
         {
             try

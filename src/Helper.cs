@@ -1,0 +1,207 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Security.Cryptography;
+using System.Text;
+using System.Web;
+using System.Web.Configuration;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+//公共方法：提示、配置、缓存
+public class Helper
+{
+    //页面显示提示框，页面继续执行
+    public static void Result(Page page, string msg)
+    {
+        string js = "alert(" + HttpUtility.JavaScriptStringEncode(msg, true) + ");";
+        RegisterScript(page, js);
+    }
+
+    //提示后刷新：弹出层里刷新父页面并关闭弹出层
+    public static void ResultRefresh(Page page, string msg)
+    {
+        string js = "alert(" + HttpUtility.JavaScriptStringEncode(msg, true) + ");"
+            + "if (parent != window && parent.layer) { parent.location.href = parent.location.href; parent.layer.closeAll(); }"
+            + " else { location.href = location.href; }";
+        RegisterScript(page, js);
+    }
+
+    private static void RegisterScript(Page page, string js)
+    {
+        string key = "result_" + Guid.NewGuid().ToString("N");
+        ScriptManager sm = ScriptManager.GetCurrent(page);
+        if (sm != null && sm.IsInAsyncPostBack)
+        {
+            ScriptManager.RegisterStartupScript(page, typeof(Page), key, js, true);
+        }
+        else
+        {
+            page.ClientScript.RegisterStartupScript(typeof(Page), key, js, true);
+        }
+    }
+
+    public static string GetCon()
+    {
+        return GetCon("connectionString");
+    }
+
+    public static string GetCon(string name)
+    {
+        ConnectionStringSettings cs = WebConfigurationManager.ConnectionStrings[name];
+        return cs == null ? "" : cs.ConnectionString;
+    }
+
+    public static string GetWebconfig(string key)
+    {
+        return WebConfigurationManager.AppSettings[key] ?? "";
+    }
+
+    //添加或修改 web.config 的 appSettings
+    public static void UpdateWebconfig(string key, string value)
+    {
+        Configuration config = WebConfigurationManager.OpenWebConfiguration(HttpRuntime.AppDomainAppVirtualPath);
+        KeyValueConfigurationCollection settings = config.AppSettings.Settings;
+        if (settings[key] == null)
+        {
+            settings.Add(key, value);
+        }
+        else
+        {
+            settings[key].Value = value;
+        }
+        config.Save(ConfigurationSaveMode.Modified);
+        ConfigurationManager.RefreshSection("appSettings");
+    }
+
+    public static bool IsUseAd
+    {
+        get
+        {
+            return GetWebconfig("isusead") == "1";
+        }
+    }
+
+    public static bool IsSendmail
+    {
+        get
+        {
+            return GetWebconfig("issendmail") == "1";
+        }
+    }
+
+    //读取 <appsetting><add name="" value=""/></appsetting>
+    public static DataSet Readxml(string path)
+    {
+        DataSet ds = new DataSet();
+        ds.ReadXml(HttpContext.Current.Server.MapPath(path));
+        return ds;
+    }
+
+    public static DataTable ReadConfigXml(string path)
+    {
+        DataSet ds = Readxml(path);
+        return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
+    }
+
+    public static object ReadConfigValue(DataTable dt, string name)
+    {
+        if (dt != null && dt.Columns.Contains("name") && dt.Columns.Contains("value"))
+        {
+            foreach (DataRow dr in dt.Rows)
+            {
+                if (dr["name"].ToString() == name)
+                {
+                    return dr["value"].ToString();
+                }
+            }
+        }
+        return "";
+    }
+
+    public static object GetCache(string key, string sql)
+    {
+        object o = HttpRuntime.Cache[key];
+        if (o == null)
+        {
+            o = DBHelper.Instance.ExeDataSet(sql);
+            HttpRuntime.Cache.Insert(key, o);
+        }
+        return o;
+    }
+
+    public static void Refresh()
+    {
+        Refresh("");
+    }
+
+    //清除以 prefix 开头的缓存
+    public static void Refresh(string prefix)
+    {
+        List<string> keys = new List<string>();
+        IDictionaryEnumerator en = HttpRuntime.Cache.GetEnumerator();
+        while (en.MoveNext())
+        {
+            string key = en.Key.ToString();
+            if (key.StartsWith(prefix))
+            {
+                keys.Add(key);
+            }
+        }
+        foreach (string key in keys)
+        {
+            HttpRuntime.Cache.Remove(key);
+        }
+    }
+
+    public static string GetFullUrl(string url)
+    {
+        return BidHelper.GetFullUrl(url);
+    }
+
+    private static readonly Random rand = new Random();
+
+    public static string GetRand(int n)
+    {
+        StringBuilder sb = new StringBuilder();
+        lock (rand)
+        {
+            for (int i = 0; i < n; i++)
+            {
+                sb.Append(rand.Next(10));
+            }
+        }
+        return sb.ToString();
+    }
+
+    //每半小时一项，值为 HH:mm:ss
+    public static void FillTimes(DropDownList ddl)
+    {
+        ddl.Items.Clear();
+        for (int m = 0; m < 24 * 60; m += 30)
+        {
+            DateTime t = DateTime.Today.AddMinutes(m);
+            ddl.Items.Add(new ListItem(t.ToString("HH:mm"), t.ToString("HH:mm:ss")));
+        }
+    }
+
+    //密码加密
+    public static string Encrypt(string pwd)
+    {
+        using (MD5 md5 = MD5.Create())
+        {
+            return BitConverter.ToString(md5.ComputeHash(Encoding.Unicode.GetBytes(pwd ?? "")));
+        }
+    }
+}
+
+//共享文件以 using DNGCore / DNHelper.Security 引用这些帮助类
+namespace DNGCore
+{
+}
+
+namespace DNHelper.Security
+{
+}

@@ -1,0 +1,11 @@
+using System.Data;
+using Newtonsoft.Json;
+
+public class JsonHelper
+{
+    //表转 JSON 数组，每行一个对象，键为列名
+    public static string DateTableToJson(DataTable dt)
+    {
+        return JsonConvert.SerializeObject(dt);
+    }
+}
