@@ -22,7 +22,7 @@ public class Page
 /// <summary>GETs pages and posts their forms back (hidden fields, viewstate, the button's name), keeping cookies.</summary>
 public class Browser
 {
-    public const string Root = "http://127.0.0.1:8080";
+    public static readonly string Root = Environment.GetEnvironmentVariable("SUITE_URL") ?? "http://127.0.0.1:8080";
     public readonly CookieContainer Cookies = new CookieContainer();
     readonly HttpClient http;
 
@@ -107,3 +107,6 @@ public class Browser
         return page;
     }
 }
+
+// The tests share one running suite and one database, and some change web.config: run them one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
