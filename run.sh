@@ -45,8 +45,8 @@ start_db() {
         runuser -u postgres -- "$PGBIN/initdb" -D "$PGDATA" -A trust -U postgres -E UTF8 --locale=C.UTF-8 >"$RUN/initdb.log" 2>&1 \
             || { log "initdb failed, see $RUN/initdb.log"; exit 1; }
     fi
-    runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" -o "-h 127.0.0.1 -p $PGPORT -k /tmp" -l "$RUN/postgres.log" -w start >/dev/null \
-        || { log "PostgreSQL did not start, see $RUN/postgres.log"; exit 1; }
+    runuser -u postgres -- "$PGBIN/pg_ctl" -D "$PGDATA" -o "-h 127.0.0.1 -p $PGPORT -k /tmp" -l "$PGDATA.log" -w start >/dev/null \
+        || { log "PostgreSQL did not start, see $PGDATA.log"; exit 1; }
     PIDS+=($(head -1 "$PGDATA/postmaster.pid"))
     export TDS_LISTEN=127.0.0.1:1433 PG_CONN="Host=127.0.0.1;Port=$PGPORT;Username=postgres"
     local tables
