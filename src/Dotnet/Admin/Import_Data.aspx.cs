@@ -57,6 +57,7 @@ namespace Dotnet.Admin
             {
                 fileName = "../temp/" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName);
 
+                System.IO.Directory.CreateDirectory(Server.MapPath("../temp"));
                 FileUpload1.SaveAs(Server.MapPath(fileName));
                 if (cb_del.Checked == true)
                 {

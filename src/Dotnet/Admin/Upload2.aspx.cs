@@ -5,16 +5,14 @@ using System.Web.UI.WebControls;
 
 namespace Dotnet.Admin
 {
-    public class Upload2 : System.Web.UI.Page
+    public partial class Upload2 : System.Web.UI.Page
     {
-        protected System.Web.UI.HtmlControls.HtmlForm cropForm;
-
         public int flashwidth = 200;
         public int flashheight = 200;
         public string orginFile = "";
         protected void Page_Load(object sender, EventArgs e)
         {
-            orginFile = Request.QueryString["orginFile"];
+            orginFile = Request.QueryString["orginFile"] ?? Session["orginFile"] as string;
             
         }
     }

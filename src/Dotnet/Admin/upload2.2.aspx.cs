@@ -10,10 +10,6 @@ namespace Dotnet.Admin {
     public partial class Upload2 : System.Web.UI.Page {
 
 
-        protected void Page_Load(object sender, EventArgs e) {
-
-        }
-
         protected void Button1_Click(object sender, EventArgs e) {
            
             int x1 = Convert.ToInt32(float.Parse(Request.Form["x1"]));
@@ -30,6 +26,7 @@ namespace Dotnet.Admin {
             if (!System.IO.Directory.Exists(Server.MapPath(folder))) {
                 System.IO.Directory.CreateDirectory(Server.MapPath(folder));//创建存放区域
             }
+            System.IO.Directory.CreateDirectory(Server.MapPath(AppHelper.GetAppPath() + "temp/"));
             string fileordate = DateTime.Now.ToString("yyyyMMddhhmmss");
             string file = AppHelper.GetAppPath() + "temp/T" + fileordate + ".jpg";
             string newfile = folder + "S" + fileordate + ".jpg";

@@ -55,3 +55,16 @@ INSERT INTO users_roles (rolename) VALUES ('supporter')
 INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
+
+-- profile: images of a solution
+CREATE TABLE [dbo].[sln_images](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [pid] [int] NULL,
+    [imgurl] [nvarchar](300) NULL,
+    [types] [nvarchar](50) NULL,
+    [note] [nvarchar](500) NULL,
+    [opusername] [nvarchar](100) NULL,
+    [opuid] [int] NULL,
+    [opdate] [datetime] NULL
+)
+GO
