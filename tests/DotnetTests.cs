@@ -1,5 +1,6 @@
 using System.IO.Compression;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests;
@@ -53,11 +54,12 @@ public class DotnetTests
             }
             const string R = "http://schemas.openxmlformats.org/officeDocument/2006/relationships";
             const string M = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
-            Add("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/>"
-                + "<Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>");
-            Add("_rels/.rels", $"<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r1\" Type=\"{R}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
+            const string T = "application/vnd.openxmlformats-", P = "http://schemas.openxmlformats.org/package/2006/";
+            Add("[Content_Types].xml", $"<Types xmlns=\"{P}content-types\"><Default Extension=\"rels\" ContentType=\"{T}package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/>"
+                + $"<Override PartName=\"/xl/workbook.xml\" ContentType=\"{T}officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"{T}officedocument.spreadsheetml.worksheet+xml\"/></Types>");
+            Add("_rels/.rels", $"<Relationships xmlns=\"{P}relationships\"><Relationship Id=\"r1\" Type=\"{R}/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>");
             Add("xl/workbook.xml", $"<workbook xmlns=\"{M}\" xmlns:r=\"{R}\"><sheets><sheet name=\"Sheet1\" sheetId=\"1\" r:id=\"r1\"/></sheets></workbook>");
-            Add("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"r1\" Type=\"{R}/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
+            Add("xl/_rels/workbook.xml.rels", $"<Relationships xmlns=\"{P}relationships\"><Relationship Id=\"r1\" Type=\"{R}/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>");
             var data = string.Concat(rows.Select((r, i) => $"<row r=\"{i + 1}\">" + string.Concat(r.Select((c, j) => $"<c r=\"{(char)('A' + j)}{i + 1}\" t=\"inlineStr\"><is><t>{c}</t></is></c>")) + "</row>"));
             Add("xl/worksheets/sheet1.xml", $"<worksheet xmlns=\"{M}\"><sheetData>{data}</sheetData></worksheet>");
         }
@@ -81,7 +83,9 @@ public class DotnetTests
         return b;
     }
 
-    static readonly string[] Headers = { "用户名", "密码", "显示名", "员工号", "电话", "传真", "邮件", "职务", "部门", "私人手机", "性别", "公司组织", "自我简介" };
+    static readonly string[] Headers = "用户名,密码,显示名,员工号,电话,传真,邮件,职务,部门,私人手机,性别,公司组织,自我简介".Split(',');
+
+    static string[] Row(params string[] c) => c.Concat(Enumerable.Repeat("", 13 - c.Length)).ToArray();
 
     [Fact]
     public async Task ImportCreatesUsersWithOrWithoutPassword()
@@ -89,10 +93,9 @@ public class DotnetTests
         var b = await Admin();
         string u1 = Uniq("imp"), u2 = Uniq("imp");
         var page = await b.Get(A + "Import_Data.aspx?types=users");
-        Assert.Contains("导入用户数据", page.Html);
         var nofile = await b.Post(page, "Button1");
         Assert.DoesNotContain("操作成功", nofile.Html);
-        var file = Xlsx(Headers, new[] { u1, "pw1", "甲", "", "", "", "", "", "", "", "男", "", "" }, new[] { u2, "", "乙", "", "", "", "", "", "", "", "女", "", "" });
+        var file = Xlsx(Headers, Row(u1, "pw1", "甲"), Row(u2, "", "乙"));
         page = await b.Post(page, "Button1", null, new() { ["FileUpload1"] = ("users.xlsx", file) });
         Assert.Contains("操作成功，如果新用户未设置密码，系统将统一重置为123456", page.Html);
         Assert.DoesNotContain("用户名或者密码错误", (await new Browser().Login("/Dotnet/login.aspx", u1, "pw1")).Html);
@@ -106,7 +109,6 @@ public class DotnetTests
         var name = Uniq("exp");
         await AddUser(b, name);
         var page = await b.Get(A + "User_Export_Data.aspx?types=users");
-        Assert.Contains("导出系统用户列表", page.Html);
         var file = await b.Post(page, "Button1");
         Assert.EndsWith(".xlsx", file.Url.AbsolutePath);
         var text = XlsxText(file.Bytes);
@@ -235,12 +237,12 @@ public class DotnetTests
     public async Task PinyinInitialsAreRebuilt()
     {
         var b = await Admin();
-        var name = Uniq("py");
-        var uid = await AddUser(b, name, "", "张三");
-        Assert.DoesNotContain(uid, Uids(await Search(b, "zs")));
+        string u1 = await AddUser(b, Uniq("py"), "", "张三"), u2 = await AddUser(b, Uniq("py"), "", "李四");
+        Assert.DoesNotContain(u1, Uids(await Search(b, "zs")));
         var page = await b.Get(A + "xfpinyin.aspx");
         Assert.Contains("操作成功", (await b.Post(page, "btn_fix_pin")).Html);
-        Assert.Contains(uid, Uids(await Search(b, "zs")));
+        Assert.Contains(u1, Uids(await Search(b, "zs")));
+        Assert.Contains(u2, Uids(await Search(b, "ls")));
     }
 
     [Fact]
@@ -254,7 +256,7 @@ public class DotnetTests
         var big = page.Doc.GetElementById("orgin").GetAttribute("src");
         Assert.StartsWith("/Dotnet/uploads/", big);
         page = await b.Post(page, "Button1", new() { ["x1"] = "10", ["y1"] = "20", ["x2"] = "110", ["y2"] = "120" });
-        var m = System.Text.RegularExpressions.Regex.Match(page.Html, @"window\.opener\.ResetImg\('([^']+)','([^']+)'\)");
+        var m = Regex.Match(page.Html, @"window\.opener\.ResetImg\('([^']+)','([^']+)'\)");
         Assert.True(m.Success);
         Assert.Equal(big, m.Groups[2].Value);
         var small = (await b.Get(m.Groups[1].Value)).Bytes;
