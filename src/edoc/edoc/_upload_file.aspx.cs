@@ -9,12 +9,6 @@ namespace edoc.edoc
 { 
     public partial class _upload_file : System.Web.UI.Page
     {
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            HttpContext.Current.Response.ContentType = "application/json";
-            SaveFile();
-        }
-
         private void SaveFile()
         {
             int tree = int.Parse(Request["id"]);
@@ -45,8 +39,6 @@ namespace edoc.edoc
                 int.TryParse(HttpContext.Current.User.Identity.Name, out userid);
             }
 
-            string displayname = HttpContext.Current.Server.UrlDecode(HttpContext.Current.Request.Cookies["userinfo"]["displayname"]);
-
             if (userid <= 0)
             {
                 string err = "{ 'errorcode':'5','errtext':'请登录后上传'    }";
@@ -54,13 +46,18 @@ namespace edoc.edoc
                 return;
             }
 
+            string displayname = HttpContext.Current.Server.UrlDecode(HttpContext.Current.Request.Cookies["userinfo"]["displayname"]);
+
+            int length = file.ContentLength;
+            byte[] bytes = new byte[length];
+            file.InputStream.Read(bytes, 0, length);
+
             string url = AppHelper.SaveFile(file);
 
             string filename = System.IO.Path.GetFileName(file.FileName).Replace("&", "").Replace("#", "").Replace("'", "").Trim();
 
-            int length = 0;
-            string contentype = "0"; 
-            string contenttype = "";
+            string contentype = (length / 1024d).ToString("#.#");
+            string contenttype = file.ContentType;
             string sys_date = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 
             string guid = Guid.NewGuid().ToString();
@@ -72,9 +69,10 @@ namespace edoc.edoc
 
                 sqlComm.Connection = sqlConn;
 
-                sqlComm.CommandText = " insert into edoc_docs(username,murl,filename,ext,length,contentType,size,isdelete,treeid,uid,click,guid,note,projid) values (@username,@murl,@filename,@ext,@length,@contenttype,@size,0,@treeid,@uid,0,@guid,@note,@projid);  select SCOPE_IDENTITY() ";
+                sqlComm.CommandText = " insert into edoc_docs(username,murl,docs,filename,ext,length,contentType,size,isdelete,treeid,uid,click,guid,note,tag,projid) values (@username,@murl,@docs,@filename,@ext,@length,@contenttype,@size,0,@treeid,@uid,0,@guid,@note,'',@projid);  select SCOPE_IDENTITY() ";
                         //添加参数
                 sqlComm.Parameters.AddWithValue("@murl", url);
+                sqlComm.Parameters.Add("@docs", System.Data.SqlDbType.VarBinary).Value = bytes;
                 sqlComm.Parameters.AddWithValue("@username", displayname);
                 sqlComm.Parameters.AddWithValue("@filename", filename);
                 sqlComm.Parameters.AddWithValue("@ext", ext);

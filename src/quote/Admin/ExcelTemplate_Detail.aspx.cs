@@ -124,6 +124,7 @@ on A.name=b.coldbname
                     idx++;
                 }
 
+                Directory.CreateDirectory(HttpContext.Current.Server.MapPath("../template"));
                 //打开文件流
                 FileStream fileStream = System.IO.File.Create(HttpContext.Current.Server.MapPath(path));
                 workbook.Write(fileStream);

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="_uploadFileToDisk.ashx.cs" Class="quote.quote.Ajax._uploadFileToDisk" %>
