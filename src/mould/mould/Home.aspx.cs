@@ -66,7 +66,7 @@ namespace mould.mould
             }
             else
             {
-                _rate = (100f * float.Parse(bids) / float.Parse(all)).ToString("#.#");
+                _rate = (100f * float.Parse(bids) / float.Parse(all)).ToString("0.#");
             }
 
 
