@@ -3,7 +3,7 @@ namespace SqlServerStandIn;
 
 public static class Prelude
 {
-    public const string Version = "tsql-4";
+    public const string Version = "tsql-5";
 
     public const string Sql = """
 CREATE SCHEMA IF NOT EXISTS tsql;
@@ -74,6 +74,10 @@ DO $$ DECLARE t text; BEGIN FOREACH t IN ARRAY ARRAY['integer', 'bigint', 'numer
     BEGIN EXECUTE format('CREATE OPERATOR tsql.~~* (LEFTARG = %s, RIGHTARG = text, FUNCTION = tsql.like_ci)', t); EXCEPTION WHEN others THEN NULL; END;
     BEGIN EXECUTE format('CREATE OPERATOR tsql.!~~* (LEFTARG = %s, RIGHTARG = text, FUNCTION = tsql.notlike_ci)', t); EXCEPTION WHEN others THEN NULL; END;
 END LOOP; END $$;
+CREATE OR REPLACE FUNCTION tsql.uuid_eq(uuid, text) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1 = $2::uuid $$;
+CREATE OR REPLACE FUNCTION tsql.uuid_eq(text, uuid) RETURNS boolean LANGUAGE sql IMMUTABLE AS $$ SELECT $1::uuid = $2 $$;
+DO $$ BEGIN CREATE OPERATOR tsql.= (LEFTARG = uuid, RIGHTARG = text, FUNCTION = tsql.uuid_eq); EXCEPTION WHEN others THEN NULL; END $$;
+DO $$ BEGIN CREATE OPERATOR tsql.= (LEFTARG = text, RIGHTARG = uuid, FUNCTION = tsql.uuid_eq); EXCEPTION WHEN others THEN NULL; END $$;
 CREATE OR REPLACE FUNCTION tsql.object_id(n text, t text DEFAULT NULL) RETURNS int LANGUAGE sql STABLE AS $$
     SELECT coalesce((SELECT c.oid::int FROM pg_class c WHERE c.relnamespace = 'public'::regnamespace AND c.relname = x),
         (SELECT -o.id FROM tsql.objs o WHERE o.name = x AND o.type IN ('FN', 'P')))
