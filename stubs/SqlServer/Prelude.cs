@@ -3,14 +3,17 @@ namespace SqlServerStandIn;
 
 public static class Prelude
 {
-    public const string Version = "tsql-5";
+    public const string Version = "tsql-6";
 
     public const string Sql = """
 CREATE SCHEMA IF NOT EXISTS tsql;
 CREATE TABLE IF NOT EXISTS tsql.cols (tbl text, col text, spelling text, decl text, ident boolean DEFAULT false, PRIMARY KEY (tbl, col));
 CREATE TABLE IF NOT EXISTS tsql.objs (id serial, name text PRIMARY KEY, spelling text, type text, body text);
 DO $$ BEGIN CREATE DOMAIN tsql.tsql_bit AS smallint; EXCEPTION WHEN others THEN NULL; END $$;
-CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT statement_timestamp()::timestamp(3) $$;
+-- datetime keeps time in 1/300 s steps; a value read back and compared again (LINQ to SQL's update check) must match.
+CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$
+    SELECT date_trunc('second', t) + round(extract(microseconds FROM t)::numeric % 1000000 * 0.0003) / 300 * interval '1 second'
+    FROM (SELECT statement_timestamp()::timestamp AS t) q $$;
 CREATE OR REPLACE FUNCTION tsql.getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT (statement_timestamp() AT TIME ZONE 'utc')::timestamp(3) $$;
 CREATE OR REPLACE FUNCTION tsql.sysdatetime() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT statement_timestamp()::timestamp $$;
 CREATE OR REPLACE FUNCTION tsql.newid() RETURNS uuid LANGUAGE sql VOLATILE AS $$ SELECT gen_random_uuid() $$;
