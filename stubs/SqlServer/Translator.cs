@@ -201,6 +201,9 @@ public sealed class Translator
                 return i;
             case "asc" or "desc" when stripOrder:
                 return i;
+            case "asc" or "desc":
+                Emit(sb, w == "desc" ? "DESC NULLS LAST" : "ASC NULLS FIRST");
+                return i;
             case "on" when i + 1 < b && t[i + 1].IsName && t[i + 1].Text.Equals("primary", StringComparison.OrdinalIgnoreCase):
                 return i + 1;
             case "textimage_on" or "filestream_on" or "collate":
