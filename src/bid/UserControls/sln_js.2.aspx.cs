@@ -9,12 +9,5 @@ namespace bid.UserControls
 {
     public partial class sln_js : System.Web.UI.Page
     {
-        public string index = "0";
-        public string pid = "";
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            index = Request.QueryString["index"];
-            pid = Request.QueryString["pid"];
-        }
     }
 }

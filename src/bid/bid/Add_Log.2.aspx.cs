@@ -11,12 +11,6 @@ namespace bid.bid
 {
     public partial class Add_Log : System.Web.UI.Page
     {
-
-        protected void Page_Load(object sender, EventArgs e)
-        {
-
-        }
-
         protected void btn_save_Click(object sender, EventArgs e)
         {
             int uid = UserHelper.GetUserId;

@@ -19,35 +19,5 @@ namespace bid.bid
                 txt_name.Text = UserHelper.GetUserName;
             }
         }
-
-        protected void btn_save_Click(object sender, EventArgs e)
-        {
-            int _uid = UserHelper.GetUserId;
-            string _username = UserHelper.GetUserName;
-            string sql = @" insert into sln_logs (slnid,date,result,note, username, opname, opuid,opdate) 
-    values (@slnid,@date,@result,@note,@username,@opname,@opuid,getdate());
-       
-";
-            SqlParameter[] spm = {
-                                     new SqlParameter("@slnid",int.Parse(Request.QueryString["pid"])),
-                                     new SqlParameter("@date",txt_date.Text),
-                                     new SqlParameter("@result", dd_result.SelectedItem.Text),
-                                     new SqlParameter("@note", txt_note.Text),
-                                     new SqlParameter("@username",txt_name.Text),
-                                     new SqlParameter("@opname",_username),
-                                     new SqlParameter("@opuid",_uid)
-                                 };
-            DBHelper.Instance.ExeNonquery(sql, spm);
-
-            if (Request.QueryString["t"] == "pop")
-            {
-                string _closescript = "<script language=javascript>  parent.layer.closeAll();</script>";
-                Page.RegisterClientScriptBlock("close", _closescript);
-            }
-            else
-            {
-                Page.RegisterStartupScript("pop", "<script>parent.location.href='sln_details_log.aspx?pid=" + Request.QueryString["pid"] + "';</script>");
-            }
-        }
     }
 }

@@ -13,31 +13,6 @@ namespace bid.bid
 {
     public partial class Add_milestone : System.Web.UI.Page
     {
-        public string pid = "0";
-        public string id = "";
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            pid = Request.QueryString["pid"];
-            id = Request.QueryString["id"];
-
-            if (!Page.IsPostBack)
-            {
-                if (!String.IsNullOrEmpty(id))
-                {
-                    Restore();
-
-                    btn_add.Visible = false;
-                    btn_del.Visible = true;
-                    btn_edit.Visible = true;
-                }
-                else
-                {
-                    btn_add.Visible = true;
-                    btn_del.Visible = false;
-                    btn_edit.Visible = false;
-                }
-            }
-        }
         protected void btn_add_Click(object sender, EventArgs e)
         {
             if (txt_orderid.Text == "") txt_orderid.Text = "0";

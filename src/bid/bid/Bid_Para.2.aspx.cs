@@ -10,24 +10,6 @@ namespace bid.bid
 {
     public partial class Bid_Para : System.Web.UI.Page
     {
-        public string currenttype = "";
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            currenttype = Request.QueryString["types"] ?? "";
-            if (currenttype != "")
-            {
-                pnl_add.Visible = true;
-            }
-        }
-        public string IsHover(string _t)
-        {
-            if (_t == currenttype)
-            {
-                return "active";
-            }
-            return "";
-        }
-
         protected void txt_add_Click(object sender, EventArgs e)
         {
             if (txt_cat.Text == "")

@@ -29,21 +29,5 @@ namespace bid.bid
             }
             else return "";
         }
-
-        protected void txt_add_Click(object sender, EventArgs e)
-        {
-            if (txt_cat.Text == "") return;
-
-            Cache.Remove("bid_param");
-            SqlParameter[] spm = {
-                                     new SqlParameter("@name", txt_cat.Text),
-                                     new SqlParameter("@types", currenttype)
-                                 };
-            DBHelper.Instance.ExeNonquery(" insert into bid_param(name,types) values (@name,@types)", spm);
-
-            txt_cat.Text = "";
-            GridView1.DataBind();
-            UpdatePanel2.Update();
-        }
     }
 }

@@ -1,6 +1,6 @@
 namespace bid.bid
 {
-    public partial class _default
+    public partial class Default
     {
         protected global::System.Web.UI.WebControls.Label lbl_count;
         protected global::System.Web.UI.WebControls.PlaceHolder ph_tip;

@@ -9,28 +9,5 @@ namespace bid.bid
 {
     public partial class OrderItem : System.Web.UI.Page
     {
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            if (!this.Page.IsPostBack)
-            {
-                string sql = "";
-                if (Request.QueryString["t"] == "milestone")
-                {
-                    int pid;
-                    int.TryParse(Request.QueryString["pid"], out pid);
-                    sql = @" select id,milestone as name from plan_info where ismilestone=1 and pid=" + pid + "  order  by orderid asc, id asc ";
-                }
-                else
-                {
-                    int mid;
-                    int.TryParse(Request.QueryString["mid"], out mid);
-                    sql = @" select id,milestone as name from plan_info where ismilestone=0 and mid=" + mid + "  order  by orderid asc, id asc ";
-
-                }
-
-                rpt_item.DataSource = DBHelper.Instance.ExeDataSet(sql);
-                rpt_item.DataBind();
-            }
-        }
     }
 }

@@ -2,6 +2,5 @@ namespace bid.bid
 {
     public partial class OrderItem
     {
-        protected global::System.Web.UI.WebControls.Repeater rpt_item;
     }
 }

@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace bid.bid
 {
-    public class Rpt_bid : System.Web.UI.Page
+    public partial class Rpt_bid : System.Web.UI.Page
     {
         protected TextBox txt_dt1;
         protected TextBox txt_dt2;

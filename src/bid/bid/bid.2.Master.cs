@@ -7,15 +7,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using EeekSoft.Web;
-using Valnedex.Gallatia;
 using System.Data.SqlClient;
 namespace bid.bid
 {
     public partial class bid : System.Web.UI.MasterPage
     {
-
-        public string apppath = AppHelper.GetAppPath();
-
         public int uid = 0;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -55,16 +51,6 @@ namespace bid.bid
                     lbl_auditcount.Visible = false;
                 }
             }
-
-        }
-        public string GetCss(string url)
-        {
-            url = apppath + "bid/" + url;
-            if (this.Request.CurrentExecutionFilePath.StartsWith(url, StringComparison.OrdinalIgnoreCase))
-            {
-                return "current_nav";
-            }
-            return "";
 
         }
     }

@@ -11,11 +11,6 @@ namespace bid.bid
     public partial class bid : System.Web.UI.MasterPage
     {
         public string apppath = AppHelper.GetAppPath();
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            CopyRight.Check(this.Page);
-        }
-
 
         public string GetCss(string url)
         {
