@@ -55,3 +55,280 @@ INSERT INTO users_roles (rolename) VALUES ('supporter')
 INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
+
+-- bid: bids and their approval chain, progress logs, parameters, solutions (plan, logs, payments, contracts)
+CREATE TABLE [dbo].[bid_lists](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [projcode] [nvarchar](50) NULL,
+    [projname] [nvarchar](300) NULL,
+    [budget] [decimal](10, 0) NULL,
+    [bzjmoney] [decimal](18, 0) NULL,
+    [maxmoney] [decimal](18, 2) NULL,
+    [bidbzjmoney] [decimal](18, 2) NULL,
+    [days] [decimal](18, 0) NULL,
+    [km] [decimal](18, 2) NULL,
+    [projtypes] [nvarchar](50) NULL,
+    [bidmethod] [nvarchar](50) NULL,
+    [bidarealimit] [nvarchar](50) NULL,
+    [stepname] [nvarchar](50) NULL,
+    [city] [nvarchar](50) NULL,
+    [startdate] [datetime] NULL,
+    [enddate] [datetime] NULL,
+    [starttime] [datetime] NULL,
+    [endtime] [datetime] NULL,
+    [address] [nvarchar](200) NULL,
+    [projarea] [nvarchar](100) NULL,
+    [bidcompany] [nvarchar](50) NULL,
+    [pcontactname] [nvarchar](50) NULL,
+    [pcontacttel] [nvarchar](50) NULL,
+    [pcontactemail] [nvarchar](200) NULL,
+    [biddate] [datetime] NULL,
+    [bidplace] [nvarchar](100) NULL,
+    [companycer] [nvarchar](300) NULL,
+    [projmgrcer] [nvarchar](200) NULL,
+    [companyotherrequire] [nvarchar](max) NULL,
+    [link] [nvarchar](500) NULL,
+    [is_bzj_give] [int] NULL DEFAULT (0),
+    [givenmoney] [decimal](10, 2) NULL,
+    [is_bzj_return] [int] NULL DEFAULT (0),
+    [returnmoney] [decimal](10, 2) NULL,
+    [mycompany] [nvarchar](200) NULL,
+    [projmgr] [nvarchar](100) NULL,
+    [projmgrname] [nvarchar](100) NULL,
+    [projmgrtitle] [nvarchar](100) NULL,
+    [area] [nvarchar](100) NULL,
+    [note] [nvarchar](max) NULL,
+    [projimg] [nvarchar](max) NULL DEFAULT (''),
+    [projatta] [nvarchar](max) NULL DEFAULT (''),
+    [fm] [nvarchar](150) NULL,
+    [opuid] [int] NULL,
+    [opname] [nvarchar](50) NULL,
+    [opusername] [nvarchar](50) NULL,
+    [opdate] [datetime] NULL DEFAULT (getdate()),
+    [bidstatus] [nvarchar](50) NULL,
+    [unbidreason] [nvarchar](500) NULL,
+    [unbidcompany] [nvarchar](200) NULL,
+    [guid] [uniqueidentifier] NULL,
+    [isdraft] [int] NOT NULL DEFAULT (0),
+    [auditstatus] [int] NOT NULL DEFAULT (0),
+    [isbid] [int] NOT NULL DEFAULT (0),
+    [per] [int] NULL DEFAULT (0),
+    [process] [int] NULL DEFAULT (0),
+    [waituid] [int] NOT NULL DEFAULT (0),
+    [waitname] [nvarchar](50) NULL,
+    [scuid] [int] NOT NULL DEFAULT (0),
+    [scname] [nvarchar](50) NULL,
+    [scstatus] [int] NULL DEFAULT (0),
+    [scdate] [datetime] NULL,
+    [scnote] [nvarchar](max) NULL,
+    [gcuid] [int] NOT NULL DEFAULT (0),
+    [gcname] [nvarchar](50) NULL,
+    [gcstatus] [int] NULL DEFAULT (0),
+    [gcdate] [datetime] NULL,
+    [gcnote] [nvarchar](max) NULL,
+    [jsuid] [int] NOT NULL DEFAULT (0),
+    [jsname] [nvarchar](50) NULL,
+    [jsstatus] [int] NULL DEFAULT (0),
+    [jsdate] [datetime] NULL,
+    [jsnote] [nvarchar](max) NULL,
+    [cwuid] [int] NOT NULL DEFAULT (0),
+    [cwname] [nvarchar](50) NULL,
+    [cwstatus] [int] NULL DEFAULT (0),
+    [cwdate] [datetime] NULL,
+    [cwnote] [nvarchar](max) NULL,
+    [zjluid] [int] NOT NULL DEFAULT (0),
+    [zjlname] [nvarchar](50) NULL,
+    [zjlstatus] [int] NULL DEFAULT (0),
+    [zjldate] [datetime] NULL,
+    [zjlnote] [nvarchar](max) NULL,
+    [dszuid] [int] NOT NULL DEFAULT (0),
+    [dszname] [nvarchar](50) NULL,
+    [dszstatus] [int] NULL DEFAULT (0),
+    [dszdate] [datetime] NULL,
+    [dsznote] [nvarchar](max) NULL
+)
+GO
+CREATE TABLE [dbo].[bid_process_log](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [bid] [int] NOT NULL,
+    [date] [datetime] NULL,
+    [procstep] [nvarchar](100) NULL,
+    [result] [nvarchar](500) NULL,
+    [note] [nvarchar](max) NULL,
+    [procusername] [nvarchar](50) NULL,
+    [opname] [nvarchar](50) NULL,
+    [opuid] [int] NULL,
+    [opdate] [datetime] NULL DEFAULT (getdate()),
+    [per] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[sh_logs](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [shid] [int] NOT NULL,
+    [uid] [int] NOT NULL,
+    [myauditstatus] [int] NULL,
+    [myauditnote] [nvarchar](max) NULL,
+    [opdate] [datetime] NULL DEFAULT (getdate())
+)
+GO
+CREATE TABLE [dbo].[bid_param](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [name] [nvarchar](100) NOT NULL,
+    [types] [nvarchar](50) NOT NULL,
+    [orderid] [int] NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo].[sln_lists](
+    [pid] [int] NOT NULL PRIMARY KEY,
+    [slnnote] [nvarchar](max) NULL,
+    [realmgr] [nvarchar](100) NULL,
+    [builder] [nvarchar](100) NULL,
+    [realprice] [decimal](18, 2) NULL,
+    [auditprice] [decimal](18, 2) NULL,
+    [bidprice] [decimal](18, 2) NULL DEFAULT (0),
+    [remainprice] [decimal](18, 2) NULL DEFAULT (0),
+    [sstart] [datetime] NULL,
+    [send] [datetime] NULL,
+    [checkdate] [datetime] NULL,
+    [maintain] [decimal](18, 2) NULL,
+    [sdays] [decimal](18, 2) NULL,
+    [per] [decimal](18, 2) NULL DEFAULT (0),
+    [per2] [decimal](18, 2) NULL DEFAULT (0),
+    [status] [nvarchar](50) NULL,
+    [progress] [nvarchar](100) NULL,
+    [is_bid_doc_get] [int] NOT NULL DEFAULT (0),
+    [is_agree_money_return] [int] NOT NULL DEFAULT (0),
+    [is_bid_edoc_get] [int] NOT NULL DEFAULT (0),
+    [is_contract_get] [int] NOT NULL DEFAULT (0),
+    [is_jgpic_get] [int] NOT NULL DEFAULT (0),
+    [is_jgdoc_get] [int] NOT NULL DEFAULT (0),
+    [is_jgmoney_finished] [int] NOT NULL DEFAULT (0),
+    [is_audit_doc_get] [int] NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo].[sln_logs](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [slnid] [int] NOT NULL,
+    [date] [datetime] NULL,
+    [result] [nvarchar](100) NULL,
+    [note] [nvarchar](max) NULL,
+    [username] [nvarchar](50) NULL,
+    [opname] [nvarchar](50) NULL,
+    [opuid] [int] NULL,
+    [opdate] [datetime] NULL
+)
+GO
+CREATE TABLE [dbo].[sln_pay](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [pid] [int] NULL,
+    [projname] [nvarchar](300) NULL,
+    [accountinfo] [nvarchar](300) NULL,
+    [invoicemoney] [decimal](10, 2) NULL,
+    [realmoney] [decimal](10, 2) NULL,
+    [paymoney] [decimal](18, 2) NULL,
+    [rate] [nvarchar](50) NULL,
+    [reason] [nvarchar](500) NULL,
+    [paydate] [datetime] NULL,
+    [opname] [nvarchar](50) NULL,
+    [opdate] [datetime] NULL,
+    [opuid] [int] NULL,
+    [per3] [nvarchar](50) NULL,
+    [paypurpose] [nvarchar](50) NULL,
+    [guid] [uniqueidentifier] NULL,
+    [note] [nvarchar](500) NULL,
+    [area] [nvarchar](50) NULL
+)
+GO
+CREATE TABLE [dbo].[sln_contract](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [pid] [int] NULL,
+    [projname] [nchar](300) NULL,
+    [contract_name] [nvarchar](500) NULL,
+    [contract_types] [nvarchar](100) NULL,
+    [sign_company] [nvarchar](200) NULL,
+    [contract_code] [nvarchar](200) NULL,
+    [contract_prop] [nvarchar](200) NULL,
+    [sign_date] [datetime] NULL,
+    [contract_expire] [datetime] NULL,
+    [sign_dept] [nvarchar](200) NULL,
+    [note] [nvarchar](2000) NULL,
+    [area] [nvarchar](200) NULL,
+    [guid] [uniqueidentifier] NULL,
+    [opname] [nvarchar](50) NULL,
+    [opuid] [int] NULL,
+    [opdate] [datetime] NULL,
+    [contract_money] [decimal](10, 2) NULL,
+    [paystatus] [nvarchar](100) NULL
+)
+GO
+CREATE TABLE [dbo].[plan_info](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [pid] [int] NOT NULL,
+    [mid] [int] NOT NULL DEFAULT (0),
+    [milestone] [nvarchar](200) NULL,
+    [ismilestone] [int] NOT NULL DEFAULT (0),
+    [priority] [nvarchar](50) NULL,
+    [orderid] [int] NOT NULL DEFAULT (0),
+    [mgrname] [nvarchar](50) NULL,
+    [color] [nvarchar](50) NULL,
+    [remarks] [nvarchar](500) NULL,
+    [reason] [nvarchar](max) NULL,
+    [per] [int] NULL DEFAULT (0),
+    [planstartdate] [datetime] NULL,
+    [planenddate] [datetime] NULL,
+    [actualstartdate] [datetime] NULL,
+    [actualenddate] [datetime] NULL,
+    [islock] [int] NOT NULL DEFAULT (0)
+)
+GO
+CREATE TABLE [dbo].[edoc_docs](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [username] [nvarchar](50) NULL,
+    [uid] [int] NULL,
+    [murl] [nvarchar](500) NULL,
+    [docs] [varbinary](max) NULL,
+    [filename] [nvarchar](300) NULL,
+    [ext] [nvarchar](50) NULL,
+    [length] [int] NULL DEFAULT (0),
+    [contentType] [nvarchar](200) NULL,
+    [size] [nvarchar](50) NULL,
+    [isdelete] [int] NOT NULL DEFAULT (0),
+    [treeid] [int] NULL,
+    [click] [int] NOT NULL DEFAULT (0),
+    [guid] [uniqueidentifier] NULL,
+    [note] [nvarchar](max) NULL,
+    [tag] [nvarchar](200) NULL,
+    [projid] [bigint] NULL,
+    [createdate] [datetime] NULL DEFAULT (getdate()),
+    [isbigfile] [int] NOT NULL DEFAULT (0),
+    [bigfilepath] [nvarchar](500) NULL
+)
+GO
+INSERT INTO bid_param (name, types, orderid) VALUES (N'施工', 'bidtypes', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'设计', 'bidtypes', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'监理', 'bidtypes', 3)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'综合评估法', 'bidmethod', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'经评审的最低投标价法', 'bidmethod', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'上海', 'city', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'北京', 'city', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'一级建造师', 'projmgrcer', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'二级建造师', 'projmgrcer', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'报名', 'stepname', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'开标', 'stepname', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'浦东新区', 'projarea', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'徐汇区', 'projarea', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'本公司', 'bidcompany', 1)
+INSERT INTO users_roles (rolename) VALUES (N'市场调研')
+INSERT INTO users_roles (rolename) VALUES (N'工程')
+INSERT INTO users_roles (rolename) VALUES (N'技术风险')
+INSERT INTO users_roles (rolename) VALUES (N'财务成本部')
+INSERT INTO users_roles (rolename) VALUES (N'总经理')
+INSERT INTO users_roles (rolename) VALUES (N'董事长')
+INSERT INTO users_dept (catname, orderid) VALUES (N'市场部', 2)
+INSERT INTO users_users (username, password, displayname, department, email, isenable)
+    VALUES ('bidsc', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'市场审批人', N'市场部', 'bidsc@example.com', 1)
+INSERT INTO users_users (username, password, displayname, department, email, isenable)
+    VALUES ('bidzjl', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'总经理审批人', N'总经办', 'bidzjl@example.com', 1)
+INSERT INTO users_usersinroles (uid, rolename) SELECT uid, N'市场调研' FROM users_users WHERE username = 'bidsc'
+INSERT INTO users_usersinroles (uid, rolename) SELECT uid, N'总经理' FROM users_users WHERE username = 'bidzjl'
+GO
