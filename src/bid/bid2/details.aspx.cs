@@ -46,7 +46,7 @@ namespace bid.bid2
 
                 }
 
-                time.Text = DateTime.Parse(item["starttime"].ToString()).ToString("yyyy-MM-dd HH:mm") + " 至 " + DateTime.Parse(item["endtime"].ToString()).ToString("yyyy-MM-dd HH:mm");
+                time.Text = DtHelper.FormatDtAndTime(item["starttime"]) + " 至 " + DtHelper.FormatDtAndTime(item["endtime"]);
 
 
                 lbl_noteapp.Text = item["opusername"] + "<br>" + DateTime.Parse(item["opdate"].ToString()).ToString("yyyy-MM-dd <br>HH:mm");
