@@ -35,8 +35,94 @@ public class BidTests
     static async Task<int> NewBid(Browser b, string name, DateTime? biddate = null) =>
         int.Parse((await SaveBid(b, "", new() { ["projname"] = name, ["biddate"] = (biddate ?? DateTime.Today.AddMonths(1)).ToString("yyyy-MM-dd") })).Html);
 
-    static async Task<Page> BidMgrAction(Browser b, string button, params int[] ids) =>
-        await b.Post(await b.Get(P + "BidMgr.aspx"), null, new() { ["__EVENTTARGET"] = button, ["__EVENTARGUMENT"] = "", ["hf_ids"] = string.Join(",", ids) });
+    static async Task<Page> BidMgrAction(Browser b, string button, string key, params int[] ids) =>
+        await b.Post(await b.Get(P + "BidMgr.aspx"), null, new() { ["__EVENTTARGET"] = button, ["__EVENTARGUMENT"] = "", ["hf_ids"] = string.Join(",", ids), ["txt_projname"] = key });
+
+    // NextStep with the approvers picked by their option text ("" = none); returns the page it sends to
+    static async Task<Page> Submit(Browser b, int id, string sc = "", string zjl = "")
+    {
+        var page = await b.Get(P + $"NextStep.aspx?id={id}");
+        string Pick(string ddl, string text) => text == "" ? "0" : page.Doc.QuerySelectorAll($"#{ddl} option").First(o => o.TextContent == text).GetAttribute("value");
+        return await b.Post(page, "btn_submit", new() { ["ddl_sc"] = Pick("ddl_sc", sc), ["ddl_zjl"] = Pick("ddl_zjl", zjl) });
+    }
+
+    static async Task<Page> Audit(string user, int id, string status, string note)
+    {
+        var b = await Login(user);
+        return await b.Post(await b.Get(P + $"Auditing.aspx?id={id}"), "btnSubmit", new() { ["ddl_auditstatus"] = status, ["txt_note"] = note });
+    }
+
+    static async Task<string> Waiting(string user) => Text(await (await Login(user)).Get(P + "AuditingList.aspx"), "form1");
+
+    const string SC = "市场部-市场审批人", ZJL = "总经办-总经理审批人";
+
+    [Fact]
+    public async Task NextStepSendsTheBidToTheFirstChosenApproverOrApprovesIt()
+    {
+        var b = await Login();
+        var key = "提交" + U();
+        var direct = await NewBid(b, key + "甲");
+        var chain = await NewBid(b, key + "乙");
+        Assert.EndsWith("/BidList.aspx", (await Submit(b, direct)).Url.AbsolutePath);
+        Assert.EndsWith("/BidList.aspx", (await Submit(b, chain, SC, ZJL)).Url.AbsolutePath);
+        var list = await b.Post(await b.Get(P + "BidList.aspx"), "search", new() { ["txt_projname"] = key });
+        var rows = list.Doc.QuerySelectorAll("#list tr");
+        Assert.Contains("已同意", rows.First(r => r.TextContent.Contains(key + "甲")).TextContent);
+        Assert.Contains("审批中", rows.First(r => r.TextContent.Contains(key + "乙")).TextContent);
+        Assert.Contains(key + "乙", await Waiting("bidsc"));
+        Assert.DoesNotContain(key + "乙", await Waiting("bidzjl"));
+        Assert.EndsWith("/BidList.aspx", (await Submit(b, 0)).Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task ApprovalsMoveAlongTheChainUntilApprovedOrRefused()
+    {
+        var b = await Login();
+        var key = "审批" + U();
+        var ok = await NewBid(b, key + "甲");
+        var no = await NewBid(b, key + "乙");
+        foreach (var id in new[] { ok, no }) await Submit(b, id, SC, ZJL);
+        Assert.Contains($"'_a_{ok}'", (await Audit("bidsc", ok, "1", "可以")).Html);
+        await Audit("bidsc", no, "1", "");
+        var page = await b.Get($"/bid/bid2/details.aspx?id={ok}");
+        Assert.StartsWith("【同意】 可以市场审批人", Text(page, "lbl_notesc"));
+        Assert.Equal("审批中", Text(page, "lbl_process"));
+        await Audit("bidzjl", ok, "1", "");
+        await Audit("bidzjl", no, "-1", "不行");
+        Assert.Equal("审批通过", Text(await b.Get($"/bid/bid2/details.aspx?id={ok}"), "lbl_process"));
+        page = await b.Get($"/bid/bid2/details.aspx?id={no}");
+        Assert.Equal("审批拒绝", Text(page, "lbl_process"));
+        Assert.StartsWith("【拒绝】 不行", Text(page, "lbl_notezjl"));
+        Assert.DoesNotContain(key, await Waiting("bidzjl"));
+    }
+
+    [Fact]
+    public async Task MyApprovalsListsTheBidsWaitingForMe()
+    {
+        var b = await Login();
+        var key = "待办" + U();
+        foreach (var n in new[] { "甲", "乙" }) await Submit(b, await NewBid(b, key + n), SC);
+        var mine = await Waiting("bidsc");
+        Assert.Contains(key + "甲", mine);
+        Assert.Contains(key + "乙", mine);
+        Assert.DoesNotContain(key, await Waiting("admin"));
+    }
+
+    [Fact]
+    public async Task BoardChangesStatusesOfTheTickedBidsAndTotalsThem()
+    {
+        var b = await Login();
+        var key = "看板" + U();
+        var ids = new[] { await NewBid(b, key + "甲"), await NewBid(b, key + "乙") };
+        foreach (var id in ids) await Submit(b, id);
+        var page = await BidMgrAction(b, "lb_bid_bid", key, ids[0]);
+        Assert.Equal(("2", "1", "1"), (Text(page, "lbl_totalcount"), Text(page, "lbl_bidcount"), Text(page, "lbl_waitbidcount")));
+        page = await BidMgrAction(b, "lb_bzj", key, ids);
+        Assert.All(page.Doc.QuerySelectorAll("#list tr").Skip(1), r => Assert.Equal("1", r.Children[6].TextContent));
+        page = await BidMgrAction(b, "lb_del", key, ids[1]);
+        Assert.Equal("1", Text(page, "lbl_totalcount"));
+        Assert.Equal(System.Net.HttpStatusCode.InternalServerError, (await BidMgrAction(b, "lb_del", key)).Status);
+    }
 
     static string Text(Page p, string id) => p.Doc.GetElementById(id)?.TextContent.Trim();
 
@@ -99,7 +185,7 @@ public class BidTests
         var day = new DateTime(2100 + rnd.Next(800), 1 + rnd.Next(12), 1 + rnd.Next(28));
         var won = await NewBid(b, "统计" + U(), day);
         await NewBid(b, "统计" + U(), day);
-        await BidMgrAction(b, "lb_bid_bid", won);
+        await BidMgrAction(b, "lb_bid_bid", "", won);
         var d = day.ToString("yyyy-MM-dd");
         var page = await b.Post(await b.Get(P + "Rpt_bid.aspx"), "btn_search", new() { ["txt_dt1"] = d, ["txt_dt2"] = d });
         Assert.Equal(("2", "1", "50.00%"), (Text(page, "lbl_total"), Text(page, "lbl_bid"), Text(page, "lbl_rate")));
@@ -167,7 +253,7 @@ public class BidTests
         await b.Post(await b.Get(P + $"Add_milestone.aspx?pid={pid}"), "btn_add", new() { ["txt_milestone"] = name });
         var plan = await b.Get($"/bid/pln/Pln_Details_Plan.aspx?pid={pid}");
         var a = plan.Doc.QuerySelectorAll("h4 a").First(x => x.TextContent == name);
-        return (a.GetAttribute("href").Split("id=")[1], plan);
+        return (a.GetAttribute("href").Split("&id=")[1], plan);
     }
 
     [Fact]

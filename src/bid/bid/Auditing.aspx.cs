@@ -88,7 +88,7 @@ namespace bid.bid
                 }
                 else
                 {
-
+                    DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
             status++;
@@ -121,7 +121,7 @@ namespace bid.bid
                 }
                 else
                 {
-
+                    DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
             status++;
@@ -150,7 +150,7 @@ namespace bid.bid
                 }
                 else
                 {
-
+                    DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
 
@@ -174,7 +174,7 @@ namespace bid.bid
                 }
                 else
                 {
-
+                    DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
 
@@ -192,7 +192,7 @@ namespace bid.bid
                 }
                 else
                 {
-
+                    DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
 
