@@ -56,6 +56,19 @@ INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
 
+-- profile: images of a solution
+CREATE TABLE [dbo].[sln_images](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [pid] [int] NULL,
+    [imgurl] [nvarchar](300) NULL,
+    [types] [nvarchar](50) NULL,
+    [note] [nvarchar](500) NULL,
+    [opusername] [nvarchar](100) NULL,
+    [opuid] [int] NULL,
+    [opdate] [datetime] NULL
+)
+GO
+
 -- bid: bids and their approval chain, progress logs, parameters, solutions (plan, logs, payments, contracts)
 CREATE TABLE [dbo].[bid_lists](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
