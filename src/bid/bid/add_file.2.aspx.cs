@@ -11,12 +11,8 @@ using System.Data.SqlClient;
 
 namespace bid.bid
 {
-    public class add_file : System.Web.UI.Page
+    public partial class add_file : System.Web.UI.Page
     {
-
-        public string id="0";
-        public string treeid="0";
-
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -31,7 +27,11 @@ namespace bid.bid
             id = Request.QueryString["pid"];
           
 
-            treeid = DBHelper.Instance.ExeScalar(" select id from edoc_folder where projid=" + id).ToString();
+            treeid = Convert.ToString(DBHelper.Instance.ExeScalar(" select id from edoc_folder where projid=" + id));
+            if (treeid == "")
+            {
+                treeid = id;
+            }
         }
     }
 }

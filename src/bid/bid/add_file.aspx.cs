@@ -14,24 +14,5 @@ namespace bid.bid
     {
         public string id = "0";//询价ID
         public string treeid = "0";//客户ID
-
-
-        protected void Page_Load(object sender, EventArgs e)
-        {
-
-            try
-            {
-                int pid = int.Parse(Request.QueryString["pid"]);
-            }
-            catch
-            {
-                Response.End();
-            }
-
-            this.treeid = id = Request.QueryString["pid"];//用于加载树
-        }
-
-
-
     }
 }

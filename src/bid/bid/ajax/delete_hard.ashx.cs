@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 
 namespace bid.bid.ajax
 {
-    public class delete_hard : System.Web.UI.Page
+    public class delete_hard_ashx : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -8,7 +8,7 @@ using DNHelper;
 
 namespace bid.bid.ajax_sln
 {
-    public class GanttData : System.Web.UI.Page
+    public class GanttData_ashx : System.Web.UI.Page
     {
         protected void Page_Load(object sender, EventArgs e)
         {

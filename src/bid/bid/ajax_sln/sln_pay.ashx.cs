@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 
 namespace bid.bid.ajax_sln
 {
-    public class sln_pay : System.Web.UI.Page
+    public class sln_pay_ashx : System.Web.UI.Page
     {      
         private NumberFormatInfo nfi = new CultureInfo("zh-CN", false).NumberFormat;        
 

@@ -26,7 +26,7 @@ namespace bid.bid.ajax_sln
             {
                 string value = Request["value"];
                 string fieldname = Request["field"];
-                string num = value == "true" ? "1" : "0";
+                string num = (value == "true" || value == "1") ? "1" : "0";
                 string sql = "";
                 if (fieldname== "is_bzj_return")
                 {
@@ -58,7 +58,12 @@ namespace bid.bid.ajax_sln
                 string sql = " if(not exists(select * from sln_lists where pid=" + pid + ")) begin insert into sln_lists(pid)values (" + pid + ") end;  update sln_lists set status='" + name.Replace("'", "''") + "' where pid=" + pid;
                 DBHelper.Instance.ExeNonquery(sql);
             }
-        
+            if (Request["t"] == "progress")
+            {
+                string value = Server.UrlDecode(Request["value"]);
+                string sql = " if(not exists(select * from sln_lists where pid=@pid)) begin insert into sln_lists(pid)values (@pid) end;  update sln_lists set progress=@value where pid=@pid";
+                DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@pid", pidValue), new SqlParameter("@value", value) });
+            }
         }
     }
 }
