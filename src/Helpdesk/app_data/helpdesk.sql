@@ -55,3 +55,14 @@ INSERT INTO users_roles (rolename) VALUES ('supporter')
 INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
+
+-- bid part B1: parameters of the unbid reason, contract and pay status choices
+INSERT INTO bid_param (name, types, orderid) VALUES (N'价格偏高', 'unbidreason', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'资质不足', 'unbidreason', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'施工合同', 'contract_types', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'采购合同', 'contract_types', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'总包', 'contract_prop', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'分包', 'contract_prop', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'未付款', 'paystatus', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'已付清', 'paystatus', 2)
+GO

@@ -89,7 +89,7 @@ namespace bid.bid
             string total = total1.ToString();
             string remain = remain1.ToString();
             
-            if (total == "0" || total == "")
+            if (total == "" || double.Parse(total) == 0)
             {
                 return "0";
             }
