@@ -43,7 +43,7 @@ update sln_lists set remainprice=bidprice-@total where pid=@pid";
         }
         else
         {
-            return strMoney.Replace("¥", "");
+            return strMoney.Replace(numberFormat.CurrencySymbol, "");
         }
 
     }

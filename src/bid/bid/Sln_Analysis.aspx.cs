@@ -119,7 +119,7 @@ namespace bid.bid
         {
             if (price.ToString() == "")
                 price = "0";
-            return double.Parse(price.ToString()).ToString("c0", nfi).Replace("¥", "");
+            return double.Parse(price.ToString()).ToString("c0", nfi).Replace(nfi.CurrencySymbol, "");
         }
 
 
