@@ -100,7 +100,7 @@ namespace bid.bid
                 this.Edit(false);
                 Helper.Refresh("default_query_");
                 Helper.Refresh("query_query_paging");
-                Response.Redirect("details.aspx?id=" + this.id);
+                Response.Redirect("../bid2/details.aspx?id=" + this.id);
             }
             else
             {
@@ -335,6 +335,7 @@ projmgrname=@projmgrname,
  
   link=@link,
   stepname=@stepname,
+  isdraft=@isdraft,
    note=@note   where id=@id    
 
    
@@ -372,6 +373,7 @@ projmgrname=@projmgrname,
             new SqlParameter("@link",FormatLink()),
             new SqlParameter("@note",txt_note.Text),
              new SqlParameter("@stepname", txt_stepname.Text),
+             new SqlParameter("@isdraft", isdraft?"1":"0"),
              new SqlParameter("@id",id)
 
             };

@@ -14,6 +14,10 @@ namespace bid.bid
             {
                 //阶段
                 var procstep = BidParam.GetBidParamByType("procstep");
+                ddl_procstep.DataSource = procstep;
+                ddl_procstep.DataTextField = "name";
+                ddl_procstep.DataValueField = "name";
+                ddl_procstep.DataBind();
                 procstep = BidParam.GetBidParamByType("procresult");
 
                 dd_result.DataSource = procstep;

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 namespace bid.bid
 {
-    public partial class sln_detail : System.Web.UI.Page
+    public partial class sln_details : System.Web.UI.Page
     {
 
         public string pid = "0";

@@ -1,6 +1,6 @@
 namespace bid.bid
 {
-    public partial class sln_detail
+    public partial class sln_details
     {
         protected global::System.Web.UI.WebControls.Panel pnl1;
         protected global::System.Web.UI.WebControls.Label projname;

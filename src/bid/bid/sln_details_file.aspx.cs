@@ -12,10 +12,8 @@ using System.Web.Script.Serialization;
 
 namespace bid.bid
 {
-    public class sln_details_file : System.Web.UI.Page
+    public partial class sln_details_file : System.Web.UI.Page
     {
-        protected Repeater rpt_files;
-
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Request.QueryString["pid"] != null)

@@ -5,13 +5,14 @@ using System.Web.UI.WebControls;
 
 namespace bid.bid
 {
-    public class sln_details_gantt : System.Web.UI.Page
+    public partial class sln_details_gantt : System.Web.UI.Page
     {
         protected Literal cyear;
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            pid = Request.QueryString["pid"];
+            int id;
+            pid = int.TryParse(Request.QueryString["pid"], out id) ? id.ToString() : null;
 
             if (Request["year"]!=null)
             {

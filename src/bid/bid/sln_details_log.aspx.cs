@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 
 namespace bid.bid
 {
-    public class sln_details_log : System.Web.UI.Page
+    public partial class sln_details_log : System.Web.UI.Page
     {
         protected Repeater rpt_log;
 

@@ -39,15 +39,15 @@ namespace bid.bid
             if (total == "") total = "0";
             if (pay == "") pay = "0";
 
-            remain = (int.Parse(total) - int.Parse(pay)).ToString();
+            remain = (decimal.Parse(total) - decimal.Parse(pay)).ToString();
             per = "0";
-            if (total == "0")
+            if (decimal.Parse(total) == 0)
             {
                 per = "0";
             }
             else
             {
-                per = (100 * int.Parse(pay) / int.Parse(total)).ToString();
+                per = ((int)(100 * decimal.Parse(pay) / decimal.Parse(total))).ToString();
             }
 
        

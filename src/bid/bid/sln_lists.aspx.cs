@@ -28,7 +28,7 @@ namespace bid.bid
                     int MinR = ((page - 1) * limit);
                     int MaxR = page * limit;
                     string order = (Request["order"] ?? "").ToLower() == "desc" ? "desc" : "asc";
-                    string orderfield = "[" + (Request["field"] ?? "").Replace("]", "]]") + "]";
+                    string orderfield = "[" + (string.IsNullOrEmpty(Request["field"]) ? "id" : Request["field"]).Replace("]", "]]") + "]";
                     string projtypes = (Request["projtypes"] ?? "").Replace("'", "''");
                     string area = (Request["area"] ?? "").Replace("'", "''");
                     string bidcompany = Request["bidcompany"] ?? "";
@@ -41,7 +41,7 @@ namespace bid.bid
                     if (projname != "") sqlc = sqlc + " and projname like '%" + projname + "%' ";
                     if (area != "") sqlc = sqlc + " and area='" + area + "' ";
 
-                    string[] status = { "is_bid_doc_get", "is_agree_money_return", "is_bid_edoc_get", "is_contract_get", "is_jgpic_get", "is_jgdoc_get", "is_money_finished", "is_audit_doc_get" };
+                    string[] status = { "is_bid_doc_get", "is_agree_money_return", "is_bid_edoc_get", "is_contract_get", "is_jgpic_get", "is_jgdoc_get", "is_jgmoney_finished", "is_audit_doc_get" };
 
                     int s = status.Length;
 
