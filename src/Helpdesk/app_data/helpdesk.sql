@@ -55,3 +55,69 @@ INSERT INTO users_roles (rolename) VALUES ('supporter')
 INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
+
+-- bid part B2: solution views, milestone dates, task close flag, edoc folders, attachments, parameters of the tender form, payments and progress
+ALTER TABLE [dbo].[plan_info] ADD [isclose] [int] NULL DEFAULT (0)
+GO
+CREATE TABLE [dbo].[edoc_folder](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [foldername] [nvarchar](300) NULL,
+    [parentid] [int] NOT NULL DEFAULT (0),
+    [path] [nvarchar](500) NULL,
+    [orderid] [int] NOT NULL DEFAULT (0),
+    [note] [nvarchar](max) NULL,
+    [types] [nvarchar](50) NULL,
+    [tabid] [nvarchar](50) NULL,
+    [isdelete] [int] NOT NULL DEFAULT (0),
+    [createdate] [datetime] NULL DEFAULT (getdate()),
+    [projid] [bigint] NULL
+)
+GO
+CREATE TABLE [dbo].[attachments](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [opuid] [int] NULL,
+    [opname] [nvarchar](50) NULL,
+    [opdate] [datetime] NULL DEFAULT (getdate()),
+    [filename] [nvarchar](300) NULL,
+    [filepath] [nvarchar](500) NULL,
+    [types] [nvarchar](50) NULL,
+    [guid] [nvarchar](50) NULL
+)
+GO
+CREATE VIEW [dbo].[v_sln] AS
+SELECT b.id, b.id AS bid, b.projname, b.projtypes, b.bidcompany, b.pcontactname, b.pcontacttel, b.budget, b.days, b.km,
+    b.city, b.address, b.area, b.mycompany, b.projmgr, b.projmgrname, s.realmgr, s.builder, s.realprice,
+    (SELECT SUM(paymoney) FROM sln_pay WHERE sln_pay.pid = b.id) AS receivemoney, s.remainprice AS remainmoney,
+    s.bidprice, s.remainprice, s.auditprice, s.sstart, s.send, s.sdays, s.checkdate, s.maintain, s.progress, s.status,
+    s.per2, s.is_bid_doc_get, s.is_agree_money_return, s.is_bid_edoc_get, s.is_contract_get, s.is_jgpic_get,
+    s.is_jgdoc_get, s.is_jgmoney_finished, s.is_audit_doc_get
+FROM bid_lists b LEFT JOIN sln_lists s ON b.id = s.pid
+WHERE b.isbid = 1
+GO
+CREATE VIEW [dbo].[v_bid_sln_all] AS
+SELECT b.id, b.projname, b.projtypes, b.projmgrname, b.biddate, b.isbid, b.bidstatus, s.realprice, s.bidprice, s.remainprice
+FROM bid_lists b LEFT JOIN sln_lists s ON b.id = s.pid
+GO
+CREATE FUNCTION [dbo].[GetMileStoneDate](@id int, @t varchar(10))
+RETURNS datetime
+AS
+BEGIN
+    DECLARE @d datetime
+    IF @t = 'min'
+        SELECT @d = MIN(planstartdate) FROM plan_info WHERE mid = @id
+    ELSE
+        SELECT @d = MAX(planenddate) FROM plan_info WHERE mid = @id
+    RETURN @d
+END
+GO
+INSERT INTO bid_param (name, types, orderid) VALUES (N'不限', 'bidarealimit', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'本市', 'bidarealimit', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'预付款', 'paytype', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'进度款', 'paytype', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'结算款', 'paytype', 3)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'购买标书', 'procstep', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'编制标书', 'procstep', 2)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'递交标书', 'procstep', 3)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'完成', 'procresult', 1)
+INSERT INTO bid_param (name, types, orderid) VALUES (N'进行中', 'procresult', 2)
+GO
