@@ -26,6 +26,7 @@ namespace bid.bid
                 catch
                 {
                     Bind();
+                    Response.End();
 
 
                 }

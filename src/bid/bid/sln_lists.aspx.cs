@@ -87,6 +87,7 @@ namespace bid.bid
 
                     string robj = ("{\"code\":0,\"msg\":\"\",\"count\":" + totalcounts + ",\"data\":" + Newtonsoft.Json.JsonConvert.SerializeObject(dsdata.Tables[0]) + "}");
                     Response.Write(robj);
+                    Response.End();
                 }
 
 
