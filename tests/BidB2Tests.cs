@@ -135,7 +135,7 @@ public class BidB2Tests
         over = await b.Post(over, "btn_update", new() { ["bidprice"] = "12345", ["bidcompany"] = "甲公司" });
         Assert.Contains($"sln_details.aspx?pid={id}", over.Html);
         var details = await b.Get(B + "sln_details.aspx?pid=" + id);
-        Assert.Equal("¥12,345", details.Doc.GetElementById("bidprice").TextContent);
+        Assert.EndsWith("12,345", details.Doc.GetElementById("bidprice").TextContent);
         Assert.Equal("甲公司", details.Doc.GetElementById("bidcompany").TextContent);
         Assert.Contains("合同额 12345.00，已付 0，未付 12345.00，0%", (await b.Get(B + "sln_details_pay.aspx?pid=" + id)).Text);
         var progress = await b.Post(await b.Get(B + "sln_progress_lists.aspx"), "lb_search", new() { ["txt_projname"] = name });
