@@ -56,33 +56,8 @@ INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
 
--- bid part B2: solution views, milestone dates, task close flag, edoc folders, attachments, parameters of the tender form, payments and progress
+-- bid part B2: solution views, milestone dates, task close flag, parameters of the tender form, payments and progress
 ALTER TABLE [dbo].[plan_info] ADD [isclose] [int] NULL DEFAULT (0)
-GO
-CREATE TABLE [dbo].[edoc_folder](
-    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [foldername] [nvarchar](300) NULL,
-    [parentid] [int] NOT NULL DEFAULT (0),
-    [path] [nvarchar](500) NULL,
-    [orderid] [int] NOT NULL DEFAULT (0),
-    [note] [nvarchar](max) NULL,
-    [types] [nvarchar](50) NULL,
-    [tabid] [nvarchar](50) NULL,
-    [isdelete] [int] NOT NULL DEFAULT (0),
-    [createdate] [datetime] NULL DEFAULT (getdate()),
-    [projid] [bigint] NULL
-)
-GO
-CREATE TABLE [dbo].[attachments](
-    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [opuid] [int] NULL,
-    [opname] [nvarchar](50) NULL,
-    [opdate] [datetime] NULL DEFAULT (getdate()),
-    [filename] [nvarchar](300) NULL,
-    [filepath] [nvarchar](500) NULL,
-    [types] [nvarchar](50) NULL,
-    [guid] [nvarchar](50) NULL
-)
 GO
 CREATE VIEW [dbo].[v_sln] AS
 SELECT b.id, b.id AS bid, b.projname, b.projtypes, b.bidcompany, b.pcontactname, b.pcontacttel, b.budget, b.days, b.km,
