@@ -3,12 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.Net;
+using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Microsoft.Exchange.WebServices.Data;
 
 //公共方法：提示、配置、缓存
 public class Helper
@@ -185,6 +188,77 @@ public class Helper
             DateTime t = DateTime.Today.AddMinutes(m);
             ddl.Items.Add(new ListItem(t.ToString("HH:mm"), t.ToString("HH:mm:ss")));
         }
+    }
+
+    //按 isusenetsendmail 选择 SMTP 或 Exchange 发送，alwaysentto 有值时同时发给该地址
+    public static void Sendmail(string to, string subject, string body)
+    {
+        string always = GetWebconfig("alwaysentto");
+        if (always != "")
+        {
+            to += ";" + always;
+        }
+        if (GetWebconfig("isusenetsendmail") == "0")
+        {
+            SendmailViaEWS(to, subject, body);
+        }
+        else
+        {
+            SendmailViaNet(to, subject, body);
+        }
+    }
+
+    private static string[] SplitMails(string to)
+    {
+        return (to ?? "").Split(new char[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    //邮件配置 ~/app_data/email.xml
+    public static void SendmailViaNet(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        MailMessage mail = new MailMessage();
+        mail.From = new MailAddress(ReadConfigValue(dt, "mail") + "", ReadConfigValue(dt, "friendlyname") + "", Encoding.UTF8);
+        foreach (string a in SplitMails(to))
+        {
+            mail.To.Add(a.Trim());
+        }
+        mail.Subject = subject;
+        mail.SubjectEncoding = Encoding.UTF8;
+        mail.Body = body;
+        mail.BodyEncoding = Encoding.UTF8;
+        mail.IsBodyHtml = true;
+        int port;
+        SmtpClient client = new SmtpClient(ReadConfigValue(dt, "smtp") + "", int.TryParse(ReadConfigValue(dt, "port") + "", out port) ? port : 25);
+        client.EnableSsl = ReadConfigValue(dt, "isssl") + "" == "1";
+        string username = ReadConfigValue(dt, "username") + "";
+        if (username != "")
+        {
+            client.Credentials = new NetworkCredential(username, ReadConfigValue(dt, "password") + "");
+        }
+        client.Send(mail);
+    }
+
+    public static void SendmailViaEWS(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        ExchangeVersion version;
+        if (!Enum.TryParse(ReadConfigValue(dt, "ews_exchangeversion") + "", out version))
+        {
+            version = ExchangeVersion.Exchange2010_SP1;
+        }
+        ExchangeService service = new ExchangeService(version);
+        service.Credentials = new WebCredentials(ReadConfigValue(dt, "ews_username") + "", ReadConfigValue(dt, "ews_password") + "", ReadConfigValue(dt, "ews_domain") + "");
+        service.Url = new Uri(ReadConfigValue(dt, "ews_exchangewebservice") + "");
+        EmailMessage mail = new EmailMessage(service);
+        mail.Subject = subject;
+        mail.Body = new MessageBody(BodyType.HTML, body);
+        mail.From = new EmailAddress(ReadConfigValue(dt, "ews_mail") + "");
+        foreach (string a in SplitMails(to))
+        {
+            mail.ToRecipients.Add(a.Trim());
+        }
+        mail.Send();
     }
 
     //密码加密

@@ -175,6 +175,45 @@ public class UsersHelper
         return s;
     }
 
+    //找回密码：按邮件找到账户，生成验证码，发送修改密码的链接
+    public static bool SendCode(string email)
+    {
+        try
+        {
+            DataTable dt = DBHelper.Instance.ExeDataSet(" select uid, username from users_users where email=@email ", new SqlParameter[] { new SqlParameter("@email", email) }).Tables[0];
+            if (dt.Rows.Count == 0)
+            {
+                return false;
+            }
+            string uid = dt.Rows[0]["uid"].ToString();
+            string code = Guid.NewGuid().ToString("N");
+            DBHelper.Instance.ExeNonquery(" update users_users set resetcode=@code where uid=@uid ", new SqlParameter[] { new SqlParameter("@code", code), new SqlParameter("@uid", int.Parse(uid)) });
+            string url = Helper.GetFullUrl("chagepwd.aspx?uid=" + uid + "&code=" + code);
+            Helper.Sendmail(email, "找回密码", "您的账户用户名为 " + dt.Rows[0]["username"] + "，验证码为 " + code + "<br><br>请打开 <a href=" + url + ">" + url + "</a> 设置新密码");
+            return true;
+        }
+        catch
+        {
+            return false;
+        }
+    }
+
+    //验证码正确则设置新密码，验证码只能用一次
+    public static bool GetPwd(int uid, string code, string pwd)
+    {
+        if (string.IsNullOrEmpty(code))
+        {
+            return false;
+        }
+        string sql = " update users_users set password=@password, resetcode=null where uid=@uid and resetcode=@code ";
+        SqlParameter[] parms = {
+            new SqlParameter("@password", Helper.Encrypt(pwd)),
+            new SqlParameter("@uid", uid),
+            new SqlParameter("@code", code)
+        };
+        return DBHelper.Instance.ExeNonquery(sql, parms) > 0;
+    }
+
     public static DataTable GetAllRoles()
     {
         return DBHelper.Instance.ExeDataSet(" select id, rolename from users_roles order by rolename asc ").Tables[0];

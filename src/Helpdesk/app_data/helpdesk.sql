@@ -25,7 +25,8 @@ CREATE TABLE [dbo].[users_users](
     [ismgr] [nvarchar](10) NULL,
     [isstaff] [nvarchar](10) NULL,
     [isenable] [int] NOT NULL DEFAULT (1),
-    [status] [nvarchar](50) NULL
+    [status] [nvarchar](50) NULL,
+    [resetcode] [nvarchar](50) NULL
 )
 GO
 CREATE TABLE [dbo].[users_roles](
