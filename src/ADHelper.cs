@@ -76,7 +76,8 @@ public class ADHelper
             }
             string dn = Prop(r, "distinguishedName");
             DirectoryEntry entry = new DirectoryEntry(r.Path, dn == "" ? account : dn, password);
-            return entry.NativeObject != null;
+            entry.RefreshCache();
+            return true;
         }
         catch
         {

@@ -9,52 +9,6 @@ namespace Appform.Admin
     {
         public string xmlpath = "~/app_data/email.xml";
 
-        protected void Page_Load(object sender, EventArgs e)
-        {
-            if (!this.Page.IsPostBack)
-            {
-                this.cb_issendmail.Checked = Helper.GetWebconfig("issendmail").ToString() == "1" ? true : false;
-                this.Read();
-            }
-        }
-
-        public void Read()
-        {
-            System.Data.DataTable dt = Helper.ReadConfigXml(xmlpath);
-            txt_ews_username.Text = Helper.ReadConfigValue(dt,"ews_username").ToString();
-            txt_ews_password.Text = Helper.ReadConfigValue(dt,"ews_password").ToString();
-            txt_ews_domain.Text = Helper.ReadConfigValue(dt,"ews_domain").ToString();
-            txt_ews_mail.Text = Helper.ReadConfigValue(dt,"ews_mail").ToString();
-      
-            txt_ews_exchangewebservice.Text = Helper.ReadConfigValue(dt,"ews_exchangewebservice").ToString();
-
-            txt_organizer.Text = Helper.ReadConfigValue(dt,"organizer").ToString();
-
-
-            try
-            {
-                string ews_exchangeversion = Helper.ReadConfigValue(dt,"ews_exchangeversion").ToString();
-                ddl_ews_exchangeversion.Items.FindByValue(ews_exchangeversion).Selected = true;
-            }
-            catch { }
-        }
-
-        public void update()
-        {
-            System.Data.DataSet ds = Helper.Readxml(xmlpath);
-
-            ds.Tables[0].Rows[7][1] = txt_organizer.Text;
-            ds.Tables[0].Rows[8][1] = txt_ews_username.Text;
-            ds.Tables[0].Rows[9][1] = txt_ews_password.Text;
-            ds.Tables[0].Rows[10][1] = txt_ews_domain.Text;
-            ds.Tables[0].Rows[11][1] = txt_ews_exchangewebservice.Text;
-            ds.Tables[0].Rows[12][1] = ddl_ews_exchangeversion.SelectedItem.Value;
-            ds.Tables[0].Rows[13][1] = txt_ews_mail.Text;
-            
-            
-            ds.WriteXml(Server.MapPath(xmlpath));
-        }
-
         protected void Button1_Click(object sender, EventArgs e)
         {
             Helper.UpdateWebconfig("issendmail", cb_issendmail.Checked ? "1" : "0");

@@ -9,22 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace Appform.Admin
 {
-    public class Config_Email_EWS : System.Web.UI.Page
+    public partial class Config_Email_EWS : AdmBase
     {
-        protected HtmlInputCheckBox cb_issendmail;
-        protected TextBox txt_ews_username;
-        protected TextBox txt_ews_password;
-        protected TextBox txt_ews_domain;
-        protected TextBox txt_ews_mail;
-        protected TextBox txt_organizer;
-        protected DropDownList ddl_ews_exchangeversion;
-        protected TextBox txt_ews_exchangewebservice;
-        protected TextBox txt_text;
-        protected Button btn_test;
-        protected Button Button1;
         protected LinkButton lb_switch;
 
-        public string xmlpath = "~/app_data/email.xml";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Helper.GetWebconfig("isusenetsendmail") == "0")
@@ -96,22 +84,6 @@ namespace Appform.Admin
 
         }
 
-        protected void Button1_Click(object sender, EventArgs e)
-        {
-            update();
-
-            Helper.UpdateWebconfig("issendmail", cb_issendmail.Checked == true ? "1" : "0");
-            Helper.UpdateWebconfig("isusenetsendmail", "0");
-            Helper.Result(this, "保存成功");
-
-
-        }
-        protected void btn_test_Click(object sender, EventArgs e)
-        {
-            update();
-            Helper.SendmailViaEWS(txt_text.Text, "test email", "你能收到此封邮件说明邮件配置正确。");
-            Helper.Result(this, "请检查邮箱");
-        }
         protected void lb_switch_Click(object sender, EventArgs e)
         {
 

@@ -55,12 +55,12 @@ namespace Dotnet.Admin
                     try
                     {
                         sqlCmd.Parameters.Clear();
-                        sqlCmd.Parameters.AddWithValue("@username", result.Properties["sAMAccountname"][0].ToString());
-                        sqlCmd.Parameters.AddWithValue("@displayname", result.Properties["DisplayName"][0].ToString());
-                        sqlCmd.Parameters.AddWithValue("@email", result.Properties["mail"][0].ToString());
-                        sqlCmd.Parameters.AddWithValue("@Department", result.Properties["Department"][0].ToString());
-                        sqlCmd.Parameters.AddWithValue("@tel", result.Properties["telephonenumber"][0].ToString());
-                        sqlCmd.Parameters.AddWithValue("@mobile", result.Properties["mobile"][0].ToString());
+                        sqlCmd.Parameters.AddWithValue("@username", Prop(result, "sAMAccountname"));
+                        sqlCmd.Parameters.AddWithValue("@displayname", Prop(result, "DisplayName"));
+                        sqlCmd.Parameters.AddWithValue("@email", Prop(result, "mail"));
+                        sqlCmd.Parameters.AddWithValue("@Department", Prop(result, "Department"));
+                        sqlCmd.Parameters.AddWithValue("@tel", Prop(result, "telephonenumber"));
+                        sqlCmd.Parameters.AddWithValue("@mobile", Prop(result, "mobile"));
                         sqlCmd.ExecuteNonQuery();
                     }
                     catch
@@ -107,6 +107,11 @@ namespace Dotnet.Admin
             {
                 Helper.Result(this, "恭喜你测试成功，请单击导入数据");
             }
+        }
+
+        private static string Prop(SearchResult r, string name)
+        {
+            return r.Properties.Contains(name) ? r.Properties[name][0].ToString() : "";
         }
 
         private static string EscapeLdapValue(string value)

@@ -9,24 +9,6 @@ namespace Helpdesk.Admin {
 
     public partial class Config_Email : AdmBase {
         public string xmlpath = "~/app_data/email.xml";
-        protected void Page_Load(object sender, EventArgs e) {
-            if (!this.Page.IsPostBack) {
-                this.cb_issendmail.Checked = Helper.GetWebconfig("issendmail").ToString() == "1" ? true : false;
-                this.Read();
-            }
-        }
-
-        public void Read() {
-            DataTable dt = Helper.ReadConfigXml(xmlpath);
-            txt_username.Text = Helper.ReadConfigValue(dt,"username").ToString();
-            txt_pwd.Text = Helper.ReadConfigValue(dt,"password").ToString();
-            txt_smtp.Text = Helper.ReadConfigValue(dt,"smtp").ToString();
-            txt_mail.Text = Helper.ReadConfigValue(dt,"mail").ToString();
-            txt_friendlyname.Text = Helper.ReadConfigValue(dt,"friendlyname").ToString();
-            txt_port.Text = Helper.ReadConfigValue(dt,"port").ToString();
-            cb_isssl.Checked = Helper.ReadConfigValue(dt,"isssl").ToString()=="1"?true:false;
-            txt_organizer.Text = Helper.ReadConfigValue(dt,"organizer").ToString();
-        }
         /*文档格式
          * 
    <appsetting>

@@ -9,23 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace Helpdesk.Admin
 {
-    public class Config_Email : AdmBase
+    public partial class Config_Email : AdmBase
     {
-        protected HtmlInputCheckBox cb_issendmail;
-        protected TextBox txt_username;
-        protected TextBox txt_pwd;
-        protected TextBox txt_smtp;
-        protected TextBox txt_mail;
-        protected TextBox txt_friendlyname;
-        protected TextBox txt_port;
-        protected HtmlInputCheckBox cb_isssl;
-        protected TextBox txt_organizer;
-        protected TextBox txt_testemail;
-        protected Button test;
-        protected Button save;
         protected LinkButton lb_switch;
 
-        public string xmlpath = "~/app_data/email.xml";
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Helper.GetWebconfig("isusenetsendmail") == "1")
@@ -65,46 +52,6 @@ namespace Helpdesk.Admin
 
         }
 
-        protected void Update()
-        {
-
-            DataSet ds = Helper.Readxml(xmlpath);
-
-            ds.Tables[0].Rows[0][1] = txt_username.Text;
-            ds.Tables[0].Rows[1][1] = txt_pwd.Text;
-            ds.Tables[0].Rows[2][1] = txt_smtp.Text;
-            ds.Tables[0].Rows[3][1] = txt_mail.Text;
-            ds.Tables[0].Rows[4][1] = txt_friendlyname.Text;
-            ds.Tables[0].Rows[5][1] = txt_port.Text;
-            ds.Tables[0].Rows[6][1] = (cb_isssl.Checked == true ? "1" : "0");
-
-            ds.Tables[0].Rows[7][1] = txt_organizer.Text;
-
-            ds.WriteXml(Server.MapPath(xmlpath));
-
-        }
-
-        protected void save_Click(object sender, EventArgs e)
-        {
-            Update();
-            Helper.UpdateWebconfig("issendmail", cb_issendmail.Checked == true ? "1" : "0");
-            Helper.UpdateWebconfig("isusenetsendmail", "1");
-            Helper.Result(this, "操作成功");
-
-        }
-
-        protected void test_Click(object sender, EventArgs e)
-        {
-               
-
-            Update();
-
-
-            Helper.SendmailViaNet(txt_testemail.Text, "预定测试邮件", "您收到此邮件说明邮件配置正确");
-          
-            Helper.Result(this, "系统已经发送邮件，请检测收件箱");
-
-        }
         protected void lb_switch_Click(object sender, EventArgs e)
         {
 
