@@ -23,6 +23,9 @@ install_missing() {
     command -v nginx >/dev/null || need+=(nginx-light)
     command -v curl >/dev/null || need+=(curl)
     [ -x "$PGBIN/postgres" ] || need+=(postgresql)
+    command -v slapd >/dev/null || need+=(slapd)
+    command -v slapadd >/dev/null || need+=(ldap-utils)
+    /usr/bin/python3 -c "import aiosmtpd" 2>/dev/null || need+=(python3-aiosmtpd)
     if [ ${#need[@]} -gt 0 ]; then
         log "installing ${need[*]}"
         apt-get update -q >/dev/null && DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}" >"$RUN/apt.log" 2>&1 \
@@ -57,6 +60,23 @@ start_db() {
             || { tail -20 "$RUN/load.log"; log "loading failed, see $RUN/load.log"; exit 1; }
     fi
     dotnet "$STANDIN" >"$RUN/sqlserver.log" 2>&1 &
+    PIDS+=($!)
+}
+
+# Active Directory stand-in: slapd on 127.0.0.1:3389 with the seed of stubs/ldap/ in a fresh data dir.
+start_ldap() {
+    local d=$RUN/ldap
+    rm -rf "$d" && mkdir -p "$d"
+    sed "s|@DIR@|$ROOT/stubs/ldap|; s|@DATA@|$d|g" "$ROOT/stubs/ldap/slapd.conf" >"$d/slapd.conf"
+    slapadd -f "$d/slapd.conf" -l "$ROOT/stubs/ldap/seed.ldif" >"$RUN/slapd.log" 2>&1 \
+        || { log "loading the directory seed failed, see $RUN/slapd.log"; exit 1; }
+    slapd -f "$d/slapd.conf" -h ldap://127.0.0.1:3389/ -d 0 >>"$RUN/slapd.log" 2>&1 &
+    PIDS+=($!)
+}
+
+# Mail stand-ins: SMTP on 127.0.0.1:2525 and EWS on 127.0.0.1:8025, both writing to .run/mail.log.
+start_mail() {
+    /usr/bin/python3 "$ROOT/stubs/mail/mailsink.py" "$RUN/mail.log" 2525 8025 >"$RUN/mailsink.log" 2>&1 &
     PIDS+=($!)
 }
 
@@ -114,6 +134,8 @@ install_missing
 build
 trap stop_all EXIT
 start_db "${1:-}"
+start_ldap
+start_mail
 start_web
 wait_http || exit 1
 
@@ -126,6 +148,6 @@ if [ "${1:-}" = test ]; then
     exit $code
 fi
 
-log "the suite is up; stop it with Ctrl+C"
+log "the suite is up; mail sent by the apps is in $RUN/mail.log; stop it with Ctrl+C"
 for a in $APPS; do echo "  http://127.0.0.1:8080/$a/"; done
 wait

@@ -1,0 +1,244 @@
+using System.Diagnostics;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests;
+
+/// <summary>Imports from the directory (slapd stand-in), AD-mode login, mail settings and test mails, password reset by mail.</summary>
+public class AdMailTests
+{
+    const string Suffix = "dc=corp,dc=example";
+    const string AdPath = "LDAP://127.0.0.1:3389/" + Suffix;
+    static readonly string Root = FindRoot();
+    static readonly string PgConn = Environment.GetEnvironmentVariable("PG_CONN") ?? "Host=127.0.0.1;Port=5433;Username=postgres";
+
+    static string FindRoot()
+    {
+        var d = new DirectoryInfo(AppContext.BaseDirectory);
+        while (d != null && !File.Exists(Path.Combine(d.FullName, "run.sh"))) d = d.Parent;
+        return d.FullName;
+    }
+
+    /// <summary>The last mail the mail stand-ins logged for this address, from its "--- SMTP|EWS" line on.</summary>
+    static string Letter(string to)
+    {
+        var log = File.ReadAllText(Environment.GetEnvironmentVariable("MAIL_LOG") ?? Path.Combine(Root, ".run", "mail.log"));
+        var at = log.LastIndexOf("\nTo: " + to);
+        Assert.True(at >= 0, "no mail to " + to);
+        var end = log.IndexOf("\n--- ", at);
+        return log[log.LastIndexOf("--- ", at)..(end < 0 ? log.Length : end)];
+    }
+
+    static string Run(string file, string args, string input = null, Dictionary<string, string> env = null)
+    {
+        var psi = new ProcessStartInfo(file, args) { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (var kv in env ?? new()) psi.Environment[kv.Key] = kv.Value;
+        using var p = Process.Start(psi);
+        p.StandardInput.Write(input ?? "");
+        p.StandardInput.Close();
+        var output = p.StandardOutput.ReadToEnd() + p.StandardError.ReadToEnd();
+        p.WaitForExit();
+        Assert.True(p.ExitCode == 0, file + " " + args + ": " + output);
+        return output;
+    }
+
+    static string Ldap(string tool, string ldif) => Run(tool, $"-x -H ldap://127.0.0.1:3389 -D cn=admin,{Suffix} -w admin123", ldif);
+
+    /// <summary>Adds a person (no mobile) to the directory; returns the account name.</summary>
+    static string AddAdUser(string ou, string dept, string mail = null)
+    {
+        var name = "u" + Guid.NewGuid().ToString("N")[..10];
+        Ldap("ldapadd", $"dn: cn={name},ou={ou},{Suffix}\nobjectClass: user\nobjectCategory: person\ndistinguishedName: cn={name},ou={ou},{Suffix}\n" +
+            $"cn: {name}\nsn: {name}\nsAMAccountName: {name}\ndisplayName: 显示{name}\ndepartment: {dept}\nmail: {mail ?? name + "@corp.example"}\nuserPassword: ad123456\n");
+        return name;
+    }
+
+    static string NewDept() => "部门" + Guid.NewGuid().ToString("N")[..8];
+
+    static async Task<string> UsersOfDept(string dept) =>
+        (await new Browser().Get("/Dotnet/Admin/Users_Query.aspx?t=dept&name=" + Uri.EscapeDataString(dept))).Doc.GetElementById("GridView1")?.TextContent ?? "";
+
+    static async Task<Page> Press(string path, string button, string login = null, Dictionary<string, string> values = null)
+    {
+        var b = new Browser();
+        if (login != null) await b.Login(login);
+        return await b.Post(await b.Get(path), button, values);
+    }
+
+    [Theory]
+    [InlineData("/Helpdesk/Admin/UserImportsFromAD.aspx", null)]
+    [InlineData("/Dotnet/Admin/AD_Users.aspx", "/Dotnet/login.aspx")]
+    public async Task ImportAddsDirectoryUsersAndUpdatesThoseAlreadyThere(string page, string login)
+    {
+        var dept = NewDept();
+        var name = AddAdUser("Sales", dept);
+        var done = await Press(page, "btn_import", login);
+        Assert.Contains("操作成功", done.Html);
+        Assert.Contains("显示" + name, await UsersOfDept(dept));
+
+        Ldap("ldapmodify", $"dn: cn={name},ou=Sales,{Suffix}\nchangetype: modify\nreplace: displayName\ndisplayName: 改名{name}\n");
+        await Press(page, "btn_import", login);
+        var users = await UsersOfDept(dept);
+        Assert.Contains("改名" + name, users);
+        Assert.DoesNotContain("显示" + name, users);
+    }
+
+    [Fact]
+    public async Task ImportFromTypedPathTestsAnAccountAndAddsNewUsers()
+    {
+        var b = new Browser();
+        await b.Login("/Dotnet/login.aspx");
+        var page = await b.Get("/Dotnet/Admin/AD_Users2.aspx");
+        var found = await b.Post(page, "btn_test", new() { ["txt_ad"] = AdPath, ["txt_username"] = "zhangsan" });
+        Assert.Contains("恭喜你测试成功", found.Html);
+        var missing = await b.Post(found, "btn_test", new() { ["txt_username"] = "nobody" + Guid.NewGuid().ToString("N")[..6] });
+        Assert.Contains("很遗憾，操作失败", missing.Html);
+
+        var dept = NewDept();
+        var name = AddAdUser("IT", dept);
+        var done = await b.Post(missing, "btn_imports");
+        Assert.Contains("操作完成", done.Html);
+        Assert.Contains("显示" + name, await UsersOfDept(dept));
+    }
+
+    [Fact]
+    public async Task DepartmentImportAddsEachDirectoryDepartment()
+    {
+        var dept = NewDept();
+        AddAdUser("IT", dept);
+        var done = await Press("/Dotnet/Admin/users_imports_ad_dept.aspx", "btn_import", "/Dotnet/login.aspx");
+        Assert.Contains("操作成功", done.Html);
+        var list = (await new Browser().Get("/Dotnet/Admin/Users_Query.aspx?t=dept")).Doc.GetElementById("lb_lists").TextContent;
+        Assert.Contains(dept, list);
+        Assert.Contains("信息部", list);
+    }
+
+    // The oa sync deletes users and rebuilds users_dept, so it runs against a scratch database of its own.
+    [Fact]
+    public async Task OaSyncUpdatesUsersRebuildsDepartmentsAndDeletesOthersOnlyWithDel()
+    {
+        var db = "oa_" + Guid.NewGuid().ToString("N")[..10];
+        var ghost = "ghost" + db;
+        var script = Path.GetTempFileName();
+        File.WriteAllText(script, "CREATE TABLE users_users([uid] int IDENTITY(1,1) PRIMARY KEY, username nvarchar(100), city nvarchar(100), office nvarchar(100), " +
+            "tel nvarchar(50), fax nvarchar(50), email nvarchar(200), title nvarchar(100), department nvarchar(100), company nvarchar(100), displayname nvarchar(100), mobile nvarchar(50))\nGO\n" +
+            "CREATE TABLE users_dept(id int IDENTITY(1,1) PRIMARY KEY, catname nvarchar(100), parentid int DEFAULT(0), orderid int DEFAULT(0))\nGO\n" +
+            $"INSERT INTO users_users(username, displayname, department) VALUES('{ghost}', N'旧', N'旧部门')\n" +
+            "INSERT INTO users_users(username, displayname, department) VALUES('zhangsan', N'旧', N'旧部门')\nGO\n");
+        var standin = Environment.GetEnvironmentVariable("STANDIN") ?? Path.Combine(Root, "stubs/SqlServer/bin/Release/net10.0/SqlServer.dll");
+        Run("dotnet", $"{standin} --load {script} {db}", env: new() { ["PG_CONN"] = PgConn });
+        var port = Regex.Match(PgConn, @"Port=(\d+)").Groups[1].Value;
+        string Sql(string q) => Run("psql", $"-h 127.0.0.1 -p {port} -U postgres -d {db} -tA -F \" \" -c \"{q}\"").Trim();
+
+        var config = Path.Combine(Root, "src/oa/web.config");
+        var original = File.ReadAllText(config);
+        File.WriteAllText(config, original.Replace("Initial Catalog=helpdesk", "Initial Catalog=" + db));
+        try
+        {
+            var b = new Browser();
+            var page = await b.Get("/oa/admin/UserTb_ad.aspx?from=exe");
+            Assert.Equal("操作成功", page.Doc.GetElementById("lbl_result").TextContent);
+            Assert.Equal("张三 信息部", Sql("select displayname, department from users_users where username='zhangsan'"));
+            Assert.Equal("1", Sql($"select count(*) from users_users where username='{ghost}'"));
+            Assert.Equal("信息部,旧部门,销售部", Sql("select string_agg(catname, ',' order by catname) from users_dept"));
+
+            Ldap("ldapmodify", $"dn: cn=wangwu,ou=Sales,{Suffix}\nchangetype: modify\nreplace: title\ntitle: {db}\n");
+            page = await b.Get("/oa/admin/UserTb_ad.aspx");
+            page = await b.Post(page, "tb_user");
+            Assert.Equal("", page.Doc.GetElementById("lbl_result").TextContent);
+            Assert.Equal(db, Sql("select title from users_users where username='wangwu'"));
+
+            await b.Get("/oa/admin/UserTb_ad.aspx?from=exe&del=1");
+            Assert.Equal("0", Sql($"select count(*) from users_users where username='{ghost}'"));
+            Assert.Equal("lisi wangwu zhangsan zhaoliu", Sql("select string_agg(username, ' ' order by username) from users_users where username not like 'u%'"));
+            Assert.Equal("信息部,销售部", Sql("select string_agg(distinct catname, ',' order by catname) from users_dept where catname not like '部门%'"));
+        }
+        finally
+        {
+            File.WriteAllText(config, original);
+            File.Delete(script);
+            Run("psql", $"-h 127.0.0.1 -p {port} -U postgres -d postgres -c \"DROP DATABASE IF EXISTS {db} WITH (FORCE)\"");
+        }
+    }
+
+    // AD mode is switched on in the app's web.config for this test only, so the database login tests keep working.
+    [Theory]
+    [InlineData("/Helpdesk/login.aspx", "src/Helpdesk/web.config")]
+    [InlineData("/Car/Car/login.aspx", "src/Car/web.config")]
+    public async Task AdModeLoginChecksTheDirectoryPassword(string login, string webConfig)
+    {
+        var config = Path.Combine(Root, webConfig);
+        var original = File.ReadAllText(config);
+        File.WriteAllText(config, original.Replace("<add key=\"isusead\" value=\"0\" />", "<add key=\"isusead\" value=\"1\" />"));
+        try
+        {
+            var b = new Browser();
+            var wrong = await b.Login(login, "lisi", "wrong");
+            Assert.Contains("登录失败", wrong.Html);
+            var ok = await b.Login(login, "lisi", "ad123456");
+            Assert.EndsWith("default.aspx", ok.Url.AbsolutePath);
+            var notInDb = await b.Login(login, "admin", "123456");
+            Assert.Contains("登录失败", notInDb.Html);
+        }
+        finally
+        {
+            File.WriteAllText(config, original);
+        }
+    }
+
+    [Theory]
+    [InlineData("/Helpdesk/login.aspx", "/Helpdesk/Admin/Config_Email.aspx", "txt_friendlyname", "save", "操作成功", "test", "txt_testemail", "系统已经发送邮件", "--- SMTP", "/Helpdesk/Admin/Config_Email_EWS.aspx")]
+    [InlineData("/Appform/login.aspx", "/Appform/Admin/Config_Email_EWS.aspx", "txt_ews_domain", "Button1", "保存成功", "btn_test", "txt_text", "请检查邮箱", "--- EWS", "/Appform/Admin/Config_Email.aspx")]
+    public async Task MailSettingsAreSavedTestMailArrivesAndSwitchLinksLeadBothWays(string login, string path, string field, string save, string saved,
+        string test, string testBox, string sent, string kind, string other)
+    {
+        var b = new Browser();
+        await b.Login(login);
+        var page = await b.Get(path);
+        var old = page.Value(field);
+        var value = "v" + Guid.NewGuid().ToString("N")[..8];
+        try
+        {
+            Assert.Contains(saved, (await b.Post(page, save, new() { [field] = value })).Html);
+            page = await b.Get(path);
+            Assert.Equal(value, page.Value(field));
+
+            var to = value + "@example.com";
+            Assert.Contains(sent, (await b.Post(page, test, new() { [testBox] = to })).Html);
+            Assert.StartsWith(kind, Letter(to));
+
+            var switched = await b.PostBack(await b.Get(path), "lb_switch");
+            Assert.EndsWith(other, switched.Url.AbsolutePath);
+            var back = await b.PostBack(switched, "lb_switch");
+            Assert.EndsWith(path, back.Url.AbsolutePath);
+        }
+        finally
+        {
+            await b.Post(await b.Get(path), save, new() { [field] = old });
+        }
+    }
+
+    [Fact]
+    public async Task PasswordResetMailsALinkThatSetsANewPasswordOnce()
+    {
+        var mail = "m" + Guid.NewGuid().ToString("N")[..10] + "@corp.example";
+        var name = AddAdUser("Sales", NewDept(), mail);
+        await Press("/Helpdesk/Admin/UserImportsFromAD.aspx", "btn_import");
+
+        var b = new Browser();
+        var sent = await b.Post(await b.Get("/Worklog/getpassword.aspx"), "btn_getpassword", new() { ["myemail"] = mail });
+        Assert.Contains("系统已经把账户发送到您的邮件里", sent.Html);
+        var letter = Letter(mail);
+        Assert.Contains(name, letter);
+        var link = new Uri(Regex.Match(letter, @"http://\S+?/Worklog/chagepwd\.aspx\?uid=\d+&(amp;)?code=\w+").Value.Replace("&amp;", "&"));
+
+        var form = await b.Get(link.PathAndQuery);
+        Assert.Contains("修改成功", (await b.Post(form, "btn_submit", new() { ["pwd"] = "New#" + name })).Html);
+        Assert.Contains("修改失败", (await b.Post(form, "btn_submit", new() { ["pwd"] = "again" })).Html);
+        var home = await new Browser().Login("/Helpdesk/login.aspx", name, "New#" + name);
+        Assert.EndsWith("/Helpdesk/default.aspx", home.Url.AbsolutePath);
+
+        var unknown = await b.Post(await b.Get("/Worklog/getpassword.aspx"), "btn_getpassword", new() { ["myemail"] = "no" + mail });
+        Assert.Contains("该邮件对应的账户不存在或者系统发生错误", unknown.Html);
+    }
+}
