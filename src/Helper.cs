@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.IO;
 using System.Net;
 using System.Net.Mail;
 using System.Security.Cryptography;
@@ -11,6 +12,7 @@ using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Xml;
 using Microsoft.Exchange.WebServices.Data;
 
 //公共方法：提示、配置、缓存
@@ -62,21 +64,28 @@ public class Helper
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings
+    //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）
     public static void UpdateWebconfig(string key, string value)
     {
-        Configuration config = WebConfigurationManager.OpenWebConfiguration(HttpRuntime.AppDomainAppVirtualPath);
-        KeyValueConfigurationCollection settings = config.AppSettings.Settings;
-        if (settings[key] == null)
+        string path = HttpContext.Current.Server.MapPath("~/web.config");
+        XmlDocument doc = new XmlDocument();
+        doc.PreserveWhitespace = true;
+        doc.Load(path);
+        XmlElement add = (XmlElement)doc.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']");
+        if (add != null && add.GetAttribute("value") == value)
         {
-            settings.Add(key, value);
+            return;
         }
-        else
+        if (add == null)
         {
-            settings[key].Value = value;
+            add = doc.CreateElement("add");
+            add.SetAttribute("key", key);
+            doc.SelectSingleNode("/configuration/appSettings").AppendChild(add);
         }
-        config.Save(ConfigurationSaveMode.Modified);
-        ConfigurationManager.RefreshSection("appSettings");
+        add.SetAttribute("value", value);
+        string tmp = path + ".tmp";
+        File.WriteAllText(tmp, doc.OuterXml);
+        File.Replace(tmp, path, null);
     }
 
     public static bool IsUseAd

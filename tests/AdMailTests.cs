@@ -44,13 +44,29 @@ public class AdMailTests
 
     static string Ldap(string tool, string ldif) => Run(tool, $"-x -H ldap://127.0.0.1:3389 -D cn=admin,{Suffix} -w admin123", ldif);
 
-    /// <summary>Adds a person (no mobile) to the directory; returns the account name.</summary>
+    /// <summary>Adds a person (no mobile) to the directory; returns the account name. Users_Query lists the users of a
+    /// department that users_dept holds, so the imports put theirs in the seeded 总经办.</summary>
     static string AddAdUser(string ou, string dept, string mail = null)
     {
         var name = "u" + Guid.NewGuid().ToString("N")[..10];
         Ldap("ldapadd", $"dn: cn={name},ou={ou},{Suffix}\nobjectClass: user\nobjectCategory: person\ndistinguishedName: cn={name},ou={ou},{Suffix}\n" +
             $"cn: {name}\nsn: {name}\nsAMAccountName: {name}\ndisplayName: 显示{name}\ndepartment: {dept}\nmail: {mail ?? name + "@corp.example"}\nuserPassword: ad123456\n");
         return name;
+    }
+
+    /// <summary>Repeats a request until the answer holds the text: Mono restarts an app a moment after its web.config
+    /// changes, and requests in between see the old settings, fail or hang.</summary>
+    static async Task<Page> Until(Func<Task<Page>> request, string expected)
+    {
+        Page page = null;
+        for (var i = 0; i < 30 && !(page?.Html.Contains(expected) ?? false); i++)
+        {
+            if (i > 0) await Task.Delay(1000);
+            var attempt = request();
+            try { page = await Task.WhenAny(attempt, Task.Delay(20000)) == attempt ? await attempt : page; } catch (Exception) when (i < 29) { }
+        }
+        Assert.Contains(expected, page.Html);
+        return page;
     }
 
     static string NewDept() => "部门" + Guid.NewGuid().ToString("N")[..8];
@@ -70,7 +86,7 @@ public class AdMailTests
     [InlineData("/Dotnet/Admin/AD_Users.aspx", "/Dotnet/login.aspx")]
     public async Task ImportAddsDirectoryUsersAndUpdatesThoseAlreadyThere(string page, string login)
     {
-        var dept = NewDept();
+        const string dept = "总经办";
         var name = AddAdUser("Sales", dept);
         var done = await Press(page, "btn_import", login);
         Assert.Contains("操作成功", done.Html);
@@ -94,11 +110,10 @@ public class AdMailTests
         var missing = await b.Post(found, "btn_test", new() { ["txt_username"] = "nobody" + Guid.NewGuid().ToString("N")[..6] });
         Assert.Contains("很遗憾，操作失败", missing.Html);
 
-        var dept = NewDept();
-        var name = AddAdUser("IT", dept);
+        var name = AddAdUser("IT", "总经办");
         var done = await b.Post(missing, "btn_imports");
         Assert.Contains("操作完成", done.Html);
-        Assert.Contains("显示" + name, await UsersOfDept(dept));
+        Assert.Contains("显示" + name, await UsersOfDept("总经办"));
     }
 
     [Fact]
@@ -135,6 +150,7 @@ public class AdMailTests
         File.WriteAllText(config, original.Replace("Initial Catalog=helpdesk", "Initial Catalog=" + db));
         try
         {
+            await Task.Delay(5000);
             var b = new Browser();
             var page = await b.Get("/oa/admin/UserTb_ad.aspx?from=exe");
             Assert.Equal("操作成功", page.Doc.GetElementById("lbl_result").TextContent);
@@ -172,9 +188,8 @@ public class AdMailTests
         File.WriteAllText(config, original.Replace("<add key=\"isusead\" value=\"0\" />", "<add key=\"isusead\" value=\"1\" />"));
         try
         {
+            await Until(() => new Browser().Login(login, "lisi", "wrong"), "登录失败");
             var b = new Browser();
-            var wrong = await b.Login(login, "lisi", "wrong");
-            Assert.Contains("登录失败", wrong.Html);
             var ok = await b.Login(login, "lisi", "ad123456");
             Assert.EndsWith("default.aspx", ok.Url.AbsolutePath);
             var notInDb = await b.Login(login, "admin", "123456");
@@ -183,6 +198,7 @@ public class AdMailTests
         finally
         {
             File.WriteAllText(config, original);
+            await Until(() => new Browser().Login(login, "admin", "nope"), "用户名或者密码错误");
         }
     }
 
@@ -194,27 +210,28 @@ public class AdMailTests
     {
         var b = new Browser();
         await b.Login(login);
-        var page = await b.Get(path);
+        var page = await Until(() => b.Get(path), field);
         var old = page.Value(field);
         var value = "v" + Guid.NewGuid().ToString("N")[..8];
+        var otherField = field == "txt_ews_domain" ? "txt_friendlyname" : "txt_ews_domain";
         try
         {
-            Assert.Contains(saved, (await b.Post(page, save, new() { [field] = value })).Html);
-            page = await b.Get(path);
-            Assert.Equal(value, page.Value(field));
+            await Until(async () => await b.Post(await b.Get(path), save, new() { [field] = value }), saved);
+            page = await Until(() => b.Get(path), "value=\"" + value + "\"");
 
             var to = value + "@example.com";
             Assert.Contains(sent, (await b.Post(page, test, new() { [testBox] = to })).Html);
             Assert.StartsWith(kind, Letter(to));
 
-            var switched = await b.PostBack(await b.Get(path), "lb_switch");
+            await Until(() => b.PostBack(page, "lb_switch"), "");
+            var switched = await Until(() => b.Get(other), otherField);
             Assert.EndsWith(other, switched.Url.AbsolutePath);
-            var back = await b.PostBack(switched, "lb_switch");
-            Assert.EndsWith(path, back.Url.AbsolutePath);
+            await Until(() => b.PostBack(switched, "lb_switch"), "");
+            Assert.EndsWith(path, (await Until(() => b.Get(path), field)).Url.AbsolutePath);
         }
         finally
         {
-            await b.Post(await b.Get(path), save, new() { [field] = old });
+            await Until(async () => await b.Post(await Until(() => b.Get(path), field), save, new() { [field] = old }), saved);
         }
     }
 

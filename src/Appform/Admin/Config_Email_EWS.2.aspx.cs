@@ -9,14 +9,6 @@ namespace Appform.Admin
     {
         public string xmlpath = "~/app_data/email.xml";
 
-        protected void Button1_Click(object sender, EventArgs e)
-        {
-            Helper.UpdateWebconfig("issendmail", cb_issendmail.Checked ? "1" : "0");
-            Helper.UpdateWebconfig("isusenetsendmail", "0");
-            update();
-            Helper.Result(this, "保存成功");
-        }
-
         protected void btn_test_Click(object sender, EventArgs e)
         {
             update();

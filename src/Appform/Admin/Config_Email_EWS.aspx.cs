@@ -84,6 +84,16 @@ namespace Appform.Admin
 
         }
 
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            update();
+
+            Helper.UpdateWebconfig("issendmail", cb_issendmail.Checked == true ? "1" : "0");
+            Helper.UpdateWebconfig("isusenetsendmail", "0");
+            Helper.Result(this, "保存成功");
+
+
+        }
         protected void lb_switch_Click(object sender, EventArgs e)
         {
 
