@@ -156,7 +156,8 @@ public class AdMailTests
             Assert.Equal("操作成功", page.Doc.GetElementById("lbl_result").TextContent);
             Assert.Equal("张三 信息部", Sql("select displayname, department from users_users where username='zhangsan'"));
             Assert.Equal("1", Sql($"select count(*) from users_users where username='{ghost}'"));
-            Assert.Equal("信息部,旧部门,销售部", Sql("select string_agg(catname, ',' order by catname) from users_dept"));
+            const string depts = "select string_agg(catname, ',' order by catname) from users_dept where catname in ('信息部', '销售部', '旧部门')";
+            Assert.Equal("信息部,旧部门,销售部", Sql(depts));
 
             Ldap("ldapmodify", $"dn: cn=wangwu,ou=Sales,{Suffix}\nchangetype: modify\nreplace: title\ntitle: {db}\n");
             page = await b.Get("/oa/admin/UserTb_ad.aspx");
@@ -167,7 +168,7 @@ public class AdMailTests
             await b.Get("/oa/admin/UserTb_ad.aspx?from=exe&del=1");
             Assert.Equal("0", Sql($"select count(*) from users_users where username='{ghost}'"));
             Assert.Equal("lisi wangwu zhangsan zhaoliu", Sql("select string_agg(username, ' ' order by username) from users_users where username not like 'u%'"));
-            Assert.Equal("信息部,销售部", Sql("select string_agg(distinct catname, ',' order by catname) from users_dept where catname not like '部门%'"));
+            Assert.Equal("信息部,销售部", Sql(depts));
         }
         finally
         {
@@ -185,10 +186,16 @@ public class AdMailTests
     {
         var config = Path.Combine(Root, webConfig);
         var original = File.ReadAllText(config);
-        File.WriteAllText(config, original.Replace("<add key=\"isusead\" value=\"0\" />", "<add key=\"isusead\" value=\"1\" />"));
+        var tries = 0;
+        // Written again now and then: Mono misses a change made while it is still restarting the app.
+        Task<Page> LoginWith(string text, string user, string password)
+        {
+            if (tries++ % 5 == 0) File.WriteAllText(config, text);
+            return new Browser().Login(login, user, password);
+        }
         try
         {
-            await Until(() => new Browser().Login(login, "lisi", "wrong"), "登录失败");
+            await Until(() => LoginWith(original.Replace("\"isusead\" value=\"0\"", "\"isusead\" value=\"1\""), "lisi", "wrong"), "登录失败");
             var b = new Browser();
             var ok = await b.Login(login, "lisi", "ad123456");
             Assert.EndsWith("default.aspx", ok.Url.AbsolutePath);
@@ -197,8 +204,8 @@ public class AdMailTests
         }
         finally
         {
-            File.WriteAllText(config, original);
-            await Until(() => new Browser().Login(login, "admin", "nope"), "用户名或者密码错误");
+            tries = 0;
+            await Until(() => LoginWith(original, "admin", "nope"), "用户名或者密码错误");
         }
     }
 
