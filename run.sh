@@ -24,7 +24,7 @@ install_missing() {
     command -v curl >/dev/null || need+=(curl)
     [ -x "$PGBIN/postgres" ] || need+=(postgresql)
     command -v slapd >/dev/null || need+=(slapd)
-    command -v slapadd >/dev/null || need+=(ldap-utils)
+    command -v ldapadd >/dev/null || need+=(ldap-utils)
     /usr/bin/python3 -c "import aiosmtpd" 2>/dev/null || need+=(python3-aiosmtpd)
     if [ ${#need[@]} -gt 0 ]; then
         log "installing ${need[*]}"

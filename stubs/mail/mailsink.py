@@ -23,7 +23,7 @@ class Smtp:
     async def handle_DATA(self, server, session, envelope):
         msg = email.message_from_bytes(envelope.original_content, policy=email.policy.default)
         part = msg.get_body(('html', 'plain'))
-        write('SMTP', msg['from'], envelope.rcpt_tos, msg['subject'], part.get_content() if part else '')
+        write('SMTP', msg['from'] or envelope.mail_from, envelope.rcpt_tos, msg['subject'], part.get_content() if part else '')
         return '250 OK'
 
 
