@@ -3,12 +3,17 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Xml;
+using Microsoft.Exchange.WebServices.Data;
 
 //公共方法：提示、配置、缓存
 public class Helper
@@ -59,21 +64,28 @@ public class Helper
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings
+    //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）
     public static void UpdateWebconfig(string key, string value)
     {
-        Configuration config = WebConfigurationManager.OpenWebConfiguration(HttpRuntime.AppDomainAppVirtualPath);
-        KeyValueConfigurationCollection settings = config.AppSettings.Settings;
-        if (settings[key] == null)
+        string path = HttpContext.Current.Server.MapPath("~/web.config");
+        XmlDocument doc = new XmlDocument();
+        doc.PreserveWhitespace = true;
+        doc.Load(path);
+        XmlElement add = (XmlElement)doc.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']");
+        if (add != null && add.GetAttribute("value") == value)
         {
-            settings.Add(key, value);
+            return;
         }
-        else
+        if (add == null)
         {
-            settings[key].Value = value;
+            add = doc.CreateElement("add");
+            add.SetAttribute("key", key);
+            doc.SelectSingleNode("/configuration/appSettings").AppendChild(add);
         }
-        config.Save(ConfigurationSaveMode.Modified);
-        ConfigurationManager.RefreshSection("appSettings");
+        add.SetAttribute("value", value);
+        string tmp = path + ".tmp";
+        File.WriteAllText(tmp, doc.OuterXml);
+        File.Replace(tmp, path, null);
     }
 
     public static bool IsUseAd
@@ -185,6 +197,77 @@ public class Helper
             DateTime t = DateTime.Today.AddMinutes(m);
             ddl.Items.Add(new ListItem(t.ToString("HH:mm"), t.ToString("HH:mm:ss")));
         }
+    }
+
+    //按 isusenetsendmail 选择 SMTP 或 Exchange 发送，alwaysentto 有值时同时发给该地址
+    public static void Sendmail(string to, string subject, string body)
+    {
+        string always = GetWebconfig("alwaysentto");
+        if (always != "")
+        {
+            to += ";" + always;
+        }
+        if (GetWebconfig("isusenetsendmail") == "0")
+        {
+            SendmailViaEWS(to, subject, body);
+        }
+        else
+        {
+            SendmailViaNet(to, subject, body);
+        }
+    }
+
+    private static string[] SplitMails(string to)
+    {
+        return (to ?? "").Split(new char[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    //邮件配置 ~/app_data/email.xml
+    public static void SendmailViaNet(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        MailMessage mail = new MailMessage();
+        mail.From = new MailAddress(ReadConfigValue(dt, "mail") + "", ReadConfigValue(dt, "friendlyname") + "", Encoding.UTF8);
+        foreach (string a in SplitMails(to))
+        {
+            mail.To.Add(a.Trim());
+        }
+        mail.Subject = subject;
+        mail.SubjectEncoding = Encoding.UTF8;
+        mail.Body = body;
+        mail.BodyEncoding = Encoding.UTF8;
+        mail.IsBodyHtml = true;
+        int port;
+        SmtpClient client = new SmtpClient(ReadConfigValue(dt, "smtp") + "", int.TryParse(ReadConfigValue(dt, "port") + "", out port) ? port : 25);
+        client.EnableSsl = ReadConfigValue(dt, "isssl") + "" == "1";
+        string username = ReadConfigValue(dt, "username") + "";
+        if (username != "")
+        {
+            client.Credentials = new NetworkCredential(username, ReadConfigValue(dt, "password") + "");
+        }
+        client.Send(mail);
+    }
+
+    public static void SendmailViaEWS(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        ExchangeVersion version;
+        if (!Enum.TryParse(ReadConfigValue(dt, "ews_exchangeversion") + "", out version))
+        {
+            version = ExchangeVersion.Exchange2010_SP1;
+        }
+        ExchangeService service = new ExchangeService(version);
+        service.Credentials = new WebCredentials(ReadConfigValue(dt, "ews_username") + "", ReadConfigValue(dt, "ews_password") + "", ReadConfigValue(dt, "ews_domain") + "");
+        service.Url = new Uri(ReadConfigValue(dt, "ews_exchangewebservice") + "");
+        EmailMessage mail = new EmailMessage(service);
+        mail.Subject = subject;
+        mail.Body = new MessageBody(BodyType.HTML, body);
+        mail.From = new EmailAddress(ReadConfigValue(dt, "ews_mail") + "");
+        foreach (string a in SplitMails(to))
+        {
+            mail.ToRecipients.Add(a.Trim());
+        }
+        mail.Send();
     }
 
     //密码加密
