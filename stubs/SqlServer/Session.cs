@@ -358,7 +358,7 @@ public sealed partial class Session : IDisposable
             int or short or long or byte => Neg(Convert.ToString(v, ci)),
             decimal d => Neg(d.ToString(ci)),
             double or float => $"CAST('{Convert.ToDouble(v).ToString("R", ci)}' AS double precision)",
-            DateTime d => $"CAST('{d.ToString("yyyy-MM-dd HH:mm:ss.ffffff", ci)}' AS timestamp)",
+            DateTime d => $"CAST('{new DateTime((d.Ticks + 5) / 10 * 10).ToString("yyyy-MM-dd HH:mm:ss.ffffff", ci)}' AS timestamp)",
             Guid g => Translator.Lit(g.ToString()),
             byte[] bytes => "'\\x" + Convert.ToHexString(bytes) + "'::bytea",
             _ => Translator.Lit(Convert.ToString(v, ci))
