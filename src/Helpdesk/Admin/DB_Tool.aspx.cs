@@ -15,11 +15,6 @@ namespace Helpdesk.Admin
 {
     public partial class DB_Tool : AdmBase
     {
-        protected void Page_Load(object sender, EventArgs e)
-        {
-
-        }
-
         protected void btn_clear_ext_Click(object sender, EventArgs e)
         {
             // Deleting recursively and then recreating leaves the temp folder present and empty,
@@ -152,16 +147,6 @@ namespace Helpdesk.Admin
                 }
             }
 
-        }
-
-        protected void btn_alwayto_Click(object sender, EventArgs e)
-        {
-           
-        }
-
-        protected void btn_clear2_Click(object sender, EventArgs e)
-        {
-            
         }
     }
 }

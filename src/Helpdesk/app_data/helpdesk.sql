@@ -55,3 +55,10 @@ INSERT INTO users_roles (rolename) VALUES ('supporter')
 INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
 GO
+
+-- Helpdesk tools: bookings that DB_Tool deletes by age
+CREATE TABLE [dbo].[book_booklist](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [begintime] [datetime] NULL
+)
+GO

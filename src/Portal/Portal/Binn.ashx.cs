@@ -9,7 +9,7 @@ using System.Data.SqlClient;
 
 namespace Portal.Portal
 {
-    public class Binn : IHttpHandler, IRequiresSessionState
+    public partial class Binn : IHttpHandler, IRequiresSessionState
     {
 
         public void ProcessRequest(HttpContext context)

@@ -210,7 +210,7 @@ namespace helpdesk.helpdesk.ajax
             {
                 PaginationStr = PaginationStr + ((currentpage != page) ? "<li class=pgitem><a href=###  onclick=GetPagingListData(\"" + url + "currentpage=" + page + "\")>" + page + "</a></li>" : ("<li class='pgactive'><span class=pgnum>" + page + "</span></li>"));
             }
-            PaginationStr = PaginationStr + ((currentpage == pages) ? "<li class=pgprev><span >上一页</span></li> <li  class=pglast><span>末页</span></li>" : ("<li class=pgnext><a href=### onclick=GetPagingListData(\"" + url + "currentpage=" + next + "\") >下一页</a></li> <li class=pglast><a href=### onclick=GetPagingListData(\"" + url + "currentpage=" + pages + "\") >末页</a></li>"));
+            PaginationStr = PaginationStr + ((currentpage == pages) ? "<li class=pgnext><span >下一页</span></li> <li  class=pglast><span>末页</span></li>" : ("<li class=pgnext><a href=### onclick=GetPagingListData(\"" + url + "currentpage=" + next + "\") >下一页</a></li> <li class=pglast><a href=### onclick=GetPagingListData(\"" + url + "currentpage=" + pages + "\") >末页</a></li>"));
             return PaginationStr;
         }
 

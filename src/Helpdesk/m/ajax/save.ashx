@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="save.ashx.cs" Class="helpdesk.m.ajax.save" %>

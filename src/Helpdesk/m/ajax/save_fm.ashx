@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="save_fm.ashx.cs" Class="helpdesk.m.ajax.save_fm" %>

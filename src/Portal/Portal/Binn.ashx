@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="Binn.ashx.cs" Class="Portal.Portal.Binn" %>
