@@ -59,21 +59,24 @@ public class Helper
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings
+    //添加或修改 web.config 的 appSettings：直接改 XML（Mono 的 Configuration.Save 写回的文件缺了 connectionStrings 和 forms 设置），
+    //整个文件一次换上；应用随 web.config 变化重启后读到新值
     public static void UpdateWebconfig(string key, string value)
     {
-        Configuration config = WebConfigurationManager.OpenWebConfiguration(HttpRuntime.AppDomainAppVirtualPath);
-        KeyValueConfigurationCollection settings = config.AppSettings.Settings;
-        if (settings[key] == null)
+        string path = HttpRuntime.AppDomainAppPath + "web.config";
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        doc.PreserveWhitespace = true;
+        doc.Load(path);
+        System.Xml.XmlElement add = (System.Xml.XmlElement)doc.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']");
+        if (add == null)
         {
-            settings.Add(key, value);
+            add = doc.CreateElement("add");
+            add.SetAttribute("key", key);
+            doc.SelectSingleNode("/configuration/appSettings").AppendChild(add);
         }
-        else
-        {
-            settings[key].Value = value;
-        }
-        config.Save(ConfigurationSaveMode.Modified);
-        ConfigurationManager.RefreshSection("appSettings");
+        add.SetAttribute("value", value);
+        doc.Save(path + ".tmp");
+        System.IO.File.Replace(path + ".tmp", path, null);
     }
 
     public static bool IsUseAd

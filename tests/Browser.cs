@@ -3,6 +3,9 @@ using System.Net.Http.Headers;
 using AngleSharp.Dom;
 using AngleSharp.Html.Parser;
 
+// The tests share one running suite and one database, and some change web.config: run them one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests;
 
 /// <summary>A page as the browser got it: final address, status, text and parsed document.</summary>
@@ -108,5 +111,3 @@ public class Browser
     }
 }
 
-// The tests share one running suite and one database, and some change web.config: run them one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
