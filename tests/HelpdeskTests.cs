@@ -13,7 +13,7 @@ public class HelpdeskTests
     static string Sql(string sql)
     {
         var psi = new ProcessStartInfo("psql") { RedirectStandardOutput = true, RedirectStandardError = true };
-        foreach (var a in new[] { "-h", "127.0.0.1", "-p", "5433", "-U", "postgres", "-d", "helpdesk", "-v", "ON_ERROR_STOP=1", "-tAc", sql }) psi.ArgumentList.Add(a);
+        foreach (var a in new[] { "-h", "127.0.0.1", "-p", "5433", "-U", "postgres", "-d", "helpdesk", "-v", "ON_ERROR_STOP=1", "-qtAc", sql }) psi.ArgumentList.Add(a);
         using var p = Process.Start(psi);
         var output = p.StandardOutput.ReadToEnd();
         var err = p.StandardError.ReadToEnd();
@@ -134,6 +134,43 @@ public class HelpdeskTests
         Assert.StartsWith("/Helpdesk/uploads/" + DateTime.Now.ToString("yyyy-MM") + "/", url);
         Assert.Equal(bytes, (await b.Get(url)).Bytes);
         Assert.Equal("", (await b.Get("/Helpdesk/m/ajax/" + handler + "?base64=nocomma")).Html);
+    }
+
+    [Fact]
+    public async Task BidQueryFragmentsFilterAndPage()
+    {
+        Sql($"insert into bid_lists (projname, projtypes, projarea, maxmoney, bidbzjmoney, biddate, process, auditstatus, isbid) select 'bid{G}-' || n, '施工', '浦东新区', n, 1, now() + n * interval '1 day', 1, case n when 2 then -1 else 1 end, case n when 1 then 1 else 0 end from generate_series(1, 21) n");
+        var b = new Browser();
+        string Q(string page, string status = "all", string money = "all", string key = null, int p = 1) =>
+            $"/Helpdesk/helpdesk/ajax/{page}.aspx?types={Uri.EscapeDataString("施工")}&area=all&status={Uri.EscapeDataString(status)}&date=all&money={money}&bzj=all&key={Uri.EscapeDataString(key ?? G)}&currentpage={p}";
+        Assert.Equal(20, (await b.Get(Q("querydata"))).Doc.QuerySelectorAll("tr").Length);
+        Assert.Contains("bid" + G + "-1<", (await b.Get(Q("querydata", p: 2))).Html);
+        Assert.Equal(5, (await b.Get(Q("querydata", money: "0-5"))).Doc.QuerySelectorAll("tr").Length);
+        var won = (await b.Get(Q("querydata", "已中标"))).Doc.QuerySelectorAll("tr");
+        Assert.Equal("bid", Assert.Single(won).ClassName);
+        Assert.Equal("deny", (await b.Get(Q("querydata", "审批拒绝"))).Doc.QuerySelector("tr").ClassName);
+        Assert.Empty((await b.Get(Q("querydata", key: G + "'"))).Doc.QuerySelectorAll("tr"));
+        var pager = (await b.Get(Q("querydata_paging"))).Html;
+        Assert.Contains("currentpage=2", pager);
+        Assert.Contains("pgactive", pager);
+        pager = (await b.Get(Q("querydata_paging", p: 2))).Html;
+        Assert.Contains("<li class=pgnext><span >下一页</span></li>", pager);
+        Assert.Equal("", (await b.Get(Q("querydata_paging", money: "0-5"))).Doc.Body.TextContent.Trim());
+    }
+
+    [Fact]
+    public async Task PortalBinnOpensOrDownloadsAStoredDocument()
+    {
+        var row = Sql($"insert into edoc_docs (filename, contenttype, length, docs, guid) values ('说明{G}.txt', 'text/plain', 5, 'hello'::bytea, gen_random_uuid()) returning id || '&guid=' || guid");
+        using var http = new HttpClient();
+        var open = await http.GetAsync(Browser.Root + "/Portal/Portal/Binn.ashx?id=" + row);
+        Assert.Equal("hello", await open.Content.ReadAsStringAsync());
+        Assert.Equal("inline", open.Content.Headers.ContentDisposition.DispositionType);
+        Assert.Contains(Uri.EscapeDataString("说明" + G).ToLower(), open.Content.Headers.ContentDisposition.ToString().ToLower());
+        var down = await http.GetAsync(Browser.Root + "/Portal/Portal/Binn.ashx?down=1&id=" + row);
+        Assert.Equal("attachment", down.Content.Headers.ContentDisposition.DispositionType);
+        Assert.Equal("2", Sql("select click from edoc_docs where id=" + row.Split('&')[0]));
+        Assert.Equal("", await http.GetStringAsync(Browser.Root + "/Portal/Portal/Binn.ashx?table=bad-name&id=" + row));
     }
 
     [Fact]
