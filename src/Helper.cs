@@ -54,15 +54,30 @@ public class Helper
         return cs == null ? "" : cs.ConnectionString;
     }
 
+    //UpdateWebconfig 改过的值（Mono 不重新读取 web.config）
+    private static readonly Dictionary<string, string> updated = new Dictionary<string, string>();
+
     public static string GetWebconfig(string key)
     {
+        lock (updated)
+        {
+            if (updated.ContainsKey(key))
+            {
+                return updated[key];
+            }
+        }
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings：直接改 XML（Mono 的 Configuration.Save 写回的文件缺了 connectionStrings 和 forms 设置），
-    //整个文件一次换上；应用随 web.config 变化重启后读到新值
+    //添加或修改 web.config 的 appSettings：直接改 XML（Mono 的 Configuration.Save 写回的文件缺了 connectionStrings 和 forms 设置）。
+    //像 Mono 自己保存配置时那样不因这次修改重启应用（重启时正在处理的请求会挂起），新值记在 updated 里立即生效
     public static void UpdateWebconfig(string key, string value)
     {
+        System.Reflection.MethodInfo suppress = typeof(WebConfigurationManager).GetMethod("SuppressAppReload", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        if (suppress != null)
+        {
+            suppress.Invoke(null, new object[] { true });
+        }
         string path = HttpRuntime.AppDomainAppPath + "web.config";
         System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
         doc.PreserveWhitespace = true;
@@ -77,6 +92,10 @@ public class Helper
         add.SetAttribute("value", value);
         doc.Save(path + ".tmp");
         System.IO.File.Replace(path + ".tmp", path, null);
+        lock (updated)
+        {
+            updated[key] = value;
+        }
     }
 
     public static bool IsUseAd

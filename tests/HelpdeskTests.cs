@@ -35,19 +35,6 @@ public class HelpdeskTests
         return Path.GetFullPath(Path.Combine(page.Doc.GetElementById("ctl00_ContentPlaceHolder1_lb_path").TextContent, "..", app));
     }
 
-    /// <summary>A saved web.config value shows once the app has restarted on the file change (Mono does that a few seconds later).</summary>
-    static async Task<Page> Reloaded(Browser b, string path, string box, string value)
-    {
-        var page = await b.Get(path);
-        for (var i = 0; i < 40 && page.Value(box) != value; i++)
-        {
-            await Task.Delay(500);
-            page = await b.Get(path);
-        }
-        Assert.Equal(value, page.Value(box));
-        return page;
-    }
-
     [Fact]
     public async Task DbToolEmptiesTheTempFolder()
     {
@@ -112,7 +99,8 @@ public class HelpdeskTests
         var old = page.Value("ctl00_ContentPlaceHolder1_txt_alwayto");
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_alwayto", new() { ["ctl00$ContentPlaceHolder1$txt_alwayto"] = G + "@example.com" });
         Assert.Contains("操作成功", page.Html);
-        page = await Reloaded(b, "/Helpdesk/Admin/DB_Tool.aspx", "ctl00_ContentPlaceHolder1_txt_alwayto", G + "@example.com");
+        page = await b.Get("/Helpdesk/Admin/DB_Tool.aspx");
+        Assert.Equal(G + "@example.com", page.Value("ctl00_ContentPlaceHolder1_txt_alwayto"));
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_alwayto", new() { ["ctl00$ContentPlaceHolder1$txt_alwayto"] = old });
 
         var ids = Sql("insert into book_booklist (begintime) values (now() - interval '3 years'), (now() - interval '1 month') returning id").Split('\n');
@@ -180,7 +168,8 @@ public class HelpdeskTests
         Assert.Contains("ServiceDesk", page.Doc.GetElementById("ctl00_ContentPlaceHolder1_lb_path").TextContent);
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_companyname", new() { ["ctl00$ContentPlaceHolder1$txt_companyname"] = "公司" + G });
         Assert.Contains("操作成功", page.Html);
-        await Reloaded(b, "/ServiceDesk/Admin/_Default.aspx", "ctl00_ContentPlaceHolder1_txt_companyname", "公司" + G);
+        page = await b.Get("/ServiceDesk/Admin/_Default.aspx");
+        Assert.Equal("公司" + G, page.Value("ctl00_ContentPlaceHolder1_txt_companyname"));
         Assert.EndsWith("/ServiceDesk/deny.aspx", (await new Browser().Get("/ServiceDesk/Admin/_Default.aspx")).Url.AbsolutePath);
     }
 
