@@ -3,12 +3,18 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Xml;
+using Microsoft.Exchange.WebServices.Data;
 
 //公共方法：提示、配置、缓存
 public class Helper
@@ -69,20 +75,19 @@ public class Helper
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings：直接改 XML（Mono 的 Configuration.Save 写回的文件缺了 connectionStrings 和 forms 设置）。
+    //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）。
     //像 Mono 自己保存配置时那样不因这次修改重启应用（重启时正在处理的请求会挂起），新值记在 updated 里立即生效
     public static void UpdateWebconfig(string key, string value)
     {
-        System.Reflection.MethodInfo suppress = typeof(WebConfigurationManager).GetMethod("SuppressAppReload", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        if (suppress != null)
-        {
-            suppress.Invoke(null, new object[] { true });
-        }
-        string path = HttpRuntime.AppDomainAppPath + "web.config";
-        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        string path = HttpContext.Current.Server.MapPath("~/web.config");
+        XmlDocument doc = new XmlDocument();
         doc.PreserveWhitespace = true;
         doc.Load(path);
-        System.Xml.XmlElement add = (System.Xml.XmlElement)doc.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']");
+        XmlElement add = (XmlElement)doc.SelectSingleNode("/configuration/appSettings/add[@key='" + key + "']");
+        if (add != null && add.GetAttribute("value") == value)
+        {
+            return;
+        }
         if (add == null)
         {
             add = doc.CreateElement("add");
@@ -90,8 +95,14 @@ public class Helper
             doc.SelectSingleNode("/configuration/appSettings").AppendChild(add);
         }
         add.SetAttribute("value", value);
-        doc.Save(path + ".tmp");
-        System.IO.File.Replace(path + ".tmp", path, null);
+        MethodInfo suppress = typeof(WebConfigurationManager).GetMethod("SuppressAppReload", BindingFlags.NonPublic | BindingFlags.Static);
+        if (suppress != null)
+        {
+            suppress.Invoke(null, new object[] { true });
+        }
+        string tmp = path + ".tmp";
+        File.WriteAllText(tmp, doc.OuterXml);
+        File.Replace(tmp, path, null);
         lock (updated)
         {
             updated[key] = value;
@@ -207,6 +218,77 @@ public class Helper
             DateTime t = DateTime.Today.AddMinutes(m);
             ddl.Items.Add(new ListItem(t.ToString("HH:mm"), t.ToString("HH:mm:ss")));
         }
+    }
+
+    //按 isusenetsendmail 选择 SMTP 或 Exchange 发送，alwaysentto 有值时同时发给该地址
+    public static void Sendmail(string to, string subject, string body)
+    {
+        string always = GetWebconfig("alwaysentto");
+        if (always != "")
+        {
+            to += ";" + always;
+        }
+        if (GetWebconfig("isusenetsendmail") == "0")
+        {
+            SendmailViaEWS(to, subject, body);
+        }
+        else
+        {
+            SendmailViaNet(to, subject, body);
+        }
+    }
+
+    private static string[] SplitMails(string to)
+    {
+        return (to ?? "").Split(new char[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+    }
+
+    //邮件配置 ~/app_data/email.xml
+    public static void SendmailViaNet(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        MailMessage mail = new MailMessage();
+        mail.From = new MailAddress(ReadConfigValue(dt, "mail") + "", ReadConfigValue(dt, "friendlyname") + "", Encoding.UTF8);
+        foreach (string a in SplitMails(to))
+        {
+            mail.To.Add(a.Trim());
+        }
+        mail.Subject = subject;
+        mail.SubjectEncoding = Encoding.UTF8;
+        mail.Body = body;
+        mail.BodyEncoding = Encoding.UTF8;
+        mail.IsBodyHtml = true;
+        int port;
+        SmtpClient client = new SmtpClient(ReadConfigValue(dt, "smtp") + "", int.TryParse(ReadConfigValue(dt, "port") + "", out port) ? port : 25);
+        client.EnableSsl = ReadConfigValue(dt, "isssl") + "" == "1";
+        string username = ReadConfigValue(dt, "username") + "";
+        if (username != "")
+        {
+            client.Credentials = new NetworkCredential(username, ReadConfigValue(dt, "password") + "");
+        }
+        client.Send(mail);
+    }
+
+    public static void SendmailViaEWS(string to, string subject, string body)
+    {
+        DataTable dt = ReadConfigXml("~/app_data/email.xml");
+        ExchangeVersion version;
+        if (!Enum.TryParse(ReadConfigValue(dt, "ews_exchangeversion") + "", out version))
+        {
+            version = ExchangeVersion.Exchange2010_SP1;
+        }
+        ExchangeService service = new ExchangeService(version);
+        service.Credentials = new WebCredentials(ReadConfigValue(dt, "ews_username") + "", ReadConfigValue(dt, "ews_password") + "", ReadConfigValue(dt, "ews_domain") + "");
+        service.Url = new Uri(ReadConfigValue(dt, "ews_exchangewebservice") + "");
+        EmailMessage mail = new EmailMessage(service);
+        mail.Subject = subject;
+        mail.Body = new MessageBody(BodyType.HTML, body);
+        mail.From = new EmailAddress(ReadConfigValue(dt, "ews_mail") + "");
+        foreach (string a in SplitMails(to))
+        {
+            mail.ToRecipients.Add(a.Trim());
+        }
+        mail.Send();
     }
 
     //密码加密

@@ -110,4 +110,3 @@ public class Browser
         return page;
     }
 }
-

@@ -89,7 +89,7 @@ namespace bid.bid
             string total = total1.ToString();
             string remain = remain1.ToString();
             
-            if (total == "0" || total == "")
+            if (total == "" || double.Parse(total) == 0)
             {
                 return "0";
             }
@@ -119,7 +119,7 @@ namespace bid.bid
         {
             if (price.ToString() == "")
                 price = "0";
-            return double.Parse(price.ToString()).ToString("c0", nfi).Replace("¥", "");
+            return double.Parse(price.ToString()).ToString("c0", nfi).Replace(nfi.CurrencySymbol, "");
         }
 
 
