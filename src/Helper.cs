@@ -76,7 +76,7 @@ public class Helper
     }
 
     //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）。
-    //像 Mono 自己保存配置时那样不因这次修改重启应用（重启时正在处理的请求会挂起），新值记在 updated 里立即生效
+    //像 Mono 自己保存配置时那样不因这次修改重启应用（重启时正在处理的请求会挂起；之后别处改 web.config 仍会重启），新值记在 updated 里立即生效
     public static void UpdateWebconfig(string key, string value)
     {
         string path = HttpContext.Current.Server.MapPath("~/web.config");
@@ -99,6 +99,7 @@ public class Helper
         if (suppress != null)
         {
             suppress.Invoke(null, new object[] { true });
+            System.Threading.Tasks.Task.Delay(3000).ContinueWith(t => suppress.Invoke(null, new object[] { false }));
         }
         string tmp = path + ".tmp";
         File.WriteAllText(tmp, doc.OuterXml);

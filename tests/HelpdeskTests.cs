@@ -190,6 +190,27 @@ public class HelpdeskTests
         Assert.Equal("0", Sql($"select count(*) from users_users where username like '%{G}'"));
     }
 
+    [Fact]
+    public async Task ServiceDeskUserIsAddedWithANoticeMailEditedAndDeleted()
+    {
+        var (b, page) = await Admin("ServiceDesk", "/ServiceDesk/Admin/UserEditUser.aspx");
+        var user = new Dictionary<string, string> { ["ctl00$body$username"] = "ed" + G, ["ctl00$body$password"] = "pw" + G, ["ctl00$body$email"] = G + "@example.com", ["ctl00$body$displayname"] = "编辑" + G, ["ctl00$body$cb_notice"] = "on" };
+        Assert.Contains("parent.location.href", (await b.Post(page, "ctl00$body$add", user)).Html);
+        var log = File.ReadAllText(Environment.GetEnvironmentVariable("MAIL_LOG") ?? Path.Combine(AppContext.BaseDirectory, "../../../../.run/mail.log"));
+        Assert.Contains("初始密码为 pw" + G, log[log.LastIndexOf("To: " + G + "@example.com")..]);
+        Assert.Contains("用户名存在", (await b.Post(page, "ctl00$body$add", user)).Html);
+
+        var uid = Sql($"select uid from users_users where username='ed{G}'");
+        page = await b.Get("/ServiceDesk/Admin/UserEditUser.aspx?id=" + uid);
+        Assert.Equal("编辑" + G, page.Value("ctl00_body_displayname"));
+        await b.Post(page, "ctl00$body$update", new() { ["ctl00$body$displayname"] = "改名" + G });
+        page = await b.Get("/ServiceDesk/Admin/UserEditUser.aspx?id=" + uid);
+        Assert.Equal("改名" + G, page.Value("ctl00_body_displayname"));
+        page = await b.Post(page, "ctl00$body$del");
+        Assert.NotNull(page.Doc.GetElementById("ctl00_body_add"));
+        Assert.Equal("0", Sql($"select count(*) from users_users where uid={uid}"));
+    }
+
     static void Tick(Page page, string text)
     {
         var row = page.Doc.QuerySelectorAll("tr").First(r => r.TextContent.Contains(text));
