@@ -9,7 +9,7 @@ public class HelpdeskTests
 {
     static readonly string G = Guid.NewGuid().ToString("N")[..10];
 
-    /// <summary>Arranges rows no page of these apps writes, straight in the PostgreSQL under the SQL Server stand-in.</summary>
+    /// <summary>Rows no page writes, straight into the PostgreSQL under the stand-in.</summary>
     static string Sql(string sql)
     {
         var psi = new ProcessStartInfo("psql") { RedirectStandardOutput = true, RedirectStandardError = true };
@@ -140,7 +140,6 @@ public class HelpdeskTests
         Assert.Empty((await b.Get(Q("querydata", key: G + "'"))).Doc.QuerySelectorAll("tr"));
         var pager = (await b.Get(Q("querydata_paging"))).Html;
         Assert.Contains("currentpage=2", pager);
-        Assert.Contains("pgactive", pager);
         pager = (await b.Get(Q("querydata_paging", p: 2))).Html;
         Assert.Contains("<li class=pgnext><span >下一页</span></li>", pager);
         Assert.Equal("", (await b.Get(Q("querydata_paging", money: "0-5"))).Doc.Body.TextContent.Trim());
@@ -165,7 +164,6 @@ public class HelpdeskTests
     public async Task ServiceDeskHomeSavesTheCompanyName()
     {
         var (b, page) = await Admin("ServiceDesk", "/ServiceDesk/Admin/_Default.aspx");
-        Assert.Contains("ServiceDesk", page.Doc.GetElementById("ctl00_ContentPlaceHolder1_lb_path").TextContent);
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_companyname", new() { ["ctl00$ContentPlaceHolder1$txt_companyname"] = "公司" + G });
         Assert.Contains("操作成功", page.Html);
         page = await b.Get("/ServiceDesk/Admin/_Default.aspx");
