@@ -6,6 +6,7 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Mail;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
@@ -59,12 +60,23 @@ public class Helper
         return cs == null ? "" : cs.ConnectionString;
     }
 
+    //UpdateWebconfig 改过的值（Mono 不重新读取 web.config）
+    private static readonly Dictionary<string, string> updated = new Dictionary<string, string>();
+
     public static string GetWebconfig(string key)
     {
+        lock (updated)
+        {
+            if (updated.ContainsKey(key))
+            {
+                return updated[key];
+            }
+        }
         return WebConfigurationManager.AppSettings[key] ?? "";
     }
 
-    //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）
+    //添加或修改 web.config 的 appSettings（直接改文件：Mono 的 Configuration.Save 会丢掉 connectionStrings 等配置）。
+    //像 Mono 自己保存配置时那样不因这次修改重启应用（重启时正在处理的请求会挂起；之后别处改 web.config 仍会重启），新值记在 updated 里立即生效
     public static void UpdateWebconfig(string key, string value)
     {
         string path = HttpContext.Current.Server.MapPath("~/web.config");
@@ -83,9 +95,19 @@ public class Helper
             doc.SelectSingleNode("/configuration/appSettings").AppendChild(add);
         }
         add.SetAttribute("value", value);
+        MethodInfo suppress = typeof(WebConfigurationManager).GetMethod("SuppressAppReload", BindingFlags.NonPublic | BindingFlags.Static);
+        if (suppress != null)
+        {
+            suppress.Invoke(null, new object[] { true });
+            System.Threading.Tasks.Task.Delay(3000).ContinueWith(t => suppress.Invoke(null, new object[] { false }));
+        }
         string tmp = path + ".tmp";
         File.WriteAllText(tmp, doc.OuterXml);
         File.Replace(tmp, path, null);
+        lock (updated)
+        {
+            updated[key] = value;
+        }
     }
 
     public static bool IsUseAd

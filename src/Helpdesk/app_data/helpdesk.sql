@@ -451,3 +451,10 @@ INSERT INTO bid_param (name, types, orderid) VALUES (N'递交标书', 'procstep'
 INSERT INTO bid_param (name, types, orderid) VALUES (N'完成', 'procresult', 1)
 INSERT INTO bid_param (name, types, orderid) VALUES (N'进行中', 'procresult', 2)
 GO
+
+-- Helpdesk tools: bookings that DB_Tool deletes by age
+CREATE TABLE [dbo].[book_booklist](
+    [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [begintime] [datetime] NULL
+)
+GO
