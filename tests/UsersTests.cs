@@ -13,7 +13,7 @@ public class UsersTests
         var b = new Browser();
         var wrong = await b.Login(login, "admin", "nope");
         Assert.Contains("用户名或者密码错误", wrong.Html);
-        var ok = await b.Login(login + "?ReturnUrl=" + Uri.EscapeDataString(login.Replace("login.aspx", "default.aspx")));
+        var ok = await b.Login(login);
         Assert.EndsWith("default.aspx", ok.Url.AbsolutePath);
         Assert.DoesNotContain("用户名或者密码错误", ok.Html);
     }
@@ -33,8 +33,7 @@ public class UsersTests
         var b = new Browser();
         var visitor = await b.Get("/Helpdesk/Admin/DB_Tool.aspx");
         Assert.EndsWith("/Helpdesk/deny.aspx", visitor.Url.AbsolutePath);
-        await b.Login("/Helpdesk/login.aspx");
-        var admin = await b.Get("/Helpdesk/Admin/DB_Tool.aspx");
+        var admin = await b.Login("/Helpdesk/login.aspx?ReturnUrl=" + Uri.EscapeDataString("/Helpdesk/Admin/DB_Tool.aspx"));
         Assert.EndsWith("/Helpdesk/Admin/DB_Tool.aspx", admin.Url.AbsolutePath);
         var home = await b.Get("/Helpdesk/logout.aspx");
         Assert.EndsWith("/Helpdesk/default.aspx", home.Url.AbsolutePath);
