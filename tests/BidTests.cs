@@ -208,9 +208,10 @@ public class BidTests
     public async Task PaymentIsRecorded()
     {
         var b = await Login();
-        var page = await b.Get(P + "Add_pay.aspx?pid=9");
+        var pid = rnd.Next(100000, int.MaxValue);
+        var page = await b.Get(P + $"Add_pay.aspx?pid={pid}");
         Assert.Equal(($"{DateTime.Now:yyyy-MM-dd}", "0"), (page.Value("paydate"), page.Value("bidprice")));
-        Assert.Contains("sln_details_pay.aspx?pid=9", (await b.Post(page, "btn_add", new() { ["paymoney"] = "100", ["rate"] = "10" })).Html);
+        Assert.Contains($"sln_details_pay.aspx?pid={pid}", (await b.Post(page, "btn_add", new() { ["paymoney"] = "100", ["rate"] = "10" })).Html);
     }
 
     static async Task<string> Milestone(Browser b, int pid, string name)
