@@ -24,9 +24,9 @@ namespace bid.bid.ajax_bid
             if (Request.QueryString["t"] == "delpay")
             {
                 string ids = Request["id"];
-                
+                string pid = DBHelper.Instance.ExeScalar("select pid from sln_pay where id=@id", new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@id", int.Parse(ids)) }) + "";
                 DBHelper.Instance.ExeNonquery(" delete from sln_pay where id=" + int.Parse(ids));
-                PayHelper.FixPay(ids);
+                PayHelper.FixPay(pid);
             }
 
             if (Request["t"] == "del")
