@@ -92,7 +92,7 @@ public class BidB2Tests
         var b = new Browser();
         var id = await NewBid(b, "进" + U());
         var page = await b.Get(B + "process.aspx?id=" + id);
-        Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), page.Value("txt_date"));
+        Assert.Equal(Day(0), page.Value("txt_date"));
         Assert.NotNull(page.Doc.QuerySelector("#ddl_procstep option"));
         page = await b.Post(page, "btn_save", new() { ["ddl_per"] = "50", ["txt_note"] = "备注" });
         Assert.Contains("parent.layer.closeAll()", page.Html);
@@ -115,7 +115,7 @@ public class BidB2Tests
         var flagged = await Json(b, B + $"sln_lists.aspx?t=getdata&page=1&limit=9&field=projname&order=desc&projname={name}&is_jgmoney_finished=1");
         Assert.Equal(0, flagged.GetProperty("count").GetInt32());
         var all = await b.Post(await b.Get(B + "pay_proj_lists.aspx"), "btn_Search", new() { ["txt_projname"] = name });
-        Assert.Contains(name + "3", all.Text);
+        Assert.Equal(3, Rows(all, name).Length);
     }
 
     [Fact]
@@ -148,13 +148,10 @@ public class BidB2Tests
     {
         var b = new Browser();
         var id = await Won(b, "介" + U());
-        Assert.Equal(200, (int)(await b.Get(B + "sln_detail_intro.edit.aspx?pid=" + id)).Status);
+        await b.Get(B + "sln_detail_intro.edit.aspx?pid=" + id);
         var note = "<p>介绍 100%</p>";
-        var req = new HttpRequestMessage(HttpMethod.Post, Browser.Root + B + $"sln_detail_intro.edit.aspx?t=updatecontent&pid={id}")
-        {
-            Content = new FormUrlEncodedContent(new Dictionary<string, string> { ["note"] = Uri.EscapeDataString(note) })
-        };
-        await b.Send(req);
+        await b.Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + B + $"sln_detail_intro.edit.aspx?t=updatecontent&pid={id}")
+        { Content = new FormUrlEncodedContent(new Dictionary<string, string> { ["note"] = Uri.EscapeDataString(note) }) });
         Assert.Contains(note, (await b.Get(B + "intro.aspx?pid=" + id)).Html);
         Assert.Contains("介绍 100%", (await b.Get(B + "sln_detail_intro.edit.aspx?pid=" + id)).Text);
     }
@@ -163,26 +160,126 @@ public class BidB2Tests
     public async Task UploadAnswersWithTheStoredFile()
     {
         var b = new Browser();
-        var page = await b.Get(B + "intro.aspx");
-        var req = new HttpRequestMessage(HttpMethod.Post, Browser.Root + B + "lay_upload.ashx");
-        var form = new MultipartFormDataContent { { new ByteArrayContent("图片内容"u8.ToArray()), "file", "a.png" } };
-        req.Content = form;
-        var res = await b.Send(req);
+        var res = await b.Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + B + "lay_upload.ashx")
+        { Content = new MultipartFormDataContent { { new ByteArrayContent("图片内容"u8.ToArray()), "file", "a.png" } } });
         var src = JsonDocument.Parse(res.Html).RootElement.GetProperty("data").GetProperty("src").GetString();
         Assert.Equal("图片内容", (await b.Get(src)).Html);
     }
 
-    [Fact]
-    public async Task ListsAndRemovalsIgnoreUnknownRowsAndRejectEmptyIds()
+    static async Task<Browser> Login()
     {
         var b = new Browser();
-        Assert.Equal("", (await b.Get(B + "pay_lists.aspx?t=del&ids=999999999,x")).Html);
+        await b.Login("/bid/login.aspx");
+        return b;
+    }
+
+    static string Text(Page p, string id) => p.Doc.GetElementById(id)?.TextContent.Trim();
+    static string[] Rows(Page p, string key) => p.Doc.QuerySelectorAll("#list tr").Select(r => r.TextContent).Where(t => t.Contains(key)).ToArray();
+
+    // pay_new's form as its save script posts it to ajax/Pay_Handler.ashx
+    static async Task<string> Pay(Browser b, string name, string purpose, string money)
+    {
+        var o = (await b.Get(B + "pay_new.aspx")).Doc.QuerySelectorAll("#pnl input").ToDictionary(e => e.GetAttribute("name")[11..], e => e.GetAttribute("value"));
+        (o["projname"], o["paypurpose"], o["realmoney"], o["invoicemoney"]) = (name, purpose, money, money);
+        return (await b.Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + B + "ajax/Pay_Handler.ashx?t=add")
+        { Content = new FormUrlEncodedContent(new Dictionary<string, string> { ["obj1"] = JsonSerializer.Serialize(o) }) })).Html;
+    }
+
+    [Fact]
+    public async Task PaymentsAreListedFilteredShownAndDeletedByTheTickedIds()
+    {
+        var b = await Login();
+        var key = "付" + U();
+        var a = await Pay(b, key + "甲", "预付款", "100");
+        await Pay(b, key + "乙", "进度款", "250.5");
+        var list = await b.Post(await b.Get(B + "pay_lists.aspx"), "lb_search", new() { ["txt_key"] = key });
+        Assert.Matches($"{key}乙250.50.*进度款.*{key}甲100.00.*预付款", string.Join("|", Rows(list, key)));
+        Assert.Contains(key + "甲", Assert.Single(Rows(await b.Post(list, null, new() { ["__EVENTTARGET"] = "ddl_paypurpose", ["ddl_paypurpose"] = "预付款" }), key)));
+        var edit = await b.Get(B + "pay_new.aspx?id=" + a);
+        Assert.Equal((key + "甲", Day(0)), (edit.Value("projname"), edit.Value("paydate")));
+        Assert.NotNull(edit.Doc.QuerySelector("input[name=paypurpose2][value=进度款]"));
+        var detail = await b.Get(B + "pay_detail.aspx?id=" + a);
+        Assert.Equal((key + "甲", "预付款", "100.00", Day(0), "管理员"), (Text(detail, "projname"), Text(detail, "paypurpose"), Text(detail, "realmoney"), Text(detail, "dt_paydate"), Text(detail, "opname")));
+        await b.Get(B + $"pay_lists.aspx?t=del&ids=x,{a}");
+        Assert.Contains(key + "乙", Assert.Single(Rows(await b.Post(list, "lb_search"), key)));
         Assert.Equal(500, (int)(await b.Get(B + "pay_lists.aspx?t=del&ids=x")).Status);
-        Assert.Equal("", (await b.Get(B + "sln_details_log.aspx?t=removelog&id=999999999")).Html);
+    }
+
+    [Fact]
+    public async Task LogTabListsTheNewestEntryFirstAndRemovesOne()
+    {
+        var b = await Login();
+        var id = await Won(b, "志" + U());
+        foreach (var note in new[] { "旧日志", "新日志" })
+            await b.Post(await b.Get(B + $"Add_Log.aspx?pid={id}&t=pop"), "btn_save", new() { ["txt_note"] = note });
+        var log = B + "sln_details_log.aspx?pid=" + id;
+        var page = await b.Get(log);
+        Assert.Matches("新日志管理员.*旧日志管理员", page.Text.Replace("\n", ""));
+        await b.Get(B + "sln_details_log.aspx?t=removelog&id=" + page.Html.Split("removelog(")[1].Split(')')[0]);
+        page = await b.Get(log);
+        Assert.Equal((false, true), (page.Text.Contains("新日志"), page.Text.Contains("旧日志")));
         Assert.Equal("", (await b.Get(B + "sln_details_log.aspx?pid=x")).Html);
-        Assert.Equal("", (await b.Get(B + "pay_detail.aspx?id=999999999")).Doc.GetElementById("projname").TextContent);
-        var unbid = await b.Get(B + "unbid_lists.aspx");
-        Assert.Matches(@"^\d+$", unbid.Doc.GetElementById("lbl_thisyeartotal").TextContent);
+    }
+
+    [Fact]
+    public async Task FilesTabListsTheProjectsDocumentsUntilDeleted()
+    {
+        var (b, edoc) = (await Login(), new Browser());
+        await edoc.Login("/edoc/login.aspx");
+        var id = await Won(b, "档" + U());
+        var guid = "";
+        foreach (var f in new[] { "a.txt", "b.txt" })
+            guid = JsonDocument.Parse((await edoc.Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + $"/edoc/edoc/_upload_file.aspx?id=1&projid={id}")
+            { Content = new MultipartFormDataContent { { new StringContent("内容" + f), "file", f } } })).Html).RootElement.GetProperty("guid").GetString();
+        var files = (await b.Get(B + "sln_details_file.aspx?pid=" + id)).Doc.QuerySelectorAll("a");
+        Assert.Equal("b.txt,a.txt", string.Join(",", files.Select(a => a.TextContent)));
+        Assert.Equal("内容b.txt", (await b.Get(files[0].GetAttribute("href"))).Html);
+        await b.Get(B + "ajax/delete_hard.aspx?guid=" + guid);
+        Assert.Equal("a.txt", Assert.Single((await b.Get(B + "sln_details_file.aspx?pid=" + id)).Doc.QuerySelectorAll("a")).TextContent);
+    }
+
+    [Fact]
+    public async Task PlanAndReportingShowMilestonesWithTasksThatAreLockedClosedAndDeleted()
+    {
+        var b = await Login();
+        var id = await Won(b, "程" + U());
+        foreach (var m in new[] { "阶段一", "阶段二" })
+            await b.Post(await b.Get(B + $"Add_milestone.aspx?pid={id}"), "btn_add", new() { ["txt_milestone"] = m });
+        var rep = B + $"sln_details_reporting.aspx?pid={id}";
+        var del = (await b.Get(rep)).Doc.QuerySelectorAll("h4 a").Select(a => a.GetAttribute("href")).ToArray();
+        foreach (var t in new[] { "任务甲", "任务乙" })
+            await b.Post(await b.Get(B + $"Add_target.aspx?pid={id}&mid={del[0].Split("mid=")[1]}"), "btn_add",
+                new() { ["txt_target"] = t, ["txt_mgrname"] = "张三", ["txt_planstartdate"] = "2030-01-02", ["txt_planenddate"] = "2030-02-03", ["txt_per"] = "20" });
+        Assert.Matches("(?s)阶段一\\s*任务甲张三2030-01-022030-02-0320%\\s*任务乙.*阶段二", (await b.Get(B + $"sln_details_plan.aspx?pid={id}")).Text);
+        string Imgs(Page p) => string.Join(",", p.Doc.QuerySelectorAll("td img").Select(i => i.GetAttribute("src")[7..]));
+        string Link(Page p, int i) => B + p.Doc.QuerySelectorAll("td a")[i].GetAttribute("href");
+        var page = await b.Get(rep);
+        await b.Get(Link(page, 0));
+        page = await b.Get(Link(page, 1));
+        Assert.Equal("lock.jpg,open.gif,unlock.jpg,close.gif", Imgs(page));
+        Assert.StartsWith("lock.jpg,close.gif", Imgs(await b.Get(Link(page, 1))));
+        page = await b.Get(B + del[1]);
+        Assert.Equal((true, false), (page.Text.Contains("阶段一"), page.Text.Contains("阶段二")));
+        Assert.Equal(500, (int)(await b.Get(rep + "&tid=x")).Status);
+    }
+
+    [Fact]
+    public async Task LostBidsAreCountedAndListedWithTheirReasons()
+    {
+        var b = await Login();
+        var key = "失" + U();
+        int[] Counts(Page p) => new[] { "lbl_total", "lbl_thisyeartotal", "lbl_thisyearunbid" }.Select(c => int.Parse(Text(p, c))).ToArray();
+        var before = Counts(await b.Get(B + "unbid_lists.aspx"));
+        foreach (var (n, reason) in new[] { ("甲", "价格偏高"), ("乙", "资质'不足") })
+        {
+            var id = await NewBid(b, key + n, bidIn: 1 - DateTime.Today.DayOfYear);
+            await b.Post(await b.Get(B + $"bid_status_change.aspx?id={id}"), "ctl00$body$btn_save",
+                new() { ["ctl00$body$ddl_bidstatus"] = "未中标", ["ctl00$body$txt_reason"] = reason, ["ctl00$body$txt_unbidcompany"] = "乙公司" });
+        }
+        var page = await b.Get(B + "unbid_lists.aspx");
+        Assert.Equal(before.Select(c => c + 2), Counts(page));
+        Assert.Equal(2, Rows(page, key).Length);
+        Assert.Contains(key + "乙", Assert.Single(Rows(await b.Post(page, "lb_search", new() { ["txt_unbidcompany"] = "乙公", ["txt_unbidreason"] = "质'不" }), key)));
     }
 
     [Theory]
@@ -191,33 +288,10 @@ public class BidB2Tests
     [InlineData("gantt.aspx", "甘特图")]
     [InlineData("sln_details_progress.aspx", "进度")]
     [InlineData("sln_details_status.aspx", "状态")]
+    [InlineData("sln_details_gantt.aspx?pid=1&year=2001", "< 2001 >")]
     public async Task ShellPagesRender(string path, string text)
     {
         Assert.Contains(text, (await new Browser().Get(B + path)).Text);
     }
 
-    [Fact]
-    public async Task ProjectTabsRenderForAWonBid()
-    {
-        var b = new Browser();
-        var id = await Won(b, "页" + U());
-        var year = DateTime.Today.Year;
-        var gantt = await b.Get(B + $"sln_details_gantt.aspx?pid={id}");
-        Assert.Contains($"year={year - 1}", gantt.Html);
-        Assert.Contains($"{year}", gantt.Text);
-        foreach (var tab in new[] { "sln_details_file", "sln_details_log", "sln_details_plan", "sln_details_reporting" })
-            Assert.Equal(200, (int)(await b.Get(B + $"{tab}.aspx?pid={id}")).Status);
-        Assert.Equal(500, (int)(await b.Get(B + $"sln_details_reporting.aspx?pid={id}&tid=x")).Status);
-    }
-
-    [Fact]
-    public async Task PaymentFormStartsANewRecordForTheUser()
-    {
-        var b = new Browser();
-        await b.Login("/bid/login.aspx");
-        var page = await b.Get(B + "pay_new.aspx");
-        Assert.True(Guid.TryParse(page.Value("guid"), out _));
-        Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), page.Value("paydate"));
-        Assert.NotNull(page.Doc.QuerySelector("input[name=paypurpose2][value=预付款]"));
-    }
 }
