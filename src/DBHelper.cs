@@ -96,19 +96,12 @@ public class DBHelper
     //读取器关闭时连接随之关闭
     public SqlDataReader ExeDataReader(string sql)
     {
-        return ExeDataReader(sql, null);
-    }
-
-    public SqlDataReader ExeDataReader(string sql, SqlParameter[] parms)
-    {
         SqlConnection con = new SqlConnection(Helper.GetCon());
-        SqlCommand cmd = CreateCommand(con, sql, parms, CommandType.Text);
+        SqlCommand cmd = new SqlCommand(sql, con);
         try
         {
             con.Open();
-            SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            cmd.Parameters.Clear();
-            return dr;
+            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
         }
         catch
         {
