@@ -4,6 +4,9 @@ set -u
 ROOT=$(cd "$(dirname "$0")" && pwd)
 RUN=$ROOT/.run
 APPS="Appform Book Car Dotnet Helpdesk Portal ServiceDesk Vote Worklog bid edoc mould oa profile quote"
+# Where each app opens (README's table): its address, or its first page where it has no default or login page.
+URLS="Appform/ Book/ Car/ Dotnet/ Helpdesk/ Portal/Portal/Binn.ashx?id=N&guid=G ServiceDesk/ Vote/deny.aspx
+Worklog/getpassword.aspx bid/ edoc/ mould/ oa/admin/UserTb_ad.aspx profile/ quote/Admin/ExcelTemplate.aspx"
 PIDS=()
 PGBIN=/usr/lib/postgresql/15/bin
 PGPORT=5433
@@ -83,7 +86,9 @@ start_mail() {
 start_web() {
     local apps="" a
     for a in $APPS; do apps="$apps,/$a:$ROOT/src/$a/"; done
-    fastcgi-mono-server4 "/applications=${apps#,}" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+    # Mono's polling file watcher: inotify's 128 instances per user run out once every app is loaded, and the next
+    # web.config change then kills the server.
+    MONO_MANAGED_WATCHER=enabled fastcgi-mono-server4 "/applications=${apps#,}" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
     PIDS+=($!)
     cat >"$RUN/nginx.conf" <<NGX
 user root;
@@ -101,6 +106,11 @@ http {
     scgi_temp_path $RUN/nginx-scgi;
     server {
         listen 127.0.0.1:8080;
+        # An app's address opens its default page, else its login page, as a default document does.
+        location ~ /\$ {
+            root $ROOT/src;
+            index default.aspx Default.aspx login.aspx;
+        }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
@@ -149,5 +159,5 @@ if [ "${1:-}" = test ]; then
 fi
 
 log "the suite is up; mail sent by the apps is in $RUN/mail.log; stop it with Ctrl+C"
-for a in $APPS; do echo "  http://127.0.0.1:8080/$a/"; done
+for a in $URLS; do echo "  http://127.0.0.1:8080/$a"; done
 wait

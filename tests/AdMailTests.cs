@@ -9,7 +9,7 @@ public class AdMailTests
 {
     const string Suffix = "dc=corp,dc=example";
     const string AdPath = "LDAP://127.0.0.1:3389/" + Suffix;
-    static readonly string Root = FindRoot();
+    internal static readonly string Root = FindRoot();
     static readonly string PgConn = Environment.GetEnvironmentVariable("PG_CONN") ?? "Host=127.0.0.1;Port=5433;Username=postgres";
 
     static string FindRoot()
@@ -56,7 +56,7 @@ public class AdMailTests
 
     /// <summary>Repeats a request until the answer holds the text: Mono restarts an app a moment after its web.config
     /// changes, and requests in between see the old settings, fail or hang.</summary>
-    static async Task<Page> Until(Func<Task<Page>> request, string expected)
+    internal static async Task<Page> Until(Func<Task<Page>> request, string expected)
     {
         Page page = null;
         for (var i = 0; i < 30 && !(page?.Html.Contains(expected) ?? false); i++)

@@ -14,4 +14,32 @@ public class StaticPagesTests
         Assert.Equal(System.Net.HttpStatusCode.OK, page.Status);
         Assert.Contains(text, page.Html);
     }
+
+    // README's addresses: an app's own opens its default page, else its login page. Once every app is loaded, a
+    // web.config switched on and off again leaves all of them answering (the web server used to die of it).
+    [Fact]
+    public async Task AppAddressesOpenAndOutliveAWebConfigChange()
+    {
+        var first = new (string path, string text)[]
+        {
+            ("/Appform/", "登录"), ("/Book/", "登录"), ("/Car/", "欢迎"), ("/Dotnet/", "登录"), ("/Helpdesk/", "欢迎"),
+            ("/ServiceDesk/", "登录"), ("/bid/", "投标管理"), ("/edoc/", "登录"), ("/mould/", "登录"), ("/profile/", "登录"),
+            ("/oa/admin/UserTb_ad.aspx", "同步AD用户"), ("/quote/Admin/ExcelTemplate.aspx", "导入模板"),
+            ("/Worklog/getpassword.aspx", "找回密码"), ("/Vote/deny.aspx", "没有权限"), ("/Portal/Portal/Binn.ashx?id=0&guid=x", "Binn"),
+        };
+        foreach (var (path, text) in first)
+        {
+            var page = await new Browser().Get(path);
+            Assert.True(page.Html.Contains(text), path);
+        }
+        var config = Path.Combine(AdMailTests.Root, "src/Car/web.config");
+        var original = File.ReadAllText(config);
+        File.WriteAllText(config, original.Replace("\"isusead\" value=\"0\"", "\"isusead\" value=\"1\""));
+        await Task.Delay(3000);
+        File.WriteAllText(config, original);
+        foreach (var (path, text) in first)
+        {
+            await AdMailTests.Until(() => new Browser().Get(path), text);
+        }
+    }
 }
