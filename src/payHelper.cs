@@ -18,7 +18,7 @@ public class PayHelper
            new SqlParameter("@pid",pid)
        };
 
-        string sql = @"declare @total int
+        string sql = @"declare @total decimal(18,2)
 select @total=SUM(paymoney) from sln_pay where pid=@pid
 if(@total is null)
 set @total=0

@@ -42,6 +42,10 @@ public class AdMailTests
         return output;
     }
 
+    /// <summary>A query's rows as psql prints them, fields split by spaces; on the suite's database unless told.</summary>
+    internal static string Sql(string q, string db = "helpdesk") =>
+        Run("psql", $"-h 127.0.0.1 -p {Regex.Match(PgConn, @"Port=(\d+)").Groups[1].Value} -U postgres -d {db} -tA -F \" \" -c \"{q}\"").Trim();
+
     static string Ldap(string tool, string ldif) => Run(tool, $"-x -H ldap://127.0.0.1:3389 -D cn=admin,{Suffix} -w admin123", ldif);
 
     /// <summary>Adds a person (no mobile) to the directory; returns the account name. Users_Query lists the users of a
@@ -142,8 +146,7 @@ public class AdMailTests
             "INSERT INTO users_users(username, displayname, department) VALUES('zhangsan', N'旧', N'旧部门')\nGO\n");
         var standin = Environment.GetEnvironmentVariable("STANDIN") ?? Path.Combine(Root, "stubs/SqlServer/bin/Release/net10.0/SqlServer.dll");
         Run("dotnet", $"{standin} --load {script} {db}", env: new() { ["PG_CONN"] = PgConn });
-        var port = Regex.Match(PgConn, @"Port=(\d+)").Groups[1].Value;
-        string Sql(string q) => Run("psql", $"-h 127.0.0.1 -p {port} -U postgres -d {db} -tA -F \" \" -c \"{q}\"").Trim();
+        string Sql(string q) => AdMailTests.Sql(q, db);
 
         var config = Path.Combine(Root, "src/oa/web.config");
         var original = File.ReadAllText(config);
@@ -174,7 +177,7 @@ public class AdMailTests
         {
             File.WriteAllText(config, original);
             File.Delete(script);
-            Run("psql", $"-h 127.0.0.1 -p {port} -U postgres -d postgres -c \"DROP DATABASE IF EXISTS {db} WITH (FORCE)\"");
+            AdMailTests.Sql("DROP DATABASE IF EXISTS " + db + " WITH (FORCE)", "postgres");
         }
     }
 

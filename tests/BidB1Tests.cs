@@ -176,8 +176,51 @@ public class BidB1Tests
         page = await Get(b, "contract_detail.aspx?id=" + id);
         Assert.Equal(("合同乙", "施工合同", "1234.50", "2024-01-02 00:00", ""), (Text(page, "contract_name"), Text(page, "contract_types"), Text(page, "contract_money"), Text(page, "sign_date"), Text(page, "contract_expire")));
         Assert.Equal("Input string was not in a correct format.", (await Save(b, "Contract_Handler.ashx", new(), "x")).Html);
+        var undated = await Contract(b, "", "sign_date", "");
+        Assert.Null((await Get(b, "contract_new.aspx?id=" + undated)).Value("sign_date"));
+        Assert.Equal(undated, await Contract(b, undated, "contract_name", "合同丙"));
+        Assert.Equal("0", AdMailTests.Sql($"select count(*) from sln_contract where id in ({id}, {undated}) and opdate is null"));
         await Fails(Get(b, "contract_new.aspx?id=x"));
         await Fails(Get(b, "contract_detail.aspx?id=x"));
+    }
+
+    // Bid_New's form as its save script posts it
+    static async Task<string> BidForm(Browser b, string id, params string[] f)
+    {
+        var page = await Get(b, "Bid_New.aspx" + (id == "" ? "" : "?id=" + id));
+        var o = page.Doc.QuerySelectorAll("#pnl_rotate input,#pnl_rotate select").ToDictionary(e => e.GetAttribute("name"),
+            e => (e as AngleSharp.Html.Dom.IHtmlSelectElement)?.Value ?? e.GetAttribute("value") ?? "");
+        for (int i = 0; i < f.Length; i += 2) o[N(f[i])] = f[i + 1];
+        return (await Save(b, "Bid_Handler.ashx", o, id)).Html;
+    }
+
+    // A new bid's bond starts unpaid, so the 未交 filter finds it; saved without sign-up dates it opens with empty boxes
+    // and saves again.
+    [Fact]
+    public async Task NewBidIsListedAsBondUnpaidAndSavesAgainWithoutDates()
+    {
+        var b = await Login();
+        var key = "未交" + U();
+        var id = await BidForm(b, "", "projname", key, "startdate", "", "enddate", "");
+        var page = await Get(b, "Bid_New.aspx?id=" + id);
+        Assert.Equal("", page.Value("startdate") + page.Value("enddate"));
+        Assert.Equal(id, await BidForm(b, id, "projname", key + "乙"));
+        page = await b.Post(await Get(b, "bid_bzj.aspx"), null, new() { ["__EVENTTARGET"] = N("ddl_bzj"), [N("ddl_bzj")] = "0" });
+        One(Rows(page, key), key + "乙");
+    }
+
+    // Milestones of every priority open for editing and deleting.
+    [Fact]
+    public async Task MilestoneOfHighPriorityIsEditedAndDeleted()
+    {
+        var b = await Login();
+        int pid = await Bid(b, "里程" + U(), true), mid = await Milestone(b, pid, "阶段");
+        var form = $"Add_milestone.aspx?pid={pid}&id={mid}";
+        await b.Post(await Get(b, form), "btn_edit", new() { ["ddl_priority"] = "1", ["txt_milestone"] = "阶段改" });
+        var page = await Get(b, form);
+        Assert.Equal(("阶段改", "高"), (page.Value("txt_milestone"), page.Doc.QuerySelector("#ddl_priority option[selected]").TextContent));
+        await b.Post(page, "btn_del");
+        Assert.DoesNotContain("阶段改", (await Get(b, $"ajax_sln/GanttData.aspx?pid={pid}")).Html);
     }
 
     [Fact]
@@ -201,6 +244,7 @@ public class BidB1Tests
         Dictionary<string, string> Pay(string money, string purpose) => new() { [N("pid")] = pid, [N("guid")] = $"{Guid.NewGuid()}", [N("realmoney")] = money, [N("paypurpose")] = purpose };
         var id = (await Save(b, "Pay_Handler.ashx", Pay("300", "预付款"))).Html;
         Assert.Equal(id, (await Save(b, "Pay_Handler.ashx", Pay("350", "进度款"), id)).Html);
+        Assert.Equal("0", AdMailTests.Sql($"select count(*) from sln_pay where id={id} and opdate is null"));
         Assert.Equal("进度款<br>350.00;", (await Get(b, "ajax_sln/sln_pay.ashx?pid=" + pid)).Html);
         await b.Post(await Get(b, "Add_pay.aspx?pid=" + pid), "btn_add", new() { ["paymoney"] = "1234" });
         Assert.Equal(new[] { "", "0", "1,234" }, (await Get(b, "ajax_sln/sln_pay.aspx?pid=" + pid)).Html.Split(';').Order());
@@ -340,6 +384,10 @@ public class BidB1Tests
         Assert.EndsWith("/bid/login.aspx", (await new Browser().Get(P + "bided_lists.aspx")).Url.AbsolutePath);
         var text = (await Get(await Login("bidsc"), "bided_lists.aspx")).Text;
         Assert.Equal((true, false), (text.Contains("市场审批人"), text.Contains("参数设置")));
-        Assert.Contains("参数设置", (await Get(await Login(), "bided_lists.aspx")).Text);
+        var b = await Login();
+        var page = await Get(b, "bided_lists.aspx");
+        Assert.Contains("参数设置", page.Text);
+        await b.Get(new Uri(page.Url, page.Doc.QuerySelectorAll("a").First(a => a.TextContent == "退出").GetAttribute("href")).AbsolutePath);
+        Assert.EndsWith("/bid/login.aspx", (await Get(b, "bided_lists.aspx")).Url.AbsolutePath);
     }
 }

@@ -48,6 +48,23 @@ public class BidB2Tests
         Assert.Contains("<b>说明" + name, (await b.Get(B + "intro.aspx?id=" + id)).Html);
     }
 
+    // 报名开始 left empty is kept as its time alone; the edit form shows the decimals as saved and writes them back.
+    [Fact]
+    public async Task TenderWithoutSignUpDateKeepsItsDecimalsThroughAnEdit()
+    {
+        var b = new Browser();
+        var name = "小数" + U();
+        var page = await b.Post(await b.Get(B + "new_bid.aspx"), "submits", new()
+        {
+            ["txt_projname"] = name, ["txt_km"] = "12.50", ["txt_maxmoney"] = "5000.25", ["txt_bidbzjmoney"] = "3.5", ["txt_startdate"] = "", ["txt_biddate"] = Day(3)
+        });
+        var edit = B + "new_bid.aspx?id=" + page.Url.Query.Split("id=")[1];
+        string Numbers(Page p) => string.Join(" ", new[] { "txt_km", "txt_maxmoney", "txt_bidbzjmoney" }.Select(p.Value));
+        Assert.Equal("12.5 5000.25 3.5", Numbers(await b.Get(edit)));
+        await b.Post(await b.Get(edit), "save");
+        Assert.Equal("12.5 5000.25 3.5", Numbers(await b.Get(edit)));
+    }
+
     [Fact]
     public async Task ProjectListFiltersSortsAndExports()
     {
@@ -141,6 +158,25 @@ public class BidB2Tests
         var progress = await b.Post(await b.Get(B + "sln_progress_lists.aspx"), "lb_search", new() { ["txt_projname"] = name });
         Assert.Contains("layui-bg-red", progress.Html);
         Assert.Contains("实" + name, progress.Text);
+    }
+
+    // The remaining price keeps the cents of the payments; the won projects' list pages on past the 20th.
+    [Fact]
+    public async Task WonProjectsShowTheRemainingPriceAndPageOn()
+    {
+        var b = await Login();
+        var key = "余款" + U();
+        var ids = new List<int>();
+        for (int i = 0; i < 21; i++) ids.Add(await Won(b, key + i));
+        await b.Post(await b.Get(B + "sln_details_edit.aspx?pid=" + ids[0]), "btn_update", new() { ["bidprice"] = "500.50" });
+        foreach (var money in new[] { "100", "50.50" })
+            await b.Post(await b.Get(B + "Add_pay.aspx?pid=" + ids[0]), "btn_add", new() { ["paymoney"] = money });
+        var page = await b.Post(await b.Get(B + "SlnList.aspx"), "ctl00$body$Button3", new() { ["ctl00$body$txt_projname"] = key });
+        Assert.Equal(20, Rows(page, key).Length);
+        var next = page.Doc.QuerySelectorAll("a").First(a => a.TextContent == "2").GetAttribute("href").Split('\'')[1];
+        var row = Assert.Single(Rows(await b.PostBack(page, next), key));
+        Assert.Contains(key + "0", row);
+        Assert.Contains("350.00", row);
     }
 
     [Fact]

@@ -177,6 +177,16 @@ public class BidTests
         Assert.Contains(name, Text(await b.Get(P + "BidList.aspx"), "ddl_projtypes"));
         Assert.Contains(name, (await b.Get(P + "Filter.aspx")).Text);
         Assert.Contains("名称不能够为空", (await b.Post(page, "txt_add", new() { ["txt_cat"] = "" })).Html);
+        // the grid's rename and delete reach the forms at once
+        var row = $"{page.Doc.QuerySelectorAll("#GridView1 tr").Skip(1).ToList().FindIndex(r => r.TextContent.Contains(name))}";
+        page = await b.PostBack(page, "GridView1", "Edit$" + row);
+        var box = page.Doc.QuerySelector("#GridView1 input[type=text]").GetAttribute("name");
+        var update = page.Doc.QuerySelectorAll("#GridView1 a").First(a => a.TextContent == "Update").GetAttribute("href").Split('\'')[1];
+        await b.Post(page, null, new() { ["__EVENTTARGET"] = update, [box] = name + "改" });
+        var filter = (await b.Get(P + "Filter.aspx")).Doc.QuerySelectorAll("li").Select(li => li.TextContent).ToArray();
+        Assert.Equal((false, true), (filter.Contains(name), filter.Contains(name + "改")));
+        await b.PostBack(await b.Get(P + "Bid_Para.aspx?types=bidtypes"), "GridView1", "Delete$" + row);
+        Assert.DoesNotContain(name, Text(await b.Get(P + "BidList.aspx"), "ddl_projtypes"));
     }
 
     [Fact]

@@ -2,6 +2,7 @@
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using Npgsql;
 
 namespace SqlServerStandIn;
@@ -376,7 +377,7 @@ public sealed partial class Session : IDisposable
     object Eval(List<Tok> expr, string pg)
     {
         string e = Tr(expr).Run();
-        return Scalar(pg == null ? $"SELECT {e}" : $"SELECT CAST(({e}) AS {pg})");
+        return Scalar(pg == null ? $"SELECT {e}" : $"SELECT {Translator.CastTo(e, pg)}");
     }
 
     object Scalar(string sql)
@@ -412,8 +413,23 @@ public sealed partial class Session : IDisposable
         }
     }
 
-    // Runs one PostgreSQL statement and reports its result set or row count.
+    static readonly Regex TimeOnlyText = new(@"invalid input syntax for type timestamp: ""(\s*\d{1,2}:\d{2}(:\d{2}(\.\d+)?)?\s*)""");
+
     void Run(string sql, ushort curCmd, Translator tr = null)
+    {
+        try
+        {
+            RunOnce(sql, curCmd, tr);
+        }
+        catch (SqlError e) when (TimeOnlyText.Match(e.Message) is { Success: true } m && sql.Contains("'" + m.Groups[1].Value + "'"))
+        {
+            // SQL Server reads a time-only string as that time on 1900-01-01; PostgreSQL rejects it as a timestamp.
+            Run(sql.Replace("'" + m.Groups[1].Value + "'", "'1900-01-01 " + m.Groups[1].Value.Trim() + "'"), curCmd, tr);
+        }
+    }
+
+    // Runs one PostgreSQL statement and reports its result set or row count.
+    void RunOnce(string sql, ushort curCmd, Translator tr)
     {
         using var cmd = new NpgsqlCommand(sql, pg);
         var (cols, rows, affected) = Guarded<(IReadOnlyList<Npgsql.Schema.NpgsqlDbColumn>, List<object[]>, int)>(() =>

@@ -184,7 +184,7 @@ public sealed partial class Session
             bool a = e - s >= 3 && toks[s].Kind == TK.Var && toks[s].Text.Equals(name, StringComparison.OrdinalIgnoreCase) && toks[s + 1].IsOp("+")
                 && !toks.Skip(s + 2).Take(e - s - 2).Any(x => (x.Kind == TK.Var && assigned.Contains(x.Text)) || x.Is("case"));
             acc.Add(a);
-            cols.Add(a ? "(" + tr.Tr(s + 2, e) + ")" : v.Pg == null ? tr.Tr(s, e) : $"CAST(({tr.Tr(s, e)}) AS {v.Pg})");
+            cols.Add(a ? "(" + tr.Tr(s + 2, e) + ")" : v.Pg == null ? tr.Tr(s, e) : CastTo(tr.Tr(s, e), v.Pg));
         }
         string sql = "SELECT " + string.Join(", ", cols) + " " + tr.Tr(pa.end, toks.Count) + (pa.limit != null ? " LIMIT " + pa.limit : "");
         using var cmd = new NpgsqlCommand(sql, pg);

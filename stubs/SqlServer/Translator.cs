@@ -395,8 +395,12 @@ public sealed class Translator
             string s = "tsql_str(" + expr + (style != null ? ", " + style : "") + ")";
             return len != null && len != "max" ? $"CAST({s} AS varchar({len}))" : s;
         }
-        return $"CAST({expr} AS {(decl == "bit" ? "boolean" : pg)})";
+        return decl == "bit" ? $"CAST({expr} AS boolean)" : CastTo(expr, pg);
     }
+
+    // SQL Server converts to an integer type by truncating; PostgreSQL's cast rounds.
+    public static string CastTo(string expr, string pg) =>
+        pg is "integer" or "bigint" or "smallint" ? $"CAST(trunc(({expr})::numeric) AS {pg})" : $"CAST(({expr}) AS {pg})";
 
     // Parses a T-SQL type at [ts, te) and returns (PostgreSQL type, T-SQL type name, first length argument).
     public (string pg, string decl, string len) ParseType(int ts, int te)

@@ -56,7 +56,7 @@ namespace bid.bid
 
             try
             {
-                ddl_priority.Items.FindByValue(row["priority"].ToString()).Selected = true;
+                ddl_priority.SelectedValue = row["priority"].ToString();
             }
             catch { }
         }

@@ -19,7 +19,7 @@ namespace bid.bid
 
             if (!Page.IsPostBack)
             {
-                is_bzj_return.Text = "0";
+                is_bzj_give.Text = "0";
                 is_bzj_return.Text = "0";
 
                 //投标类型
@@ -74,9 +74,9 @@ namespace bid.bid
             ORMHelper.Restore(pnl_rotate, int.Parse(id), "bid_lists", "id");
             _note = (DBHelper.Instance.ExeScalar(" select note from bid_lists where id=" + id)?.ToString()) ?? "";
 
-            biddate.Text = DtHelper.FormatDt(biddate.Text);
-            startdate.Text = DtHelper.FormatDt(startdate.Text);
-            enddate.Text = DtHelper.FormatDt(enddate.Text);
+            biddate.Text = DtHelper.FormatDt(biddate.Text).Replace("--", "");
+            startdate.Text = DtHelper.FormatDt(startdate.Text).Replace("--", "");
+            enddate.Text = DtHelper.FormatDt(enddate.Text).Replace("--", "");
         }
         #endregion
     }

@@ -26,5 +26,10 @@ namespace bid.bid
             txt_cat.Text = "";
             GridView1.DataBind();
         }
+
+        protected void SqlDataSource1_Changed(object sender, SqlDataSourceStatusEventArgs e)
+        {
+            Cache.Remove("bid_param");
+        }
     }
 }

@@ -30,7 +30,7 @@
             <asp:SqlDataSource ID="SqlDataSource1" runat="server" ConnectionString="<%$ ConnectionStrings:connectionString %>"
                 SelectCommand="select id, name, orderid from bid_param where types=@types order by orderid, id"
                 UpdateCommand="update bid_param set name=@name, orderid=@orderid where id=@id"
-                DeleteCommand="delete from bid_param where id=@id">
+                DeleteCommand="delete from bid_param where id=@id" OnUpdated="SqlDataSource1_Changed" OnDeleted="SqlDataSource1_Changed">
                 <SelectParameters><asp:QueryStringParameter Name="types" QueryStringField="types" DefaultValue="" Type="String" /></SelectParameters>
             </asp:SqlDataSource>
         </ContentTemplate></asp:UpdatePanel>

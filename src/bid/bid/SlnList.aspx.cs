@@ -46,6 +46,12 @@ namespace bid.bid
 
         }
 
+        protected void lv_lists_PagePropertiesChanging(object sender, PagePropertiesChangingEventArgs e)
+        {
+            DataPager1.SetPageProperties(e.StartRowIndex, e.MaximumRows, false);
+            Bind();
+        }
+
         public void Bind()
         {
             string sql = @"

@@ -68,7 +68,7 @@ namespace bid.bid
         public void Restore(string id)
         {
             ORMHelper.Restore(pnl, int.Parse(id), "sln_contract", "id");
-            sign_date.Text = DtHelper.FormatDt(sign_date.Text);
+            sign_date.Text = DtHelper.FormatDt(sign_date.Text).Replace("--", "");
         }
         #endregion
     }

@@ -413,11 +413,11 @@ projmgrname=@projmgrname,
             DataRow d = ds.Tables[0].Rows[0];
             this.txt_projname.Text = d["projname"].ToString();
 
-            this.txt_bidbzjmoney.Text = float.Parse(d["bidbzjmoney"].ToString()).ToString("#");
-            this.txt_maxmoney.Text = float.Parse(d["maxmoney"].ToString()).ToString("#");
+            this.txt_bidbzjmoney.Text = decimal.Parse(d["bidbzjmoney"].ToString()).ToString("#.##");
+            this.txt_maxmoney.Text = decimal.Parse(d["maxmoney"].ToString()).ToString("#.##");
 
             this.txt_days.Text = d["days"].ToString();
-            this.txt_km.Text = float.Parse(d["km"].ToString()).ToString("#");
+            this.txt_km.Text = decimal.Parse(d["km"].ToString()).ToString("#.##");
             this.cb_is_bzj_give.Checked = d["is_bzj_give"].ToString() == "1" ? true : false;
             #region
 

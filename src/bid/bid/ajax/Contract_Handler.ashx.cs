@@ -105,6 +105,8 @@ namespace bid.bid.ajax
 
                 db.SubmitChanges();
 
+                DBHelper.Instance.ExeNonquery(" update sln_contract set opdate=getdate() where id=@id", new SqlParameter[] { new SqlParameter("@id", ID) });
+
                 Response.Write(ID);
             }
             catch (Exception exp)
