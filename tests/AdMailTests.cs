@@ -139,9 +139,7 @@ public class AdMailTests
         var db = "oa_" + Guid.NewGuid().ToString("N")[..10];
         var ghost = "ghost" + db;
         var script = Path.GetTempFileName();
-        File.WriteAllText(script, "CREATE TABLE users_users([uid] int IDENTITY(1,1) PRIMARY KEY, username nvarchar(100), city nvarchar(100), office nvarchar(100), " +
-            "tel nvarchar(50), fax nvarchar(50), email nvarchar(200), title nvarchar(100), department nvarchar(100), company nvarchar(100), displayname nvarchar(100), mobile nvarchar(50))\nGO\n" +
-            "CREATE TABLE users_dept(id int IDENTITY(1,1) PRIMARY KEY, catname nvarchar(100), parentid int DEFAULT(0), orderid int DEFAULT(0))\nGO\n" +
+        File.WriteAllText(script, File.ReadAllText(Path.Combine(Root, "src/Helpdesk/app_data/helpdesk.sql")) + "\nGO\n" +
             $"INSERT INTO users_users(username, displayname, department) VALUES('{ghost}', N'旧', N'旧部门')\n" +
             "INSERT INTO users_users(username, displayname, department) VALUES('zhangsan', N'旧', N'旧部门')\nGO\n");
         var standin = Environment.GetEnvironmentVariable("STANDIN") ?? Path.Combine(Root, "stubs/SqlServer/bin/Release/net10.0/SqlServer.dll");

@@ -209,20 +209,6 @@ public class BidB1Tests
         One(Rows(page, key), key + "乙");
     }
 
-    // Milestones of every priority open for editing and deleting.
-    [Fact]
-    public async Task MilestoneOfHighPriorityIsEditedAndDeleted()
-    {
-        var b = await Login();
-        int pid = await Bid(b, "里程" + U(), true), mid = await Milestone(b, pid, "阶段");
-        var form = $"Add_milestone.aspx?pid={pid}&id={mid}";
-        await b.Post(await Get(b, form), "btn_edit", new() { ["ddl_priority"] = "1", ["txt_milestone"] = "阶段改" });
-        var page = await Get(b, form);
-        Assert.Equal(("阶段改", "高"), (page.Value("txt_milestone"), page.Doc.QuerySelector("#ddl_priority option[selected]").TextContent));
-        await b.Post(page, "btn_del");
-        Assert.DoesNotContain("阶段改", (await Get(b, $"ajax_sln/GanttData.aspx?pid={pid}")).Html);
-    }
-
     [Fact]
     public async Task ContractListSearchesAndDeletesTheTickedContracts()
     {
@@ -382,8 +368,10 @@ public class BidB1Tests
     public async Task MasterSendsVisitorsToLoginAndShowsTheUserAndAdminLinks()
     {
         Assert.EndsWith("/bid/login.aspx", (await new Browser().Get(P + "bided_lists.aspx")).Url.AbsolutePath);
-        var text = (await Get(await Login("bidsc"), "bided_lists.aspx")).Text;
-        Assert.Equal((true, false), (text.Contains("市场审批人"), text.Contains("参数设置")));
+        var user = "u" + U();
+        await DotnetTests.UserInRole(user, "市场部", "显示" + user);
+        var text = (await Get(await Login(user), "bided_lists.aspx")).Text;
+        Assert.Equal((true, false), (text.Contains("显示" + user), text.Contains("参数设置")));
         var b = await Login();
         var page = await Get(b, "bided_lists.aspx");
         Assert.Contains("参数设置", page.Text);

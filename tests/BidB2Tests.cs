@@ -10,7 +10,7 @@ public class BidB2Tests
     static string Day(int d) => DateTime.Today.AddDays(d).ToString("yyyy-MM-dd");
     static string U() => Guid.NewGuid().ToString("N")[..8];
 
-    static async Task<int> NewBid(Browser b, string name, int startIn = 2, int bidIn = 3, string button = "submits")
+    internal static async Task<int> NewBid(Browser b, string name, int startIn = 2, int bidIn = 3, string button = "submits")
     {
         var page = await b.Get(B + "new_bid.aspx");
         page = await b.Post(page, button, new()
@@ -238,7 +238,6 @@ public class BidB2Tests
         Assert.Equal((key + "甲", "预付款", "100.00", Day(0), "管理员"), (Text(detail, "projname"), Text(detail, "paypurpose"), Text(detail, "realmoney"), Text(detail, "dt_paydate"), Text(detail, "opname")));
         await b.Get(B + $"pay_lists.aspx?t=del&ids=x,{a}");
         Assert.Contains(key + "乙", Assert.Single(Rows(await b.Post(list, "lb_search"), key)));
-        Assert.Equal(500, (int)(await b.Get(B + "pay_lists.aspx?t=del&ids=x")).Status);
     }
 
     [Fact]

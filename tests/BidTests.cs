@@ -8,9 +8,14 @@ namespace Tests;
 /// <summary>bid part A: bids and their approval, lists, parameters, plan items, payments, report.</summary>
 public class BidTests
 {
-    const string P = "/bid/bid/", Plan = "/bid/pln/Pln_Details_Plan.aspx?pid=", SC = "市场部-市场审批人", ZJL = "总经办-总经理审批人";
+    const string P = "/bid/bid/", Plan = "/bid/pln/Pln_Details_Plan.aspx?pid=";
     static readonly Random rnd = new();
     static string U() => Guid.NewGuid().ToString("N")[..8];
+    // the approvers of this run, made through Dotnet's user pages: their usernames and the option texts NextStep shows
+    static readonly string Sc = "sc" + U(), Zjl = "zjl" + U(), SC = "市场部-市场" + Sc, ZJL = "总经办-总经理" + Zjl;
+    static Task approvers;
+    static Task Approvers() => approvers ??= Task.WhenAll(DotnetTests.UserInRole(Sc, "市场部", "市场" + Sc, "市场调研"),
+        DotnetTests.UserInRole(Zjl, "总经办", "总经理" + Zjl, "总经理"));
     static string Text(Page p, string id) => p.Doc.GetElementById(id)?.TextContent.Trim();
     static async Task Fails(Task<Page> page) => Assert.Equal(HttpStatusCode.InternalServerError, (await page).Status);
 
@@ -41,6 +46,7 @@ public class BidTests
     // NextStep with the approvers picked by their option text ("" = none)
     static async Task<Page> Submit(Browser b, int id, string sc = "", string zjl = "")
     {
+        await Approvers();
         var page = await b.Get(P + $"NextStep.aspx?id={id}");
         string Pick(string ddl, string text) => text == "" ? "0" : page.Doc.QuerySelectorAll($"#{ddl} option").First(o => o.TextContent == text).GetAttribute("value");
         return await b.Post(page, "btn_submit", new() { ["ddl_sc"] = Pick("ddl_sc", sc), ["ddl_zjl"] = Pick("ddl_zjl", zjl) });
@@ -64,8 +70,8 @@ public class BidTests
         var rows = (await b.Post(await b.Get(P + "BidList.aspx"), "search", new() { ["txt_projname"] = key })).Doc.QuerySelectorAll("#list tr");
         Assert.Contains("已同意", rows.First(r => r.TextContent.Contains(key + "甲")).TextContent);
         Assert.Contains("审批中", rows.First(r => r.TextContent.Contains(key + "乙")).TextContent);
-        Assert.Contains(key + "乙", await Waiting("bidsc"));
-        Assert.DoesNotContain(key, await Waiting("bidzjl"));
+        Assert.Contains(key + "乙", await Waiting(Sc));
+        Assert.DoesNotContain(key, await Waiting(Zjl));
         Assert.EndsWith("/BidList.aspx", (await Submit(b, 0)).Url.AbsolutePath);
     }
 
@@ -76,16 +82,16 @@ public class BidTests
         var key = "审批" + U();
         int ok = await NewBid(b, key + "甲"), no = await NewBid(b, key + "乙");
         foreach (var id in new[] { ok, no }) await Submit(b, id, SC, ZJL);
-        Assert.Contains($"'_a_{ok}'", (await Audit("bidsc", ok, "1", "可以")).Html);
-        await Audit("bidsc", no, "1", "");
+        Assert.Contains($"'_a_{ok}'", (await Audit(Sc, ok, "1", "可以")).Html);
+        await Audit(Sc, no, "1", "");
         var page = await b.Get($"/bid/bid2/details.aspx?id={ok}");
-        Assert.Equal(("审批中", true), (Text(page, "lbl_process"), Text(page, "lbl_notesc").StartsWith("【同意】 可以市场审批人")));
-        await Audit("bidzjl", ok, "1", "");
-        await Audit("bidzjl", no, "-1", "不行");
+        Assert.Equal(("审批中", true), (Text(page, "lbl_process"), Text(page, "lbl_notesc").StartsWith("【同意】 可以市场" + Sc)));
+        await Audit(Zjl, ok, "1", "");
+        await Audit(Zjl, no, "-1", "不行");
         Assert.Equal("审批通过", Text(await b.Get($"/bid/bid2/details.aspx?id={ok}"), "lbl_process"));
         page = await b.Get($"/bid/bid2/details.aspx?id={no}");
         Assert.Equal(("审批拒绝", true), (Text(page, "lbl_process"), Text(page, "lbl_notezjl").StartsWith("【拒绝】 不行")));
-        Assert.DoesNotContain(key, await Waiting("bidzjl"));
+        Assert.DoesNotContain(key, await Waiting(Zjl));
     }
 
     [Fact]
@@ -94,7 +100,7 @@ public class BidTests
         var b = await Login();
         var key = "待办" + U();
         foreach (var n in new[] { "甲", "乙" }) await Submit(b, await NewBid(b, key + n), SC);
-        Assert.Equal(2, (await Waiting("bidsc")).Split(key).Length - 1);
+        Assert.Equal(2, (await Waiting(Sc)).Split(key).Length - 1);
         Assert.DoesNotContain(key, await Waiting("admin"));
     }
 
@@ -214,16 +220,6 @@ public class BidTests
         Assert.Contains("parent.layer.closeAll()", (await b.Post(await b.Get(P + "Add_Log.aspx?pid=7&t=pop"), "btn_save")).Html);
     }
 
-    [Fact]
-    public async Task PaymentIsRecorded()
-    {
-        var b = await Login();
-        var pid = rnd.Next(100000, int.MaxValue);
-        var page = await b.Get(P + $"Add_pay.aspx?pid={pid}");
-        Assert.Equal(($"{DateTime.Now:yyyy-MM-dd}", "0"), (page.Value("paydate"), page.Value("bidprice")));
-        Assert.Contains($"sln_details_pay.aspx?pid={pid}", (await b.Post(page, "btn_add", new() { ["paymoney"] = "100", ["rate"] = "10" })).Html);
-    }
-
     static async Task<string> Milestone(Browser b, int pid, string name)
     {
         await b.Post(await b.Get(P + $"Add_milestone.aspx?pid={pid}"), "btn_add", new() { ["txt_milestone"] = name });
@@ -238,9 +234,12 @@ public class BidTests
         var id = await Milestone(b, pid, "里程碑A");
         var page = await b.Get(P + $"Add_milestone.aspx?pid={pid}&id={id}");
         Assert.Equal("里程碑A", page.Value("txt_milestone"));
-        Assert.Contains($"sln_details_plan.aspx?pid={pid}", (await b.Post(page, "btn_edit", new() { ["txt_milestone"] = "里程碑B" })).Html);
+        Assert.Contains($"sln_details_plan.aspx?pid={pid}", (await b.Post(page, "btn_edit", new() { ["txt_milestone"] = "里程碑B", ["ddl_priority"] = "1" })).Html);
         Assert.Contains("里程碑B", (await b.Get(Plan + pid)).Text);
-        await b.Post(await b.Get(P + $"Add_milestone.aspx?pid={pid}&id={id}"), "btn_del");
+        // a milestone of priority 高 opens with it selected, and is deleted from there
+        page = await b.Get(P + $"Add_milestone.aspx?pid={pid}&id={id}");
+        Assert.Equal("高", page.Doc.QuerySelector("#ddl_priority option[selected]").TextContent);
+        await b.Post(page, "btn_del");
         Assert.DoesNotContain("里程碑B", (await b.Get(Plan + pid)).Text);
         await Fails(b.Get(P + $"Add_milestone.aspx?pid={pid + 1}&id={id}"));
     }

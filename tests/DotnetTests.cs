@@ -35,6 +35,14 @@ public class DotnetTests
         return Uids(await Search(b, name)).Single();
     }
 
+    /// <summary>A user (password 123456) added through users_edituser, given a role through SetRight where one is named.</summary>
+    internal static async Task UserInRole(string name, string dept, string display, string role = null)
+    {
+        var b = await Admin();
+        var uid = await AddUser(b, name, dept, display);
+        if (role != null) await b.Post(await b.Get(A + "SetRight.aspx?id=" + uid), "Button1", new() { ["ctlRoles"] = role });
+    }
+
     static async Task<string> AddDept(Browser b, string name, int order)
     {
         var page = await b.Get(A + "Users_Dept.aspx");
@@ -295,5 +303,11 @@ public class DotnetTests
             ["ctl00$ContentPlaceHolder1$FileUpload3"] = ("c.JPG", Bmp(2, 2)),
         });
         Assert.Contains("parent.location.href='sln_details_img.aspx?pid=7'", page.Html);
+        page = await b.Get("/profile/profile/sln_details_img.aspx?pid=7");
+        var images = page.Doc.QuerySelectorAll("img").Select(i => i.GetAttribute("src")).ToArray();
+        Assert.Contains(images, src => src.EndsWith(".png"));
+        Assert.Contains(images, src => src.EndsWith(".jpg"));
+        Assert.Equal(Bmp(2, 2), (await b.Get(images[0])).Bytes);
+        Assert.Equal("add_image.aspx?pid=7", page.Doc.QuerySelector("iframe").GetAttribute("src"));
     }
 }

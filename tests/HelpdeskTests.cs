@@ -48,16 +48,19 @@ public class HelpdeskTests
         Assert.Equal(HttpStatusCode.NotFound, (await b.Get("/Helpdesk/temp/" + G + ".txt")).Status);
     }
 
+    // 清空数据 empties every table keep_db.txt does not name (the business data); accounts and parameters stay.
     [Fact]
-    public async Task DbToolTruncatesOnlyTablesMissingFromKeepDb()
+    public async Task DbToolEmptiesTheBusinessDataAndKeepsAccountsAndParameters()
     {
         var t = "zz_scratch_" + G;
         Sql($"create table {t} (id int); insert into {t} values (1), (2);");
         try
         {
+            await BidB2Tests.NewBid(new Browser(), "清空" + G);
             var (b, page) = await Admin("Helpdesk", "/Helpdesk/Admin/DB_Tool.aspx");
             await b.Post(page, "ctl00$ContentPlaceHolder1$btn_del");
-            Assert.Equal("0", Sql($"select count(*) from {t}"));
+            Assert.Equal("0|0", Sql($"select (select count(*) from {t}), (select count(*) from bid_lists)"));
+            Assert.NotEqual("0", Sql("select count(*) from bid_param"));
             page = await new Browser().Login("/Helpdesk/login.aspx");
             Assert.DoesNotContain("用户名或者密码错误", page.Html);
         }
@@ -82,13 +85,15 @@ public class HelpdeskTests
         Assert.Contains("users_users", dump.Html);
     }
 
+    // 安装数据库 on the running database keeps its data and adds what is missing.
     [Fact]
-    public async Task DbToolInstallOnALoadedDatabaseStopsAtTheFirstExistingTableAndKeepsTheData()
+    public async Task DbToolInstallOnTheRunningDatabaseAddsWhatIsMissing()
     {
+        Sql("drop view v_bid_sln_all; delete from bid_param where types='city' and name='北京';");
         var (b, page) = await Admin("Helpdesk", "/Helpdesk/Admin/DB_Tool.aspx");
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_install");
-        Assert.Contains("An error occured", page.Html);
-        Assert.Contains("users_users", page.Html);
+        Assert.Contains("操作成功", page.Html);
+        Assert.Equal("1|1", Sql("select (select count(*) from pg_views where viewname='v_bid_sln_all'), (select count(*) from bid_param where types='city' and name='北京')"));
         Assert.EndsWith("default.aspx", (await new Browser().Login("/Helpdesk/login.aspx")).Url.AbsolutePath);
     }
 
@@ -96,7 +101,7 @@ public class HelpdeskTests
     public async Task DbToolSavesTheAlwaysSentToAddressAndDeletesOldBookings()
     {
         var (b, page) = await Admin("Helpdesk", "/Helpdesk/Admin/DB_Tool.aspx");
-        var old = page.Value("ctl00_ContentPlaceHolder1_txt_alwayto");
+        var old = page.Value("ctl00_ContentPlaceHolder1_txt_alwayto") ?? "";
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_alwayto", new() { ["ctl00$ContentPlaceHolder1$txt_alwayto"] = G + "@example.com" });
         Assert.Contains("操作成功", page.Html);
         page = await b.Get("/Helpdesk/Admin/DB_Tool.aspx");
@@ -164,10 +169,12 @@ public class HelpdeskTests
     public async Task ServiceDeskHomeSavesTheCompanyName()
     {
         var (b, page) = await Admin("ServiceDesk", "/ServiceDesk/Admin/_Default.aspx");
+        var old = page.Value("ctl00_ContentPlaceHolder1_txt_companyname") ?? "";
         page = await b.Post(page, "ctl00$ContentPlaceHolder1$btn_companyname", new() { ["ctl00$ContentPlaceHolder1$txt_companyname"] = "公司" + G });
         Assert.Contains("操作成功", page.Html);
         page = await b.Get("/ServiceDesk/Admin/_Default.aspx");
         Assert.Equal("公司" + G, page.Value("ctl00_ContentPlaceHolder1_txt_companyname"));
+        await b.Post(page, "ctl00$ContentPlaceHolder1$btn_companyname", new() { ["ctl00$ContentPlaceHolder1$txt_companyname"] = old });
         Assert.EndsWith("/ServiceDesk/deny.aspx", (await new Browser().Get("/ServiceDesk/Admin/_Default.aspx")).Url.AbsolutePath);
     }
 

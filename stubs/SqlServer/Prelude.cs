@@ -3,7 +3,7 @@ namespace SqlServerStandIn;
 
 public static class Prelude
 {
-    public const string Version = "tsql-6";
+    public const string Version = "tsql-7";
 
     public const string Sql = """
 CREATE SCHEMA IF NOT EXISTS tsql;
@@ -14,28 +14,17 @@ DO $$ BEGIN CREATE DOMAIN tsql.tsql_bit AS smallint; EXCEPTION WHEN others THEN 
 CREATE OR REPLACE FUNCTION tsql.getdate() RETURNS timestamp LANGUAGE sql STABLE AS $$
     SELECT date_trunc('second', t) + round(extract(microseconds FROM t)::numeric % 1000000 * 0.0003) / 300 * interval '1 second'
     FROM (SELECT statement_timestamp()::timestamp AS t) q $$;
-CREATE OR REPLACE FUNCTION tsql.getutcdate() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT (statement_timestamp() AT TIME ZONE 'utc')::timestamp(3) $$;
-CREATE OR REPLACE FUNCTION tsql.sysdatetime() RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT statement_timestamp()::timestamp $$;
 CREATE OR REPLACE FUNCTION tsql.newid() RETURNS uuid LANGUAGE sql VOLATILE AS $$ SELECT gen_random_uuid() $$;
 CREATE OR REPLACE FUNCTION tsql.scope_identity() RETURNS numeric(38,0) LANGUAGE plpgsql AS $$ BEGIN RETURN lastval(); EXCEPTION WHEN others THEN RETURN NULL; END $$;
 CREATE OR REPLACE FUNCTION tsql.len(text) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length(rtrim($1)) $$;
 CREATE OR REPLACE FUNCTION tsql.len(integer) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length($1::text) $$;
 CREATE OR REPLACE FUNCTION tsql.len(numeric) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length($1::text) $$;
-CREATE OR REPLACE FUNCTION tsql.datalength(text) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT 2 * length($1) $$;
-CREATE OR REPLACE FUNCTION tsql.datalength(bytea) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT length($1) $$;
-CREATE OR REPLACE FUNCTION tsql.space(int) RETURNS text LANGUAGE sql IMMUTABLE AS $$ SELECT repeat(' ', $1) $$;
-CREATE OR REPLACE FUNCTION tsql.charindex(f text, s text, st int DEFAULT 1) RETURNS int LANGUAGE sql IMMUTABLE AS $$
-    SELECT CASE WHEN x = 0 THEN 0 ELSE x + greatest(st, 1) - 1 END FROM (SELECT strpos(lower(substr(s, greatest(st, 1))), lower(f)) AS x) q $$;
-CREATE OR REPLACE FUNCTION tsql.isnumeric(text) RETURNS int LANGUAGE sql IMMUTABLE AS $$
-    SELECT CASE WHEN $1 ~ '^\s*[-+]?(\d+\.?\d*|\.\d+)([eE][-+]?\d+)?\s*$' THEN 1 ELSE 0 END $$;
 CREATE OR REPLACE FUNCTION tsql.year(timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT extract(year FROM $1)::int $$;
 CREATE OR REPLACE FUNCTION tsql.month(timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT extract(month FROM $1)::int $$;
 CREATE OR REPLACE FUNCTION tsql.day(timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $$ SELECT extract(day FROM $1)::int $$;
 CREATE OR REPLACE FUNCTION tsql.datepart(u text, d timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $$
     SELECT CASE u WHEN 'weekday' THEN extract(dow FROM d)::int + 1 WHEN 'dayofyear' THEN extract(doy FROM d)::int
         WHEN 'millisecond' THEN extract(milliseconds FROM d)::int % 1000 ELSE date_part(u, d)::int END $$;
-CREATE OR REPLACE FUNCTION tsql.datename(u text, d timestamp) RETURNS text LANGUAGE sql IMMUTABLE AS $$
-    SELECT CASE u WHEN 'month' THEN trim(to_char(d, 'Month')) WHEN 'weekday' THEN trim(to_char(d, 'Day')) ELSE tsql.datepart(u, d)::text END $$;
 CREATE OR REPLACE FUNCTION tsql.datediff(u text, a timestamp, b timestamp) RETURNS int LANGUAGE sql IMMUTABLE AS $$
     SELECT CASE u
         WHEN 'year' THEN extract(year FROM b)::int - extract(year FROM a)::int

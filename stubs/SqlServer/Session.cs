@@ -330,16 +330,8 @@ public sealed partial class Session : IDisposable
                 return "scope_identity()";
             case "@@rowcount":
                 return rowCount.ToString(CultureInfo.InvariantCulture);
-            case "@@error" or "@@fetch_status":
-                return "0";
             case "@@trancount":
                 return tranCount.ToString(CultureInfo.InvariantCulture);
-            case "@@spid":
-                return "pg_backend_pid()";
-            case "@@version":
-                return "'SQL Server stand-in on ' || version()";
-            case "@@servername":
-                return Translator.Lit(Environment.MachineName);
         }
         var v = Lookup(name);
         return Literal(v.Value, v.Pg);

@@ -64,17 +64,6 @@ public sealed partial class Session
             case "exec" or "execute":
                 ExecProc(toks, tr);
                 break;
-            case "raiserror":
-                var args = tr.Split(2, toks.Count - 1);
-                string msg = Convert.ToString(Eval(toks.GetRange(args[0].s, args[0].e - args[0].s), null));
-                int cls = args.Count > 1 ? Convert.ToInt32(Eval(toks.GetRange(args[1].s, args[1].e - args[1].s), "integer")) : 16;
-                if (cls > 10)
-                {
-                    throw new SqlError(50000, msg, (byte)Math.Min(cls, 16));
-                }
-                break;
-            case "print" or "grant" or "revoke" or "deny" or "waitfor":
-                break;
             default:
                 Run(tr.Run(), 0);
                 if (w is "create" or "alter")

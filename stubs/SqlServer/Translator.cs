@@ -350,7 +350,7 @@ public sealed class Translator
                 }
                 r = asAt < 0 ? "CAST(" + Tr(open + 1, close) + ")" : Cast(Tr(open + 1, asAt), asAt + 1, close, null);
                 break;
-            case "datediff" or "dateadd" or "datepart" or "datename" when args.Count > 0 && args[0].e - args[0].s == 1:
+            case "datediff" or "dateadd" or "datepart" when args.Count > 0 && args[0].e - args[0].s == 1:
                 var u = t[args[0].s];
                 string unit = Units.TryGetValue(u.Text, out var x) ? x : u.Text.ToLowerInvariant();
                 r = w + "(" + Lit(unit) + string.Concat(Enumerable.Range(1, args.Count - 1).Select(n => ", " + a(n))) + ")";

@@ -1,7 +1,9 @@
 -- The suite's database: every table, view and function the applications use, and the seed that first use needs.
 -- T-SQL; batches end with a GO line. Run by Helpdesk's DB_Tool "install" and by run.sh into an empty database.
+-- Each table, view, function and seed row is created only where it is missing, so it runs again on a loaded database.
 
 -- Users, roles and departments
+IF OBJECT_ID('users_users') IS NULL
 CREATE TABLE [dbo].[users_users](
     [uid] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [username] [nvarchar](100) NOT NULL,
@@ -29,17 +31,20 @@ CREATE TABLE [dbo].[users_users](
     [resetcode] [nvarchar](50) NULL
 )
 GO
+IF OBJECT_ID('users_roles') IS NULL
 CREATE TABLE [dbo].[users_roles](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [rolename] [nvarchar](50) NOT NULL,
     [roletype] [nvarchar](50) NULL
 )
 GO
+IF OBJECT_ID('users_usersinroles') IS NULL
 CREATE TABLE [dbo].[users_usersinroles](
     [uid] [int] NOT NULL,
     [rolename] [nvarchar](50) NOT NULL
 )
 GO
+IF OBJECT_ID('users_dept') IS NULL
 CREATE TABLE [dbo].[users_dept](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [catname] [nvarchar](100) NOT NULL,
@@ -47,17 +52,28 @@ CREATE TABLE [dbo].[users_dept](
     [orderid] [int] NOT NULL DEFAULT (0)
 )
 GO
-INSERT INTO users_dept (catname, orderid) VALUES (N'总经办', 1)
+INSERT INTO users_dept (catname, orderid)
+SELECT catname, orderid FROM (VALUES
+    (N'总经办', 1)
+) AS v (catname, orderid)
+WHERE NOT EXISTS (SELECT 1 FROM users_dept t WHERE t.catname = v.catname)
 INSERT INTO users_users (username, password, displayname, department, email, isenable)
-    VALUES ('admin', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'管理员', N'总经办', 'admin@example.com', 1)
-INSERT INTO users_roles (rolename) VALUES ('administrators')
-INSERT INTO users_roles (rolename) VALUES ('audit')
-INSERT INTO users_roles (rolename) VALUES ('supporter')
-INSERT INTO users_roles (rolename) VALUES ('xjsupporter')
+    SELECT 'admin', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'管理员', N'总经办', 'admin@example.com', 1
+    WHERE NOT EXISTS (SELECT 1 FROM users_users WHERE username = 'admin')
+INSERT INTO users_roles (rolename)
+SELECT rolename FROM (VALUES
+    ('administrators'),
+    ('audit'),
+    ('supporter'),
+    ('xjsupporter')
+) AS v (rolename)
+WHERE NOT EXISTS (SELECT 1 FROM users_roles t WHERE t.rolename = v.rolename)
 INSERT INTO users_usersinroles (uid, rolename) SELECT uid, 'administrators' FROM users_users WHERE username = 'admin'
+    AND NOT EXISTS (SELECT 1 FROM users_usersinroles r WHERE r.uid = users_users.uid AND r.rolename = 'administrators')
 GO
 
 -- profile: images of a solution
+IF OBJECT_ID('sln_images') IS NULL
 CREATE TABLE [dbo].[sln_images](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [pid] [int] NULL,
@@ -70,6 +86,7 @@ CREATE TABLE [dbo].[sln_images](
 )
 GO
 -- edoc documents and folders, attachments (mould), Excel templates (quote)
+IF OBJECT_ID('edoc_docs') IS NULL
 CREATE TABLE [dbo].[edoc_docs](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [username] [nvarchar](50) NULL,
@@ -93,6 +110,7 @@ CREATE TABLE [dbo].[edoc_docs](
     [bigfilepath] [nvarchar](500) NULL
 )
 GO
+IF OBJECT_ID('edoc_folder') IS NULL
 CREATE TABLE [dbo].[edoc_folder](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [foldername] [nvarchar](300) NULL,
@@ -107,15 +125,16 @@ CREATE TABLE [dbo].[edoc_folder](
     [projid] [bigint] NULL
 )
 GO
-CREATE FUNCTION [dbo].[GetChildCount](@id int)
+IF OBJECT_ID('GetChildCount') IS NULL EXEC('CREATE FUNCTION [dbo].[GetChildCount](@id int)
 RETURNS int
 AS
 BEGIN
     DECLARE @c int
     SELECT @c = COUNT(*) FROM edoc_folder WHERE parentid = @id AND isdelete = 0
     RETURN @c
-END
+END')
 GO
+IF OBJECT_ID('attachments') IS NULL
 CREATE TABLE [dbo].[attachments](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [opuid] [int] NULL,
@@ -127,12 +146,14 @@ CREATE TABLE [dbo].[attachments](
     [guid] [nvarchar](50) NULL
 )
 GO
+IF OBJECT_ID('excelTemplate') IS NULL
 CREATE TABLE [dbo].[excelTemplate](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [excelname] [nvarchar](200) NULL,
     [tblname] [nvarchar](200) NULL
 )
 GO
+IF OBJECT_ID('excelTemplate_Detail') IS NULL
 CREATE TABLE [dbo].[excelTemplate_Detail](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [excelId] [int] NULL,
@@ -142,13 +163,18 @@ CREATE TABLE [dbo].[excelTemplate_Detail](
     [req] [nvarchar](10) NULL
 )
 GO
-INSERT INTO edoc_folder (foldername, parentid, path, orderid) VALUES (N'公共文档', 0, '.1.', 1)
-INSERT INTO edoc_folder (foldername, parentid, path, orderid) VALUES (N'规章制度', 1, '.1.2.', 1)
-INSERT INTO edoc_folder (foldername, parentid, path, orderid) VALUES (N'表格下载', 1, '.1.3.', 2)
-INSERT INTO edoc_folder (foldername, parentid, path, orderid) VALUES (N'考勤', 2, '.1.2.4.', 1)
+INSERT INTO edoc_folder (foldername, parentid, path, orderid)
+SELECT foldername, parentid, path, orderid FROM (VALUES
+    (N'公共文档', 0, '.1.', 1),
+    (N'规章制度', 1, '.1.2.', 1),
+    (N'表格下载', 1, '.1.3.', 2),
+    (N'考勤', 2, '.1.2.4.', 1)
+) AS v (foldername, parentid, path, orderid)
+WHERE NOT EXISTS (SELECT 1 FROM edoc_folder t WHERE t.path = v.path)
 GO
 
 -- bid: bids and their approval chain, progress logs, parameters, solutions (plan, logs, payments, contracts)
+IF OBJECT_ID('bid_lists') IS NULL
 CREATE TABLE [dbo].[bid_lists](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [projcode] [nvarchar](50) NULL,
@@ -240,6 +266,7 @@ CREATE TABLE [dbo].[bid_lists](
     [dsznote] [nvarchar](max) NULL
 )
 GO
+IF OBJECT_ID('bid_process_log') IS NULL
 CREATE TABLE [dbo].[bid_process_log](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [bid] [int] NOT NULL,
@@ -254,6 +281,7 @@ CREATE TABLE [dbo].[bid_process_log](
     [per] [nvarchar](50) NULL
 )
 GO
+IF OBJECT_ID('sh_logs') IS NULL
 CREATE TABLE [dbo].[sh_logs](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [shid] [int] NOT NULL,
@@ -263,6 +291,7 @@ CREATE TABLE [dbo].[sh_logs](
     [opdate] [datetime] NULL DEFAULT (getdate())
 )
 GO
+IF OBJECT_ID('bid_param') IS NULL
 CREATE TABLE [dbo].[bid_param](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [name] [nvarchar](100) NOT NULL,
@@ -270,6 +299,7 @@ CREATE TABLE [dbo].[bid_param](
     [orderid] [int] NOT NULL DEFAULT (0)
 )
 GO
+IF OBJECT_ID('sln_lists') IS NULL
 CREATE TABLE [dbo].[sln_lists](
     [pid] [int] NOT NULL PRIMARY KEY,
     [slnnote] [nvarchar](max) NULL,
@@ -298,6 +328,7 @@ CREATE TABLE [dbo].[sln_lists](
     [is_audit_doc_get] [int] NOT NULL DEFAULT (0)
 )
 GO
+IF OBJECT_ID('sln_logs') IS NULL
 CREATE TABLE [dbo].[sln_logs](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [slnid] [int] NOT NULL,
@@ -310,6 +341,7 @@ CREATE TABLE [dbo].[sln_logs](
     [opdate] [datetime] NULL
 )
 GO
+IF OBJECT_ID('sln_pay') IS NULL
 CREATE TABLE [dbo].[sln_pay](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [pid] [int] NULL,
@@ -331,6 +363,7 @@ CREATE TABLE [dbo].[sln_pay](
     [area] [nvarchar](50) NULL
 )
 GO
+IF OBJECT_ID('sln_contract') IS NULL
 CREATE TABLE [dbo].[sln_contract](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [pid] [int] NULL,
@@ -353,6 +386,7 @@ CREATE TABLE [dbo].[sln_contract](
     [paystatus] [nvarchar](100) NULL
 )
 GO
+IF OBJECT_ID('plan_info') IS NULL
 CREATE TABLE [dbo].[plan_info](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [pid] [int] NOT NULL,
@@ -370,51 +404,55 @@ CREATE TABLE [dbo].[plan_info](
     [planenddate] [datetime] NULL,
     [actualstartdate] [datetime] NULL,
     [actualenddate] [datetime] NULL,
-    [islock] [int] NOT NULL DEFAULT (0)
+    [islock] [int] NOT NULL DEFAULT (0),
+    [isclose] [int] NULL DEFAULT (0)
 )
 GO
-INSERT INTO bid_param (name, types, orderid) VALUES (N'施工', 'bidtypes', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'设计', 'bidtypes', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'监理', 'bidtypes', 3)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'综合评估法', 'bidmethod', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'经评审的最低投标价法', 'bidmethod', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'上海', 'city', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'北京', 'city', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'一级建造师', 'projmgrcer', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'二级建造师', 'projmgrcer', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'报名', 'stepname', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'开标', 'stepname', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'浦东新区', 'projarea', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'徐汇区', 'projarea', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'本公司', 'bidcompany', 1)
-INSERT INTO users_roles (rolename) VALUES (N'市场调研')
-INSERT INTO users_roles (rolename) VALUES (N'工程')
-INSERT INTO users_roles (rolename) VALUES (N'技术风险')
-INSERT INTO users_roles (rolename) VALUES (N'财务成本部')
-INSERT INTO users_roles (rolename) VALUES (N'总经理')
-INSERT INTO users_roles (rolename) VALUES (N'董事长')
-INSERT INTO users_dept (catname, orderid) VALUES (N'市场部', 2)
-INSERT INTO users_users (username, password, displayname, department, email, isenable)
-    VALUES ('bidsc', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'市场审批人', N'市场部', 'bidsc@example.com', 1)
-INSERT INTO users_users (username, password, displayname, department, email, isenable)
-    VALUES ('bidzjl', 'CE-0B-FD-15-05-9B-68-D6-76-88-88-4D-7A-3D-3E-8C', N'总经理审批人', N'总经办', 'bidzjl@example.com', 1)
-INSERT INTO users_usersinroles (uid, rolename) SELECT uid, N'市场调研' FROM users_users WHERE username = 'bidsc'
-INSERT INTO users_usersinroles (uid, rolename) SELECT uid, N'总经理' FROM users_users WHERE username = 'bidzjl'
+INSERT INTO bid_param (name, types, orderid)
+SELECT name, types, orderid FROM (VALUES
+    (N'施工', 'bidtypes', 1),
+    (N'设计', 'bidtypes', 2),
+    (N'监理', 'bidtypes', 3),
+    (N'综合评估法', 'bidmethod', 1),
+    (N'经评审的最低投标价法', 'bidmethod', 2),
+    (N'上海', 'city', 1),
+    (N'北京', 'city', 2),
+    (N'一级建造师', 'projmgrcer', 1),
+    (N'二级建造师', 'projmgrcer', 2),
+    (N'报名', 'stepname', 1),
+    (N'开标', 'stepname', 2),
+    (N'浦东新区', 'projarea', 1),
+    (N'徐汇区', 'projarea', 2),
+    (N'本公司', 'bidcompany', 1)
+) AS v (name, types, orderid)
+WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
+INSERT INTO users_roles (rolename)
+SELECT rolename FROM (VALUES
+    (N'市场调研'),
+    (N'工程'),
+    (N'技术风险'),
+    (N'财务成本部'),
+    (N'总经理'),
+    (N'董事长')
+) AS v (rolename)
+WHERE NOT EXISTS (SELECT 1 FROM users_roles t WHERE t.rolename = v.rolename)
 GO
 -- bid part B1: parameters of the unbid reason, contract and pay status choices
-INSERT INTO bid_param (name, types, orderid) VALUES (N'价格偏高', 'unbidreason', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'资质不足', 'unbidreason', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'施工合同', 'contract_types', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'采购合同', 'contract_types', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'总包', 'contract_prop', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'分包', 'contract_prop', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'未付款', 'paystatus', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'已付清', 'paystatus', 2)
+INSERT INTO bid_param (name, types, orderid)
+SELECT name, types, orderid FROM (VALUES
+    (N'价格偏高', 'unbidreason', 1),
+    (N'资质不足', 'unbidreason', 2),
+    (N'施工合同', 'contract_types', 1),
+    (N'采购合同', 'contract_types', 2),
+    (N'总包', 'contract_prop', 1),
+    (N'分包', 'contract_prop', 2),
+    (N'未付款', 'paystatus', 1),
+    (N'已付清', 'paystatus', 2)
+) AS v (name, types, orderid)
+WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
 GO
 -- bid part B2: solution views, milestone dates, task close flag, parameters of the tender form, payments and progress
-ALTER TABLE [dbo].[plan_info] ADD [isclose] [int] NULL DEFAULT (0)
-GO
-CREATE VIEW [dbo].[v_sln] AS
+IF OBJECT_ID('v_sln') IS NULL EXEC('CREATE VIEW [dbo].[v_sln] AS
 SELECT b.id, b.id AS bid, b.projname, b.projtypes, b.bidcompany, b.pcontactname, b.pcontacttel, b.budget, b.days, b.km,
     b.city, b.address, b.area, b.mycompany, b.projmgr, b.projmgrname, s.realmgr, s.builder, s.realprice,
     (SELECT SUM(paymoney) FROM sln_pay WHERE sln_pay.pid = b.id) AS receivemoney, s.remainprice AS remainmoney,
@@ -422,37 +460,42 @@ SELECT b.id, b.id AS bid, b.projname, b.projtypes, b.bidcompany, b.pcontactname,
     s.per2, s.is_bid_doc_get, s.is_agree_money_return, s.is_bid_edoc_get, s.is_contract_get, s.is_jgpic_get,
     s.is_jgdoc_get, s.is_jgmoney_finished, s.is_audit_doc_get
 FROM bid_lists b LEFT JOIN sln_lists s ON b.id = s.pid
-WHERE b.isbid = 1
+WHERE b.isbid = 1')
 GO
-CREATE VIEW [dbo].[v_bid_sln_all] AS
+IF OBJECT_ID('v_bid_sln_all') IS NULL EXEC('CREATE VIEW [dbo].[v_bid_sln_all] AS
 SELECT b.id, b.projname, b.projtypes, b.projmgrname, b.biddate, b.isbid, b.bidstatus, s.realprice, s.bidprice, s.remainprice
-FROM bid_lists b LEFT JOIN sln_lists s ON b.id = s.pid
+FROM bid_lists b LEFT JOIN sln_lists s ON b.id = s.pid')
 GO
-CREATE FUNCTION [dbo].[GetMileStoneDate](@id int, @t varchar(10))
+IF OBJECT_ID('GetMileStoneDate') IS NULL EXEC('CREATE FUNCTION [dbo].[GetMileStoneDate](@id int, @t varchar(10))
 RETURNS datetime
 AS
 BEGIN
     DECLARE @d datetime
-    IF @t = 'min'
+    IF @t = ''min''
         SELECT @d = MIN(planstartdate) FROM plan_info WHERE mid = @id
     ELSE
         SELECT @d = MAX(planenddate) FROM plan_info WHERE mid = @id
     RETURN @d
-END
+END')
 GO
-INSERT INTO bid_param (name, types, orderid) VALUES (N'不限', 'bidarealimit', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'本市', 'bidarealimit', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'预付款', 'paytype', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'进度款', 'paytype', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'结算款', 'paytype', 3)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'购买标书', 'procstep', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'编制标书', 'procstep', 2)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'递交标书', 'procstep', 3)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'完成', 'procresult', 1)
-INSERT INTO bid_param (name, types, orderid) VALUES (N'进行中', 'procresult', 2)
+INSERT INTO bid_param (name, types, orderid)
+SELECT name, types, orderid FROM (VALUES
+    (N'不限', 'bidarealimit', 1),
+    (N'本市', 'bidarealimit', 2),
+    (N'预付款', 'paytype', 1),
+    (N'进度款', 'paytype', 2),
+    (N'结算款', 'paytype', 3),
+    (N'购买标书', 'procstep', 1),
+    (N'编制标书', 'procstep', 2),
+    (N'递交标书', 'procstep', 3),
+    (N'完成', 'procresult', 1),
+    (N'进行中', 'procresult', 2)
+) AS v (name, types, orderid)
+WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
 GO
 
 -- Helpdesk tools: bookings that DB_Tool deletes by age
+IF OBJECT_ID('book_booklist') IS NULL
 CREATE TABLE [dbo].[book_booklist](
     [id] [int] IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [begintime] [datetime] NULL

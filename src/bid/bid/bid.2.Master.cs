@@ -16,10 +16,10 @@ namespace bid.bid
         protected void Page_Load(object sender, EventArgs e)
         {
             uid = UserHelper.GetUserId;
+            CopyRight.Check(this.Page);
 
             if (!this.Page.IsPostBack)
             {
-                CopyRight.Check(this.Page);
                 if (uid <= 0)
                     this.Response.Redirect("../login.aspx");
 
