@@ -184,16 +184,6 @@ public class BidB1Tests
         await Fails(Get(b, "contract_detail.aspx?id=x"));
     }
 
-    // Bid_New's form as its save script posts it
-    static async Task<string> BidForm(Browser b, string id, params string[] f)
-    {
-        var page = await Get(b, "Bid_New.aspx" + (id == "" ? "" : "?id=" + id));
-        var o = page.Doc.QuerySelectorAll("#pnl_rotate input,#pnl_rotate select").ToDictionary(e => e.GetAttribute("name"),
-            e => (e as AngleSharp.Html.Dom.IHtmlSelectElement)?.Value ?? e.GetAttribute("value") ?? "");
-        for (int i = 0; i < f.Length; i += 2) o[N(f[i])] = f[i + 1];
-        return (await Save(b, "Bid_Handler.ashx", o, id)).Html;
-    }
-
     // A new bid's bond starts unpaid, so the 未交 filter finds it; saved without sign-up dates it opens with empty boxes
     // and saves again.
     [Fact]
@@ -201,10 +191,10 @@ public class BidB1Tests
     {
         var b = await Login();
         var key = "未交" + U();
-        var id = await BidForm(b, "", "projname", key, "startdate", "", "enddate", "");
+        var id = (await BidTests.SaveBid(b, "", new() { ["projname"] = key, ["startdate"] = "", ["enddate"] = "" })).Html;
         var page = await Get(b, "Bid_New.aspx?id=" + id);
         Assert.Equal("", page.Value("startdate") + page.Value("enddate"));
-        Assert.Equal(id, await BidForm(b, id, "projname", key + "乙"));
+        Assert.Equal(id, (await BidTests.SaveBid(b, id, new() { ["projname"] = key + "乙" })).Html);
         page = await b.Post(await Get(b, "bid_bzj.aspx"), null, new() { ["__EVENTTARGET"] = N("ddl_bzj"), [N("ddl_bzj")] = "0" });
         One(Rows(page, key), key + "乙");
     }

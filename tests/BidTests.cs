@@ -27,7 +27,7 @@ public class BidTests
     }
 
     // Bid_New's form as its save script posts it to ajax/Bid_Handler.ashx
-    static async Task<Page> SaveBid(Browser b, string id, Dictionary<string, string> set)
+    internal static async Task<Page> SaveBid(Browser b, string id, Dictionary<string, string> set)
     {
         var page = await b.Get(P + "Bid_New.aspx?id=" + id);
         var o = page.Doc.GetElementById("pnl_rotate").QuerySelectorAll("input,select").ToDictionary(e => e.GetAttribute("name"),
