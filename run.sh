@@ -87,8 +87,21 @@ start_web() {
     local apps="" a
     for a in $APPS; do apps="$apps,/$a:$ROOT/src/$a/"; done
     # Mono's polling file watcher: inotify's 128 instances per user run out once every app is loaded, and the next
-    # web.config change then kills the server.
-    MONO_MANAGED_WATCHER=enabled fastcgi-mono-server4 "/applications=${apps#,}" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+    # web.config change then kills the server. An app restart (its web.config changed) now and then still aborts Mono
+    # while it unloads the app, so the server is started again whenever it ends, as a service manager would; it runs
+    # in .run/, where Mono writes its crash reports.
+    : >"$RUN/fastcgi.log"
+    (
+        cd "$RUN" || exit 1
+        trap 'kill $web 2>/dev/null; exit 0' TERM
+        while :; do
+            MONO_MANAGED_WATCHER=enabled fastcgi-mono-server4 "/applications=${apps#,}" /socket=tcp:127.0.0.1:9000 >>"$RUN/fastcgi.log" 2>&1 &
+            web=$!
+            wait $web
+            log "the web server ended (exit $?); starting it again" | tee -a "$RUN/fastcgi.log"
+            sleep 1
+        done
+    ) &
     PIDS+=($!)
     cat >"$RUN/nginx.conf" <<NGX
 user root;

@@ -187,16 +187,13 @@ public class AdMailTests
     {
         var config = Path.Combine(Root, webConfig);
         var original = File.ReadAllText(config);
-        var tries = 0;
-        // Written again now and then: Mono misses a change made while it is still restarting the app.
-        Task<Page> LoginWith(string text, string user, string password)
-        {
-            if (tries++ % 5 == 0) File.WriteAllText(config, text);
-            return new Browser().Login(login, user, password);
-        }
+        // The app is loaded before its web.config changes, and each change is written once: Mono restarts the app
+        // for it, and the requests in between may see the old settings.
+        await Until(() => new Browser().Login(login, "admin", "nope"), "用户名或者密码错误");
+        File.WriteAllText(config, original.Replace("\"isusead\" value=\"0\"", "\"isusead\" value=\"1\""));
         try
         {
-            await Until(() => LoginWith(original.Replace("\"isusead\" value=\"0\"", "\"isusead\" value=\"1\""), "lisi", "wrong"), "登录失败");
+            await Until(() => new Browser().Login(login, "lisi", "wrong"), "登录失败");
             var b = new Browser();
             var ok = await b.Login(login, "lisi", "ad123456");
             Assert.EndsWith("default.aspx", ok.Url.AbsolutePath);
@@ -205,8 +202,8 @@ public class AdMailTests
         }
         finally
         {
-            tries = 0;
-            await Until(() => LoginWith(original, "admin", "nope"), "用户名或者密码错误");
+            File.WriteAllText(config, original);
+            await Until(() => new Browser().Login(login, "admin", "nope"), "用户名或者密码错误");
         }
     }
 

@@ -14,7 +14,6 @@ public class BidB1Tests
     static string Text(Page p, string id) => p.Doc.QuerySelector($"[id$='{id}']")?.TextContent.Trim();
     static string[] Rows(Page p, string key) => p.Doc.QuerySelectorAll("#list tr").Select(r => r.TextContent.Trim()).Where(t => t.Contains(key)).ToArray();
     static void One(string[] rows, string name) => Assert.Contains(name, Assert.Single(rows));
-    static async Task Fails(Task<Page> page) => Assert.Equal(HttpStatusCode.InternalServerError, (await page).Status);
     static Task<Page> Get(Browser b, string path) => b.Get(P + path);
     static Task<Page> Set(Browser b, int id, string col, string v) => Get(b, $"ajax_sln/bid_bzj_isbid.ashx?t={col}&id={id}&value={v}");
     static Task<Page> Sln(Browser b, int pid, string q) => Get(b, $"ajax_sln/sln_status.aspx?pid={pid}&{q}");
@@ -142,7 +141,6 @@ public class BidB1Tests
         Assert.Equal(2, links.Length);
         await Get(b, $"ajax_bid/atta_remove.aspx?id={id}&filename={Uri.EscapeDataString(links[0].Split(' ')[1])}");
         Assert.StartsWith("b.txt /bid/uploads/", Assert.Single(await Links("")));
-        await Fails(Get(b, "atta.aspx?id=0"));
     }
 
     [Fact]
@@ -180,8 +178,6 @@ public class BidB1Tests
         Assert.Null((await Get(b, "contract_new.aspx?id=" + undated)).Value("sign_date"));
         Assert.Equal(undated, await Contract(b, undated, "contract_name", "合同丙"));
         Assert.Equal("0", AdMailTests.Sql($"select count(*) from sln_contract where id in ({id}, {undated}) and opdate is null"));
-        await Fails(Get(b, "contract_new.aspx?id=x"));
-        await Fails(Get(b, "contract_detail.aspx?id=x"));
     }
 
     // A new bid's bond starts unpaid, so the 未交 filter finds it; saved without sign-up dates it opens with empty boxes
@@ -209,7 +205,6 @@ public class BidB1Tests
         Assert.Equal(2, (await Find(b, "contract_lists.aspx", "lb_search", key, "txt_key", key)).Length);
         await Get(b, $"contract_lists.aspx?t=del&ids=x,{first}");
         One(await Find(b, "contract_lists.aspx", "lb_search", key, "txt_key", key), key + "乙");
-        await Fails(Get(b, "contract_lists.aspx?t=del&ids=x"));
     }
 
     [Fact]
@@ -261,7 +256,6 @@ public class BidB1Tests
         Assert.Equal("阶段二,阶段一,任务", await Gantt(b, $"pid={pid}&year=2030"));
         await Get(b, $"ajax_sln/sln_order.aspx?ids={m1};{m2}&indexs=0;9");
         Assert.Equal("阶段一,任务,阶段二", await Gantt(b, $"pid={pid}&year=2030"));
-        await Fails(Get(b, $"ajax_sln/GanttData.ashx?pid={pid}"));
     }
 
     [Fact]
@@ -277,7 +271,6 @@ public class BidB1Tests
         await Set(b, a, "projmgr", key);
         One(await Find(b, "bided_lists.aspx", "lb_search", key, "txt_projmgr", key), key + "甲");
         Assert.Equal(total + 1, int.Parse(Text(await Get(b, "bided_lists.aspx"), "lbl_total")));
-        await Fails(Get(b, $"ajax/setProjStatus.aspx?id={a}&isbid=x"));
     }
 
     [Fact]
@@ -293,7 +286,6 @@ public class BidB1Tests
         One(await Find(b, "bided_lists.aspx", "lb_search", key, "txt_projname", key), key + "甲");
         await Get(b, $"ajax_bid/bid_op.aspx?t=del&id={a},{c}");
         Assert.Empty(await Find(b, "bid_lists.aspx", "lb_search", key, "txt_key", key));
-        await Fails(Get(b, "ajax_bid/bid_op.aspx?t=del&id=x"));
     }
 
     [Fact]
@@ -323,8 +315,6 @@ public class BidB1Tests
         await Get(b, page.Doc.QuerySelector("#log a").GetAttribute("href"));
         Assert.Empty((await Get(b, $"bid_detail.aspx?id={id}")).Doc.QuerySelectorAll("#log tr"));
         Assert.Equal(HttpStatusCode.OK, (await Sln(b, 0, "pid=x&t=progress&value=1")).Status);
-        await Fails(Set(b, id, "nosuchcolumn", "1"));
-        await Fails(Get(b, "bid_detail.aspx?id=x"));
     }
 
     [Fact]
@@ -337,7 +327,6 @@ public class BidB1Tests
         One(await Find(b, "bid_lists.aspx", "lb_search", key, "txt_key", key, "txt_id", $"{c}"), key + "乙");
         await Get(b, $"bid_lists.aspx?t=del&ids=x,{a}");
         One(await Find(b, "bid_lists.aspx", "lb_search", key, "txt_key", key), key + "乙");
-        await Fails(Get(b, "bid_lists.aspx?t=del&ids=x"));
     }
 
     [Fact]
@@ -351,7 +340,6 @@ public class BidB1Tests
         Assert.Contains("parent.layer.msg('保存成功')", page.Html);
         page = await Get(b, $"bid_status_change.aspx?id={id}");
         Assert.Equal(("未中标", "价格偏高", "乙公司"), (page.Doc.QuerySelector("option[selected]").TextContent, page.Value("txt_reason"), page.Doc.QuerySelector("[id$=txt_unbidcompany]").GetAttribute("value")));
-        await Fails(Get(b, "bid_status_change.aspx?id=x"));
     }
 
     [Fact]

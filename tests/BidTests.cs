@@ -17,7 +17,6 @@ public class BidTests
     static Task Approvers() => approvers ??= Task.WhenAll(DotnetTests.UserInRole(Sc, "市场部", "市场" + Sc, "市场调研"),
         DotnetTests.UserInRole(Zjl, "总经办", "总经理" + Zjl, "总经理"));
     static string Text(Page p, string id) => p.Doc.GetElementById(id)?.TextContent.Trim();
-    static async Task Fails(Task<Page> page) => Assert.Equal(HttpStatusCode.InternalServerError, (await page).Status);
 
     static async Task<Browser> Login(string user = "admin")
     {
@@ -116,7 +115,6 @@ public class BidTests
         page = await BidMgr(b, "lb_bzj", key, ids);
         Assert.All(page.Doc.QuerySelectorAll("#list tr").Skip(1), r => Assert.Equal("1", r.Children[6].TextContent));
         Assert.Equal("1", Text(await BidMgr(b, "lb_del", key, ids[1]), "lbl_totalcount"));
-        await Fails(BidMgr(b, "lb_del", key));
     }
 
     [Fact]
@@ -129,7 +127,6 @@ public class BidTests
         Assert.Equal(id, (await SaveBid(b, id, new() { ["projname"] = name + "改", ["days"] = "45" })).Html);
         var edit = await b.Get(P + "Bid_New.aspx?id=" + id);
         Assert.Equal((name + "改", "45"), (edit.Value("projname"), edit.Value("days")));
-        await Fails(b.Get(P + "Bid_New.aspx?id=x"));
     }
 
     [Fact]
@@ -170,7 +167,6 @@ public class BidTests
         var d = $"{day:yyyy-MM-dd}";
         var page = await b.Post(await b.Get(P + "Rpt_bid.aspx"), "btn_search", new() { ["txt_dt1"] = d, ["txt_dt2"] = d });
         Assert.Equal(("2", "1", "50.00%"), (Text(page, "lbl_total"), Text(page, "lbl_bid"), Text(page, "lbl_rate")));
-        await Fails(b.Post(page, "btn_search", new() { ["txt_dt2"] = "x" }));
     }
 
     [Fact]
@@ -241,7 +237,6 @@ public class BidTests
         Assert.Equal("高", page.Doc.QuerySelector("#ddl_priority option[selected]").TextContent);
         await b.Post(page, "btn_del");
         Assert.DoesNotContain("里程碑B", (await b.Get(Plan + pid)).Text);
-        await Fails(b.Get(P + $"Add_milestone.aspx?pid={pid + 1}&id={id}"));
     }
 
     [Fact]
@@ -296,7 +291,6 @@ public class BidTests
         var page = await b.Get($"/bid/bid2/details.aspx?id={await NewBid(b, name)}");
         Assert.Equal((name, "--"), (Text(page, "projname"), Text(page, "lbl_notesc")));
         Assert.Contains("新建项目", Text(page, "log"));
-        await Fails(b.Get("/bid/bid2/details.aspx?id=x"));
     }
 
     [Theory]

@@ -15,10 +15,11 @@ public class StaticPagesTests
         Assert.Contains(text, page.Html);
     }
 
-    // README's addresses: an app's own opens its default page, else its login page. Once every app is loaded, a
-    // web.config switched on and off again leaves all of them answering (the web server used to die of it).
+    // README's addresses: an app's own opens its default page, else its login page. Once every app is loaded, a saved
+    // web.config (Mono restarts the app) leaves all of them answering, and so does the web server's end: the start
+    // brings it back.
     [Fact]
-    public async Task AppAddressesOpenAndOutliveAWebConfigChange()
+    public async Task AppAddressesOpenAndOutliveAnAppRestartAndTheServersEnd()
     {
         var first = new (string path, string text)[]
         {
@@ -33,10 +34,12 @@ public class StaticPagesTests
             Assert.True(page.Html.Contains(text), path);
         }
         var config = Path.Combine(AdMailTests.Root, "src/Car/web.config");
-        var original = File.ReadAllText(config);
-        File.WriteAllText(config, original.Replace("\"isusead\" value=\"0\"", "\"isusead\" value=\"1\""));
-        await Task.Delay(3000);
-        File.WriteAllText(config, original);
+        File.WriteAllText(config, File.ReadAllText(config));
+        foreach (var (path, text) in first)
+        {
+            await AdMailTests.Until(() => new Browser().Get(path), text);
+        }
+        System.Diagnostics.Process.Start("pkill", "-KILL -f fastcgi-mono-server4").WaitForExit();
         foreach (var (path, text) in first)
         {
             await AdMailTests.Until(() => new Browser().Get(path), text);
