@@ -33,16 +33,17 @@ public class StaticPagesTests
             var page = await new Browser().Get(path);
             Assert.True(page.Html.Contains(text), path);
         }
+        async Task AllAnswer()
+        {
+            foreach (var (path, text) in first)
+            {
+                await AdMailTests.Until(() => new Browser().Get(path), text);
+            }
+        }
         var config = Path.Combine(AdMailTests.Root, "src/Car/web.config");
         File.WriteAllText(config, File.ReadAllText(config));
-        foreach (var (path, text) in first)
-        {
-            await AdMailTests.Until(() => new Browser().Get(path), text);
-        }
+        await AllAnswer();
         System.Diagnostics.Process.Start("pkill", "-KILL -f fastcgi-mono-server4").WaitForExit();
-        foreach (var (path, text) in first)
-        {
-            await AdMailTests.Until(() => new Browser().Get(path), text);
-        }
+        await AllAnswer();
     }
 }

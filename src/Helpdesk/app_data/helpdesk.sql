@@ -423,7 +423,25 @@ SELECT name, types, orderid FROM (VALUES
     (N'开标', 'stepname', 2),
     (N'浦东新区', 'projarea', 1),
     (N'徐汇区', 'projarea', 2),
-    (N'本公司', 'bidcompany', 1)
+    (N'本公司', 'bidcompany', 1),
+    (N'价格偏高', 'unbidreason', 1),
+    (N'资质不足', 'unbidreason', 2),
+    (N'施工合同', 'contract_types', 1),
+    (N'采购合同', 'contract_types', 2),
+    (N'总包', 'contract_prop', 1),
+    (N'分包', 'contract_prop', 2),
+    (N'未付款', 'paystatus', 1),
+    (N'已付清', 'paystatus', 2),
+    (N'不限', 'bidarealimit', 1),
+    (N'本市', 'bidarealimit', 2),
+    (N'预付款', 'paytype', 1),
+    (N'进度款', 'paytype', 2),
+    (N'结算款', 'paytype', 3),
+    (N'购买标书', 'procstep', 1),
+    (N'编制标书', 'procstep', 2),
+    (N'递交标书', 'procstep', 3),
+    (N'完成', 'procresult', 1),
+    (N'进行中', 'procresult', 2)
 ) AS v (name, types, orderid)
 WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
 INSERT INTO users_roles (rolename)
@@ -437,21 +455,7 @@ SELECT rolename FROM (VALUES
 ) AS v (rolename)
 WHERE NOT EXISTS (SELECT 1 FROM users_roles t WHERE t.rolename = v.rolename)
 GO
--- bid part B1: parameters of the unbid reason, contract and pay status choices
-INSERT INTO bid_param (name, types, orderid)
-SELECT name, types, orderid FROM (VALUES
-    (N'价格偏高', 'unbidreason', 1),
-    (N'资质不足', 'unbidreason', 2),
-    (N'施工合同', 'contract_types', 1),
-    (N'采购合同', 'contract_types', 2),
-    (N'总包', 'contract_prop', 1),
-    (N'分包', 'contract_prop', 2),
-    (N'未付款', 'paystatus', 1),
-    (N'已付清', 'paystatus', 2)
-) AS v (name, types, orderid)
-WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
-GO
--- bid part B2: solution views, milestone dates, task close flag, parameters of the tender form, payments and progress
+-- bid part B2: solution views and milestone dates
 IF OBJECT_ID('v_sln') IS NULL EXEC('CREATE VIEW [dbo].[v_sln] AS
 SELECT b.id, b.id AS bid, b.projname, b.projtypes, b.bidcompany, b.pcontactname, b.pcontacttel, b.budget, b.days, b.km,
     b.city, b.address, b.area, b.mycompany, b.projmgr, b.projmgrname, s.realmgr, s.builder, s.realprice,
@@ -477,21 +481,6 @@ BEGIN
         SELECT @d = MAX(planenddate) FROM plan_info WHERE mid = @id
     RETURN @d
 END')
-GO
-INSERT INTO bid_param (name, types, orderid)
-SELECT name, types, orderid FROM (VALUES
-    (N'不限', 'bidarealimit', 1),
-    (N'本市', 'bidarealimit', 2),
-    (N'预付款', 'paytype', 1),
-    (N'进度款', 'paytype', 2),
-    (N'结算款', 'paytype', 3),
-    (N'购买标书', 'procstep', 1),
-    (N'编制标书', 'procstep', 2),
-    (N'递交标书', 'procstep', 3),
-    (N'完成', 'procresult', 1),
-    (N'进行中', 'procresult', 2)
-) AS v (name, types, orderid)
-WHERE NOT EXISTS (SELECT 1 FROM bid_param t WHERE t.name = v.name AND t.types = v.types)
 GO
 
 -- Helpdesk tools: bookings that DB_Tool deletes by age
