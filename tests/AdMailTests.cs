@@ -262,5 +262,14 @@ public class AdMailTests
 
         var unknown = await b.Post(await b.Get("/Worklog/getpassword.aspx"), "btn_getpassword", new() { ["myemail"] = "no" + mail });
         Assert.Contains("该邮件对应的账户不存在或者系统发生错误", unknown.Html);
+
+        var (guessed, other) = ("", Random.Shared.Next(100000000, 999999999));
+        for (var i = 0; i < 8; i++)
+        {
+            var fresh = new Browser();
+            var guess = await fresh.Get(link.AbsolutePath + "?uid=" + other + "&code=bad" + i);
+            guessed = (await fresh.Post(guess, "btn_submit", new() { ["pwd"] = "x" })).Html;
+        }
+        Assert.Contains("你多次修改失败", guessed);
     }
 }

@@ -37,9 +37,10 @@ public class BidB1Tests
         { Content = new FormUrlEncodedContent(new Dictionary<string, string> { ["obj1"] = JsonSerializer.Serialize(obj), ["id"] = id }) });
 
     // a bid saved as the new-bid form posts it; won: marked through setProjStatus
-    static async Task<int> Bid(Browser b, string name, bool won = false)
+    static async Task<int> Bid(Browser b, string name, bool won = false, string projmgr = "")
     {
         var o = new[] { "projtypes", "bidmethod", "bidcompany", "pcontactname" }.ToDictionary(N, k => "");
+        o[N("projmgr")] = projmgr;
         (o[N("projname")], o[N("city")], o[N("biddate")]) = (name, "上海", $"{DateTime.Today.AddMonths(1):yyyy-MM-dd}");
         var id = int.Parse((await Save(b, "Bid_Handler.ashx", o)).Html);
         if (won) await Get(b, $"ajax/setProjStatus.aspx?id={id}&isbid=1");
@@ -214,9 +215,9 @@ public class BidB1Tests
         var pid = Random.Shared.Next(100000000, int.MaxValue).ToString();
         Dictionary<string, string> Pay(string money, string purpose) => new() { [N("pid")] = pid, [N("guid")] = $"{Guid.NewGuid()}", [N("realmoney")] = money, [N("paypurpose")] = purpose };
         var id = (await Save(b, "Pay_Handler.ashx", Pay("300", "预付款"))).Html;
-        Assert.Equal(id, (await Save(b, "Pay_Handler.ashx", Pay("350", "进度款"), id)).Html);
+        Assert.Equal(id, (await Save(b, "Pay_Handler.ashx", Pay("350", "进度款<i>"), id)).Html);
         Assert.Equal("0", AdMailTests.Sql($"select count(*) from sln_pay where id={id} and opdate is null"));
-        Assert.Equal("进度款<br>350.00;", (await Get(b, "ajax_sln/sln_pay.ashx?pid=" + pid)).Html);
+        Assert.Equal("进度款&lt;i&gt;<br>350.00;", (await Get(b, "ajax_sln/sln_pay.ashx?pid=" + pid)).Html);
         await b.Post(await Get(b, "Add_pay.aspx?pid=" + pid), "btn_add", new() { ["paymoney"] = "1234" });
         Assert.Equal(new[] { "", "0", "1,234" }, (await Get(b, "ajax_sln/sln_pay.aspx?pid=" + pid)).Html.Split(';').Order());
         await Get(b, "ajax_bid/bid_op.aspx?t=delpay&id=" + id);
@@ -263,12 +264,11 @@ public class BidB1Tests
     {
         var b = await Login();
         var key = "中标" + U();
-        int a = await Bid(b, key + "甲"), c = await Bid(b, key + "乙");
+        int a = await Bid(b, key + "甲", projmgr: key), c = await Bid(b, key + "乙");
         var total = int.Parse(Text(await Get(b, "bided_lists.aspx"), "lbl_total"));
         foreach (var id in new[] { a, c }) await Get(b, $"ajax/setProjStatus.aspx?id={id}&isbid=1");
         await Get(b, $"ajax/setProjStatus.aspx?id={c}&isbid=0");
         await Set(b, a, "bidstatus", "已中标");
-        await Set(b, a, "projmgr", key);
         One(await Find(b, "bided_lists.aspx", "lb_search", key, "txt_projmgr", key), key + "甲");
         Assert.Equal(total + 1, int.Parse(Text(await Get(b, "bided_lists.aspx"), "lbl_total")));
     }
@@ -306,11 +306,13 @@ public class BidB1Tests
     public async Task BidDetailShowsTheColumnsSetByNameAndRemovesALogRow()
     {
         var b = await Login();
-        int id = await Bid(b, "详情" + U());
+        var name = "详情" + U();
+        int id = await Bid(b, name);
         await Set(b, id, "projname", "改名");
+        await Set(b, id, "bidstatus", "未中标");
         await Sln(b, id, "t=status&field=is_bzj_return&value=true");
         var page = await Get(b, $"bid_detail.aspx?id={id}");
-        Assert.Equal(("改名", "上海", $"{DateTime.Today.AddMonths(1):yyyy-MM-dd}", "1"), (Text(page, "projname"), Text(page, "city"), Text(page, "dt_biddate"), Text(page, "is_bzj_return")));
+        Assert.Equal((name, "未中标", "上海", $"{DateTime.Today.AddMonths(1):yyyy-MM-dd}", "1"), (Text(page, "projname"), Text(page, "bidstatus"), Text(page, "city"), Text(page, "dt_biddate"), Text(page, "is_bzj_return")));
         Assert.Contains("新建项目", Text(page, "log"));
         await Get(b, page.Doc.QuerySelector("#log a").GetAttribute("href"));
         Assert.Empty((await Get(b, $"bid_detail.aspx?id={id}")).Doc.QuerySelectorAll("#log tr"));
@@ -323,6 +325,7 @@ public class BidB1Tests
         var b = await Login();
         var key = "投标" + U();
         int a = await Bid(b, key + "甲"), c = await Bid(b, key + "乙");
+        AdMailTests.Sql($"update bid_lists set bidcompany=null where id={c}");
         Assert.Equal(2, (await Find(b, "bid_lists.aspx", "lb_search", key, "txt_key", key)).Length);
         One(await Find(b, "bid_lists.aspx", "lb_search", key, "txt_key", key, "txt_id", $"{c}"), key + "乙");
         await Get(b, $"bid_lists.aspx?t=del&ids=x,{a}");
@@ -347,9 +350,9 @@ public class BidB1Tests
     {
         Assert.EndsWith("/bid/login.aspx", (await new Browser().Get(P + "bided_lists.aspx")).Url.AbsolutePath);
         var user = "u" + U();
-        await DotnetTests.UserInRole(user, "市场部", "显示" + user);
+        await DotnetTests.UserInRole(user, "市场部", "<i>显示</i>" + user);
         var text = (await Get(await Login(user), "bided_lists.aspx")).Text;
-        Assert.Equal((true, false), (text.Contains("显示" + user), text.Contains("参数设置")));
+        Assert.Equal((true, false), (text.Contains("<i>显示</i>" + user), text.Contains("参数设置")));
         var b = await Login();
         var page = await Get(b, "bided_lists.aspx");
         Assert.Contains("参数设置", page.Text);

@@ -36,6 +36,8 @@ public class BidB2Tests
         var b = new Browser();
         var name = "标" + U();
         var id = await NewBid(b, name);
+        var twin = await NewBid(b, name);
+        Assert.Equal("2", AdMailTests.Sql($"select count(*) from edoc_folder where projid in ({id}, {twin})"));
         var edit = await b.Get(B + "new_bid.aspx?id=" + id);
         Assert.Equal(name, edit.Value("txt_projname"));
         Assert.Equal("http://example.com", edit.Value("txt_link"));

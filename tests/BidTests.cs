@@ -12,10 +12,10 @@ public class BidTests
     static readonly Random rnd = new();
     static string U() => Guid.NewGuid().ToString("N")[..8];
     // the approvers of this run, made through Dotnet's user pages: their usernames and the option texts NextStep shows
-    static readonly string Sc = "sc" + U(), Zjl = "zjl" + U(), SC = "市场部-市场" + Sc, ZJL = "总经办-总经理" + Zjl;
+    static readonly string Sc = "sc" + U(), Zjl = "zjl" + U(), SC = "市场部-市场" + Sc, ZJL = "总经办-总经理'" + Zjl;
     static Task approvers;
     static Task Approvers() => approvers ??= Task.WhenAll(DotnetTests.UserInRole(Sc, "市场部", "市场" + Sc, "市场调研"),
-        DotnetTests.UserInRole(Zjl, "总经办", "总经理" + Zjl, "总经理"));
+        DotnetTests.UserInRole(Zjl, "总经办", "总经理'" + Zjl, "总经理"));
     static string Text(Page p, string id) => p.Doc.GetElementById(id)?.TextContent.Trim();
 
     static async Task<Browser> Login(string user = "admin")
@@ -83,6 +83,7 @@ public class BidTests
         foreach (var id in new[] { ok, no }) await Submit(b, id, SC, ZJL);
         Assert.Contains($"'_a_{ok}'", (await Audit(Sc, ok, "1", "可以")).Html);
         await Audit(Sc, no, "1", "");
+        await Audit("admin", ok, "-1", "");
         var page = await b.Get($"/bid/bid2/details.aspx?id={ok}");
         Assert.Equal(("审批中", true), (Text(page, "lbl_process"), Text(page, "lbl_notesc").StartsWith("【同意】 可以市场" + Sc)));
         await Audit(Zjl, ok, "1", "");
@@ -115,6 +116,7 @@ public class BidTests
         page = await BidMgr(b, "lb_bzj", key, ids);
         Assert.All(page.Doc.QuerySelectorAll("#list tr").Skip(1), r => Assert.Equal("1", r.Children[6].TextContent));
         Assert.Equal("1", Text(await BidMgr(b, "lb_del", key, ids[1]), "lbl_totalcount"));
+        Assert.Equal("0", Text(await b.Post(await b.Get(P + "BidMgr.aspx"), "Button1", new() { ["txt_id"] = "甲" }), "lbl_totalcount"));
     }
 
     [Fact]
@@ -141,7 +143,11 @@ public class BidTests
         var xlsx = await b.Post(page, "btn_export");
         using (var zip = new ZipArchive(new MemoryStream(xlsx.Bytes)))
             Assert.Matches($"项目名称.*{key}乙.*{key}甲", new StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd());
-        await b.Get(P + "BidList.aspx?t=del&id=" + first);
+        var del = P + "BidList.aspx?t=del&id=" + first;
+        await b.Get(del);
+        await new Browser().Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + del));
+        Assert.Equal("2", Text(await b.Post(await b.Get(P + "BidList.aspx"), "search", new() { ["txt_projname"] = key }), "lbl_total"));
+        await b.Send(new HttpRequestMessage(HttpMethod.Post, Browser.Root + del));
         page = await b.Post(await b.Get(P + "BidList.aspx"), "search", new() { ["txt_projname"] = key });
         Assert.Equal(("1", false), (Text(page, "lbl_total"), page.Html.Contains(key + "甲")));
     }
@@ -287,7 +293,7 @@ public class BidTests
     public async Task DetailsShowTheBidItsLogAndTheEmptyApprovalSteps()
     {
         var b = await Login();
-        var name = "详情" + U();
+        var name = "<i>详情</i>" + U();
         var page = await b.Get($"/bid/bid2/details.aspx?id={await NewBid(b, name)}");
         Assert.Equal((name, "--"), (Text(page, "projname"), Text(page, "lbl_notesc")));
         Assert.Contains("新建项目", Text(page, "log"));

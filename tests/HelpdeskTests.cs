@@ -163,6 +163,7 @@ public class HelpdeskTests
         Assert.Equal("attachment", down.Content.Headers.ContentDisposition.DispositionType);
         Assert.Equal("2", Sql("select click from edoc_docs where id=" + row.Split('&')[0]));
         Assert.Equal("", await http.GetStringAsync(Browser.Root + "/Portal/Portal/Binn.ashx?table=bad-name&id=" + row));
+        Assert.Equal("", await http.GetStringAsync(Browser.Root + "/Portal/Portal/Binn.ashx?table=edoc_docs&id=" + row.Split('&')[0] + "&guid=" + Guid.NewGuid()));
     }
 
     [Fact]

@@ -20,24 +20,25 @@ namespace Worklog
             string mycode = Request.QueryString["code"];
             string mypwd = pwd.Text;
 
-            if (Session["c"] != null)
+            if (Application["c" + uid] != null)
             {
-                var c = int.Parse(Session["c"].ToString());
+                var c = int.Parse(Application["c" + uid].ToString());
                 if (c > 5)
                 {
                     Helper.Result(this, "你多次修改失败，系统暂停修改密码");
                     return; 
                 }
                 c++;
-                Session["c"] = c;
+                Application["c" + uid] = c;
             }
             else
             {
-                Session["c"] = 0; 
+                Application["c" + uid] = 0; 
             }
 
 
-            if (UsersHelper.GetPwd(int.Parse(uid), mycode, mypwd))
+            int id;
+            if (int.TryParse(uid, out id) && UsersHelper.GetPwd(id, mycode, mypwd))
             {
                 Helper.Result(this, "修改成功");
             }

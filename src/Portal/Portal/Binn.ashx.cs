@@ -52,11 +52,15 @@ namespace Portal.Portal
             string strSql = " select * from edoc_docs where id=" + id.ToString() + " and guid='" + guid.Replace("'", "''") + "'; update edoc_docs set click=click+1 where id=" + id.ToString();
             if (table != "")
             {
-                strSql = " select * from " + table + " where id=" + id.ToString();
+                strSql = " select * from " + table + " where id=" + id.ToString() + " and guid='" + guid.Replace("'", "''") + "'";
             }
             SqlDataReader dr = DBHelper.Instance.ExeDataReader(strSql);
 
-            dr.Read();
+            if (!dr.Read())
+            {
+                dr.Close();
+                return;
+            }
 
             if (dr["isbigfile"].ToString() == "1")
             {

@@ -41,6 +41,11 @@ namespace bid.bid
             var cwuid = item["cwuid"].ToString();
             var zjluid = item["zjluid"].ToString();
             var dszuid = item["dszuid"].ToString();
+            if (Array.IndexOf(new[] { scuid, gcuid, jsuid, cwuid, zjluid, dszuid }, uid.ToString()) < 0)
+            {
+                Helper.Result(this, "您不是该项目的审批人");
+                return;
+            }
             string audittxt = HttpUtility.HtmlEncode(this.txt_note.Text);
             string auditname = HttpUtility.HtmlEncode(username);
             string auditstatus = ddl_auditstatus.SelectedItem.Value;
@@ -63,28 +68,28 @@ namespace bid.bid
                 //更新下一个相关人
                 if (item["gcuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["gcuid"] + ",waitname='" + item["gcname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["gcuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["gcname"]) });
                 }
                 else if (item["jsuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["jsuid"] + ",waitname='" + item["jsname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["jsuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["jsname"]) });
                 }
                 else if (item["cwuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname='" + item["cwname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["cwname"]) });
                 }
                 else if (item["zjluid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname='" + item["zjlname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["zjlname"]) });
                 }
                 else if (item["dszuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname='" + item["dszname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["dszname"]) });
                 }
                 else
                 {
@@ -101,23 +106,23 @@ namespace bid.bid
                 //更新下一个相关人
                 if (item["jsuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["jsuid"] + ",waitname='" + item["jsname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["jsuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["jsname"]) });
                 }
                 else if (item["cwuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname='" + item["cwname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["cwname"]) });
                 }
                 else if (item["zjluid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname='" + item["zjlname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["zjlname"]) });
                 }
                 else if (item["dszuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname='" + item["dszname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["dszname"]) });
                 }
                 else
                 {
@@ -134,19 +139,19 @@ namespace bid.bid
                 //更新下一个相关人
                 if (item["cwuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname='" + item["cwname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["cwuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["cwname"]) });
                 }
                 else if (item["zjluid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname='" + item["zjlname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["zjlname"]) });
                 }
 
                 else if (item["dszuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname='" + item["dszname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["dszname"]) });
                 }
                 else
                 {
@@ -163,14 +168,14 @@ namespace bid.bid
                 //更新下一个相关人
                 if (item["zjluid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname='" + item["zjlname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["zjluid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["zjlname"]) });
                 }
 
                 else if (item["dszuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname='" + item["dszname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["dszname"]) });
                 }
                 else
                 {
@@ -187,8 +192,8 @@ namespace bid.bid
                 //更新下一个相关人
                 if (item["dszuid"].ToString() != "0")
                 {
-                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname='" + item["dszname"] + "' where id=" + id;
-                    DBHelper.Instance.ExeNonquery(sql);
+                    sql = "  update bid_lists  set waituid=" + item["dszuid"] + ",waitname=@waitname where id=" + id;
+                    DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@waitname", item["dszname"]) });
                 }
                 else
                 {

@@ -24,7 +24,7 @@
                 <tr><td><%# Eval("id") %></td><td><a href="../bid2/details.aspx?id=<%# Eval("id") %>"><%# Eval("projname") %></a></td><td><%# Eval("projtypes") %></td><td><%# Eval("bidmethod") %></td>
                     <td><%# Eval("maxmoney") %></td><td><%# Eval("bidbzjmoney") %></td><td><%# Eval("days") %></td><td><%# Eval("starttime", "{0:yyyy-MM-dd}") %></td><td><%# Eval("biddate", "{0:yyyy-MM-dd}") %></td>
                     <td><%# Eval("projmgrname") %></td><td><%# Eval("projarea") %></td><td><%# GetStatus(Eval("auditstatus"), Eval("isdraft")) %></td><td><%# TipHelper.GetBid(Eval("isbid")) %></td>
-                    <td><a href="#" onclick="if (confirm('确定删除吗？')) { var x = new XMLHttpRequest(); x.open('GET', 'BidList.aspx?t=del&id=<%# Eval("id") %>', false); x.send(); location.href = 'BidList.aspx'; } return false;">删除</a></td></tr>
+                    <td><a href="#" onclick="if (confirm('确定删除吗？')) { var x = new XMLHttpRequest(); x.open('POST', 'BidList.aspx?t=del&id=<%# Eval("id") %>', false); x.send(); location.href = 'BidList.aspx'; } return false;">删除</a></td></tr>
             </ItemTemplate>
         </asp:ListView>
         <asp:DataPager ID="DataPager1" runat="server" PagedControlID="lv_lists" PageSize="20">

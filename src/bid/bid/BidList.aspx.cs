@@ -30,9 +30,10 @@ namespace bid.bid
 
             if (Request["t"] == "del")
             {
-
-                DBHelper.Instance.ExeNonquery(" delete from bid_lists where id=" + int.Parse(Request["id"]));
-
+                if (UserHelper.GetUserId > 0 && Request.HttpMethod == "POST")
+                {
+                    DBHelper.Instance.ExeNonquery(" delete from bid_lists where id=" + int.Parse(Request["id"]));
+                }
             }
             else
             {

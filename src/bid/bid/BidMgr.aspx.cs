@@ -46,7 +46,9 @@ namespace bid.bid
             sql = " select  id,projname,bidbzjmoney,is_bzj_give,is_bzj_return,maxmoney,days,km,projtypes,biddate, isbid, stepname from dbo.bid_lists  where auditstatus=1  ";
             if (txt_id.Text!="")
             {
-                sql += " and  id=" + int.Parse(txt_id.Text) + " ";
+                int qid;
+                int.TryParse(txt_id.Text, out qid);
+                sql += " and  id=" + qid + " ";
             }
             if (txt_projname.Text != "")
             {
@@ -125,7 +127,7 @@ namespace bid.bid
                     }
                 }
             }
-            return string.Join(",", list);
+            return list.Count == 0 ? "0" : string.Join(",", list);
         }
         protected void lv_lists_PagePropertiesChanging(object sender, PagePropertiesChangingEventArgs e)
         {

@@ -32,7 +32,7 @@ namespace bid.bid
 
             string id = Request.QueryString["id"];
             string filepath = AppHelper.SaveFile(f);
-            string node = " <a  href=\"" + filepath + "\">" + Fname + "</a>"; 
+            string node = " <a  href=\"" + filepath + "\">" + HttpUtility.HtmlEncode(Fname) + "</a>"; 
 
             SqlParameter[] p = {
                 new SqlParameter("@node",node),

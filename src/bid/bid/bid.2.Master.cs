@@ -26,7 +26,7 @@ namespace bid.bid
                 else
                 {
 
-                    lbluser.Text = " <li><a href='#' onclick=\"openprofile()\"  class='u'>" + UserHelper.GetUserName + "</a> </li> <li> <a  class='u' href='../logout.aspx'>退出</a> </li> ";
+                    lbluser.Text = " <li><a href='#' onclick=\"openprofile()\"  class='u'>" + HttpUtility.HtmlEncode(UserHelper.GetUserName) + "</a> </li> <li> <a  class='u' href='../logout.aspx'>退出</a> </li> ";
 
                     if (UserHelper.IsInRole("administrators"))
                     {

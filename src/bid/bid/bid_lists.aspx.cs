@@ -37,7 +37,7 @@ namespace bid.bid
             }
             if (txt_key.Text != "")
             {
-                sql += " and  projname+ projtypes+ bidmethod + city +bidcompany+pcontactname    like '%" + txt_key.Text.Replace("'", "''") + "%' ";
+                sql += " and  isnull(projname,'')+ isnull(projtypes,'')+ isnull(bidmethod,'') + isnull(city,'') +isnull(bidcompany,'')+isnull(pcontactname,'')    like '%" + txt_key.Text.Replace("'", "''") + "%' ";
             }
             if (ddl_projtype.SelectedItem.Value != "")
             {

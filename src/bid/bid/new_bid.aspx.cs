@@ -280,7 +280,7 @@ select SCOPE_IDENTITY()
                 tid = int.Parse(PageTreeHelper.InsertPage(0, "投标项目", "", -9, "", "", "", "").ToString());
             }
             int pid = PageTreeHelper.isFolderExists(this.txt_projname.Text, tid);
-            if (pid < 0)
+            if (pid < 0 || !(DBHelper.Instance.ExeScalar(" select projid from edoc_folder where id=" + pid) is DBNull))
             {
                 pid = int.Parse(PageTreeHelper.InsertPage(tid, this.txt_projname.Text, "", -9, "", "", "", "").ToString());
             }

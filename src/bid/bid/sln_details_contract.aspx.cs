@@ -44,11 +44,11 @@ namespace bid.bid
                 html += "<div class=item>";
                     if (f.ToLower().EndsWith(".xlsx"))
                 {
-                    html += "<a target=_blank href=excel.aspx?url="+dr["filepath"]?.ToString() +" class='layui-btn layui-btn-warm layui-btn-sm' >在线编辑</a>";
+                    html += "<a target=_blank href=\"excel.aspx?url=" + HttpUtility.UrlEncode(dr["filepath"]?.ToString()) + "\" class='layui-btn layui-btn-warm layui-btn-sm' >在线编辑</a>";
                 }
 
 
-                html += " <a href=" + dr["filepath"]?.ToString() + "  class='layui-btn layui-btn-sm' >原始上传：" + dr["filename"]?.ToString() + "</a>";
+                html += " <a href=\"" + HttpUtility.HtmlAttributeEncode(dr["filepath"]?.ToString()) + "\"  class='layui-btn layui-btn-sm' >原始上传：" + HttpUtility.HtmlEncode(dr["filename"]?.ToString()) + "</a>";
                 html += "</div>";
             }
 

@@ -40,7 +40,7 @@ namespace bid.bid2
                         }
                         else
                         {
-                            ((Label)c).Text = item[c.ClientID].ToString();
+                            ((Label)c).Text = HttpUtility.HtmlEncode(item[c.ClientID].ToString());
                         }
                     }
 
@@ -49,7 +49,7 @@ namespace bid.bid2
                 time.Text = DtHelper.FormatDtAndTime(item["starttime"]) + " 至 " + DtHelper.FormatDtAndTime(item["endtime"]);
 
 
-                lbl_noteapp.Text = item["opusername"] + "<br>" + DateTime.Parse(item["opdate"].ToString()).ToString("yyyy-MM-dd <br>HH:mm");
+                lbl_noteapp.Text = HttpUtility.HtmlEncode(item["opusername"]) + "<br>" + DateTime.Parse(item["opdate"].ToString()).ToString("yyyy-MM-dd <br>HH:mm");
 
 
                 if (item["scuid"].ToString() == "0")

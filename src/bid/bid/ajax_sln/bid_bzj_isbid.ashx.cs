@@ -14,6 +14,7 @@ namespace bid.bid.ajax_sln
             string id = Request["id"];
             string value = Request["value"];
             string t = Request["t"];
+            if (UserHelper.GetUserId <= 0 || Array.IndexOf(new[] { "is_bzj_give", "is_bzj_return", "isbid", "bidstatus" }, t) < 0) return;
 
             SqlParameter[] param = { new SqlParameter("@value", value), new SqlParameter("@id", id) };
 

@@ -23,7 +23,7 @@ namespace bid.bid.ajax_sln
             var ds = DBHelper.Instance.ExeDataSet(sql, new SqlParameter[] { new SqlParameter("@pid", pid) });
             foreach (System.Data.DataRow dr in ds.Tables[0].Rows)
             {
-                back += dr["paypurpose"]?.ToString() + "<br>"  +dr["paymoney"].ToString() +";";
+                back += HttpUtility.HtmlEncode(dr["paypurpose"]?.ToString()) + "<br>"  +dr["paymoney"].ToString() +";";
             }
 
             Response.Write(back);
