@@ -311,7 +311,7 @@ public class ORMHelper
                         }
                         else
                         {
-                            txt.Text = dr[name].ToString();
+                            txt.Text = HttpUtility.HtmlEncode(dr[name].ToString());
                         }
                     }
                 }

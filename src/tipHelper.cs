@@ -21,7 +21,7 @@ public class TipHelper
             sql += "  select COUNT(*) from bid_lists where biddate>=GETDATE()-1 and biddate<= GETDATE()+15 and auditstatus!=-1 ";
             sql += " select COUNT(*) from bid_lists where biddate<GETDATE()  and biddate>= GETDATE()-7 and isbid=0 and auditstatus!=-1 ";
             dscount = DBHelper.Instance.ExeDataSet(sql);
-            System.Web.HttpContext.Current.Cache.Insert(key, dscount);
+            System.Web.HttpContext.Current.Cache.Insert(key, dscount, null, System.DateTime.Now.AddMinutes(10), System.Web.Caching.Cache.NoSlidingExpiration);
         }
 
 

@@ -114,9 +114,11 @@ public class AdMailTests
         var missing = await b.Post(found, "btn_test", new() { ["txt_username"] = "nobody" + Guid.NewGuid().ToString("N")[..6] });
         Assert.Contains("很遗憾，操作失败", missing.Html);
 
-        var name = AddAdUser("IT", "总经办");
+        var (name, bad) = (AddAdUser("IT", "总经办"), AddAdUser("IT", "总经办"));
+        Ldap("ldapmodify", $"dn: cn={bad},ou=IT,{Suffix}\nchangetype: modify\nreplace: displayName\ndisplayName: {new string('x', 101)}\n");
         var done = await b.Post(missing, "btn_imports");
-        Assert.Contains("操作完成", done.Html);
+        Ldap("ldapdelete", $"cn={bad},ou=IT,{Suffix}\n");
+        Assert.Contains("操作完成，1 个用户导入失败", done.Html);
         Assert.Contains("显示" + name, await UsersOfDept("总经办"));
     }
 

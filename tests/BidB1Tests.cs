@@ -306,7 +306,7 @@ public class BidB1Tests
     public async Task BidDetailShowsTheColumnsSetByNameAndRemovesALogRow()
     {
         var b = await Login();
-        var name = "详情" + U();
+        var name = "<i>详情</i>" + U();
         int id = await Bid(b, name);
         await Set(b, id, "projname", "改名");
         await Set(b, id, "bidstatus", "未中标");

@@ -104,6 +104,7 @@ public class DotnetTests
         var nofile = await b.Post(page, "Button1");
         Assert.DoesNotContain("操作成功", nofile.Html);
         var file = Xlsx(Headers, Row(u1, "pw1", "甲"), Row(u2, "", "乙"));
+        Assert.Contains("只能导入 Excel 文件", (await b.Post(page, "Button1", null, new() { ["FileUpload1"] = ("users.aspx", file) })).Html);
         page = await b.Post(page, "Button1", null, new() { ["FileUpload1"] = ("users.xlsx", file) });
         Assert.Contains("操作成功，如果新用户未设置密码，系统将统一重置为123456", page.Html);
         Assert.DoesNotContain("用户名或者密码错误", (await new Browser().Login("/Dotnet/login.aspx", u1, "pw1")).Html);
@@ -214,11 +215,13 @@ public class DotnetTests
         Assert.Contains("用户名存在", page.Html);
         page = await b.Get(A + "users_edituser.aspx?id=" + uid);
         Assert.Equal("旧名", page.Value("displayname"));
-        page = await b.Post(page, "update", new() { ["displayname"] = "新名", ["email"] = "n@example.com" });
+        page = await b.Post(page, "update", new() { ["displayname"] = "新名", ["email"] = "n@example.com", ["ismgr"] = "on", ["image_small"] = "a');x('" });
         Assert.Contains("更新成功", page.Html);
         page = await b.Get(A + "users_edituser.aspx?id=" + uid);
         Assert.Equal("新名", page.Value("displayname"));
         Assert.Equal("n@example.com", page.Value("email"));
+        Assert.Equal((true, false), (page.Doc.GetElementById("ismgr").HasAttribute("checked"), page.Doc.GetElementById("issec").HasAttribute("checked")));
+        Assert.DoesNotContain("ResetImg('a');x('", page.Html);
         page = await b.Post(page, "del");
         Assert.Equal("", page.Value("username") ?? "");
         Assert.Empty(Uids(await Search(b, name)));

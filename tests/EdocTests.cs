@@ -153,6 +153,8 @@ public class EdocTests
         var list = Json(await b.Get(up + "?t=get&guid=" + guid)).EnumerateArray().ToArray();
         Assert.Equal(new[] { "one.txt", "two.pdf" }, list.Select(a => S(a, "filename")).OrderBy(x => x));
         Assert.All(list, a => Assert.Equal("管理员", S(a, "opname")));
+        await new Browser().Get(up + "?t=del&id=" + S(one, "id"));
+        Assert.Equal(2, Json(await b.Get(up + "?t=get&guid=" + guid)).GetArrayLength());
         await b.Get(up + "?t=del&id=" + S(one, "id"));
         Assert.Equal("two.pdf", S(Assert.Single(Json(await b.Get(up + "?t=get&guid=" + guid)).EnumerateArray()), "filename"));
         Assert.Equal(System.Net.HttpStatusCode.NotFound, (await b.Get(S(one, "path"))).Status);

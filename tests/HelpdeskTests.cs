@@ -209,9 +209,10 @@ public class HelpdeskTests
         var uid = Sql($"select uid from users_users where username='ed{G}'");
         page = await b.Get("/ServiceDesk/Admin/UserEditUser.aspx?id=" + uid);
         Assert.Equal("编辑" + G, page.Value("ctl00_body_displayname"));
-        await b.Post(page, "ctl00$body$update", new() { ["ctl00$body$displayname"] = "改名" + G });
+        await b.Post(page, "ctl00$body$update", new() { ["ctl00$body$displayname"] = "改名" + G, ["ctl00$body$image_small"] = "a');x('" });
         page = await b.Get("/ServiceDesk/Admin/UserEditUser.aspx?id=" + uid);
         Assert.Equal("改名" + G, page.Value("ctl00_body_displayname"));
+        Assert.DoesNotContain("ResetImg('a');x('", page.Html);
         page = await b.Post(page, "ctl00$body$del");
         Assert.NotNull(page.Doc.GetElementById("ctl00_body_add"));
         Assert.Equal("0", Sql($"select count(*) from users_users where uid={uid}"));

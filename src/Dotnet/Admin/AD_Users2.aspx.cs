@@ -37,6 +37,7 @@ namespace Dotnet.Admin
             conn.Open();
             sqlCmd.Connection = conn;
             int count = resCol.Count;
+            int failed = 0;
             for (int counter = 0; counter < count; counter++)
             {
    
@@ -65,7 +66,7 @@ namespace Dotnet.Admin
                     }
                     catch
                     {
-    
+                        failed++;
                     }
             }
 
@@ -74,7 +75,7 @@ namespace Dotnet.Admin
      
 
 
-            Helper.Result(this, "操作完成");
+            Helper.Result(this, failed == 0 ? "操作完成" : "操作完成，" + failed + " 个用户导入失败");
      
           
           

@@ -55,7 +55,13 @@ namespace Dotnet.Admin
             string fileName = "";
             if (FileUpload1.HasFile)
             {
-                fileName = "../temp/" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName);
+                string ext = System.IO.Path.GetExtension(FileUpload1.PostedFile.FileName).ToLower();
+                if (ext != ".xls" && ext != ".xlsx")
+                {
+                    Helper.Result(this, "只能导入 Excel 文件");
+                    return;
+                }
+                fileName = "../temp/" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ext;
 
                 System.IO.Directory.CreateDirectory(Server.MapPath("../temp"));
                 FileUpload1.SaveAs(Server.MapPath(fileName));

@@ -43,6 +43,8 @@ namespace Dotnet.Admin {
                 }
             }
             bmpTarget.Save(Server.MapPath(file), System.Drawing.Imaging.ImageFormat.Bmp);
+            bmpTarget.Dispose();
+            bmpSource.Dispose();
           
 
             MakeSLT(Server.MapPath(file), Server.MapPath(newfile));
@@ -76,6 +78,9 @@ namespace Dotnet.Admin {
             encoderParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
             //保存新图片
             bmp.Save(newImagePath, encoder, encoderParams);
+            bmp.Dispose();
+            imgnew.Dispose();
+            img.Dispose();
 
              
 

@@ -1,6 +1,7 @@
 namespace Dotnet.Admin {
     using System;
     using System.Data;
+    using System.Data.SqlClient;
     using System.Web;
     using System.Web.UI;
     using System.Web.UI.WebControls;
@@ -51,7 +52,7 @@ namespace Dotnet.Admin {
                              this.sex.Items.FindByValue(dr["sex"].ToString()).Selected = true;
                          }
                          catch { }
-                         this.Page.RegisterStartupScript("initimg", "<script>ResetImg('" + image_small.Text + "','" + image_small.Text + "');</script>");
+                         this.Page.RegisterStartupScript("initimg", "<script>ResetImg('" + HttpUtility.JavaScriptStringEncode(image_small.Text) + "','" + HttpUtility.JavaScriptStringEncode(image_small.Text) + "');</script>");
                          
                     }
                 }
@@ -60,7 +61,7 @@ namespace Dotnet.Admin {
         }
 
         protected void update_Click(object sender, EventArgs e) {
-        
+            SaveFlags(uid);
             if (Helper.IsUseAd) {
                 UsersHelper.UpdateUser(uid, username.Text, password.Text, email.Text, department.Text, displayname.Text, tel.Text,
                 fax.Text, office.Text, title.Text, staffcode.Text, image_small.Text, sex.SelectedItem.Value, intro.Text, mobile.Text, "");
@@ -78,11 +79,18 @@ namespace Dotnet.Admin {
             int i = UsersHelper.AddUser(username.Text, password.Text, displayname.Text, office.Text,
                 fax.Text, tel.Text, email.Text, department.Text,image_small.Text , sex.SelectedItem.Value, title.Text, staffcode.Text, intro.Text, mobile.Text,"");
             if (i > 0) {
+                SaveFlags(i);
                 Helper.ResultRefresh(this, "添加成功");
             }
             else {
                 Helper.Result(this, "用户名存在");
             }
+        }
+
+        private void SaveFlags(int id) {
+            DBHelper.Instance.ExeNonquery(" update users_users set issec=@issec, ismgr=@ismgr, isstaff=@isstaff where uid=@uid", new SqlParameter[] {
+                new SqlParameter("@issec", issec.Checked ? "1" : "0"), new SqlParameter("@ismgr", ismgr.Checked ? "1" : "0"),
+                new SqlParameter("@isstaff", isstaff.Checked ? "1" : "0"), new SqlParameter("@uid", id) });
         }
 
         protected void del_Click(object sender, EventArgs e) {

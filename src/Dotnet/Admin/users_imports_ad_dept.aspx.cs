@@ -11,7 +11,7 @@ namespace Dotnet.Admin
     internal class DeptComparer : IEqualityComparer<Dept> { 
         public bool Equals(Dept x, Dept y)
         {
-            return x.Name.ToLower() == y.Name.ToLower() ;
+            return x.Name?.ToLower() == y.Name?.ToLower() ;
         }
 
         //定义哈希算法
@@ -62,7 +62,8 @@ namespace Dotnet.Admin
             cmd.Connection = conn;
             cmd.CommandTimeout = 900;
             conn.Open();
-
+            try
+            {
                  foreach (var dept in listNoDuplicates)
                 {
                     cmd.CommandText = @" 
@@ -77,7 +78,11 @@ namespace Dotnet.Admin
                     cmd.Parameters.Clear();      
 
                 }
-            conn.Close();
+            }
+            finally
+            {
+                conn.Close();
+            }
             Helper.Result(this, "操作成功，重新打开‘部门管理’链接可以看到效果");
         }
     }

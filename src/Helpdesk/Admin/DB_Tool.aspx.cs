@@ -57,6 +57,7 @@ namespace Helpdesk.Admin
                 else tb = tb + " truncate table [" + table.Replace("]", "]]") + "] ; ";
 
             }
+            sdr.Close();
             return tb;
         }
 

@@ -69,7 +69,8 @@ namespace ServiceDesk.Admin
             }
            
             string sql = " delete from users_users where uid in (" + safeIds + ") ";
-            DBHelper.Instance.ExeNonquery(sql);
+            if (safeIds != "")
+                DBHelper.Instance.ExeNonquery(sql);
 
             lv_lists.DataBind();
         }

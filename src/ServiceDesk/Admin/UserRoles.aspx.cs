@@ -68,7 +68,8 @@ namespace ServiceDesk.Admin
             }
 
             string sql = " delete from users_roles where id in (" + safeIds + ") ";
-            DBHelper.Instance.ExeNonquery(sql);
+            if (safeIds != "")
+                DBHelper.Instance.ExeNonquery(sql);
 
             lv_lists.DataBind();
         }

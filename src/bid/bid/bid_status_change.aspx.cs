@@ -42,7 +42,7 @@ namespace bid.bid
                     txt_reason.Text = ds.Tables[0].Rows[0]["unbidreason"].ToString();
                     txt_unbidcompany.Text = ds.Tables[0].Rows[0]["unbidcompany"].ToString();
                 }
-                catch { }
+                catch { btn_save.Visible = false; }
 
             }
         }

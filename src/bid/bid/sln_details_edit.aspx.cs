@@ -37,6 +37,7 @@ slnnote
  from bid_lists left join sln_lists on bid_lists.id=sln_lists.pid where bid_lists.id=" + projId;
 
                 DataSet ds = DBHelper.Instance.ExeDataSet(strSql);
+                if (ds.Tables[0].Rows.Count == 0) return;
                 DataRow dr = ds.Tables[0].Rows[0];
                 foreach (Control ctl in pnl.Controls)
                 {

@@ -52,6 +52,8 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
             connection.Open();
             string thepath = "";
 
+            try
+            {
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
                 sql = " \r\n             declare @result nvarchar(500)\r\n             set @result='/'\r\n             select @result=@result+foldername+'/' from edoc_folder where  id in (-1"
@@ -67,8 +69,12 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
                 }
                 fullname.Add(thepath);
             }
-
-            connection.Close();
+            }
+            finally
+            {
+                ss.Dispose();
+                connection.Close();
+            }
 
 
 

@@ -53,12 +53,13 @@ namespace mould.mould.ajax
         public void DeleteFile(int id,bool delHard=true)
         {
 
+            string owner = " and opuid=" + UserHelper.GetUserId;
             if (delHard)
             {
-                string filepath = DBHelper.Instance.ExeScalar(" select filepath from attachments where id=" + id.ToString()) + "";
-                System.IO.File.Delete(Server.MapPath(filepath));
+                string filepath = DBHelper.Instance.ExeScalar(" select filepath from attachments where id=" + id.ToString() + owner) + "";
+                if (filepath != "") System.IO.File.Delete(Server.MapPath(filepath));
             }
-            DBHelper.Instance.ExeNonquery(" delete from attachments where id=" + id.ToString());
+            DBHelper.Instance.ExeNonquery(" delete from attachments where id=" + id.ToString() + owner);
 
         }
 
