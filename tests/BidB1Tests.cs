@@ -136,12 +136,12 @@ public class BidB1Tests
             await b.Post(await Get(b, $"addattach.aspx?id={id}{t}"), "btn_upload", null, new() { ["f"] = (name, "内容"u8.ToArray()) });
         async Task<string[]> Links(string t) => (await Get(b, $"atta.aspx?id={id}{t}")).Doc.QuerySelectorAll("#lbl_atta a").Select(a => a.TextContent + " " + a.GetAttribute("href")).ToArray();
         Assert.Contains("操作成功", (await Upload("", "a.txt")).Html);
-        await Upload("", "b.txt");
+        await Upload("", "<i>b.txt");
         Assert.Contains("附件必须是图片格式", (await Upload("&t=img", "c.txt")).Html);
         var links = await Links("");
         Assert.Equal(2, links.Length);
         await Get(b, $"ajax_bid/atta_remove.aspx?id={id}&filename={Uri.EscapeDataString(links[0].Split(' ')[1])}");
-        Assert.StartsWith("b.txt /bid/uploads/", Assert.Single(await Links("")));
+        Assert.StartsWith("<i>b.txt /bid/uploads/", Assert.Single(await Links("")));
     }
 
     [Fact]
@@ -179,6 +179,10 @@ public class BidB1Tests
         Assert.Null((await Get(b, "contract_new.aspx?id=" + undated)).Value("sign_date"));
         Assert.Equal(undated, await Contract(b, undated, "contract_name", "合同丙"));
         Assert.Equal("0", AdMailTests.Sql($"select count(*) from sln_contract where id in ({id}, {undated}) and opdate is null"));
+        var (pid, guid) = (Random.Shared.Next(100000000, int.MaxValue).ToString(), (await Get(b, "contract_new.aspx")).Value("guid"));
+        await Contract(b, "", "pid", pid, "guid", guid);
+        await EdocTests.Upload(new Browser(), "/mould/mould/ajax/_uploadFile.ashx", "<i>c.xlsx", "x"u8.ToArray(), ("guid", guid), ("t", "sln_contract"));
+        Assert.Contains("原始上传：<i>c.xlsx", (await Get(b, "sln_details_contract.aspx?pid=" + pid)).Text);
     }
 
     // A new bid's bond starts unpaid, so the 未交 filter finds it; saved without sign-up dates it opens with empty boxes

@@ -17,7 +17,7 @@ public class EdocTests
         return b;
     }
 
-    static Task<Page> Upload(Browser b, string path, string name, byte[] data, params (string k, string v)[] fields)
+    internal static Task<Page> Upload(Browser b, string path, string name, byte[] data, params (string k, string v)[] fields)
     {
         var m = new MultipartFormDataContent();
         foreach (var (k, v) in fields) m.Add(new StringContent(v), k);

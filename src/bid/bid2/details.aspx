@@ -38,7 +38,7 @@
         </table>
     </asp:Panel>
     <h4>附件</h4>
-    <ul><asp:Repeater ID="rpt_attach" runat="server"><ItemTemplate><li><%# Eval("filename") %></li></ItemTemplate></asp:Repeater></ul>
+    <ul><asp:Repeater ID="rpt_attach" runat="server"><ItemTemplate><li><%# HttpUtility.HtmlEncode(Eval("filename")) %></li></ItemTemplate></asp:Repeater></ul>
     <h4>审批</h4>
     <table id="flow">
         <tr><td>申请</td><td><asp:Label ID="lbl_noteapp" runat="server" /></td></tr>
@@ -52,7 +52,7 @@
     <asp:Label ID="lbl_flow" runat="server" />
     <h4>进度</h4>
     <table id="log"><asp:Repeater ID="rpt_log" runat="server"><ItemTemplate>
-        <tr><td><%# Eval("date", "{0:yyyy-MM-dd}") %></td><td><%# Eval("procstep") %></td><td><%# Eval("result") %></td><td><%# Eval("note") %></td><td><%# Eval("procusername") %></td><td><%# Eval("per") %></td></tr>
+        <tr><td><%# Eval("date", "{0:yyyy-MM-dd}") %></td><td><%# HttpUtility.HtmlEncode(Eval("procstep")) %></td><td><%# HttpUtility.HtmlEncode(Eval("result")) %></td><td><%# HttpUtility.HtmlEncode(Eval("note")) %></td><td><%# HttpUtility.HtmlEncode(Eval("procusername")) %></td><td><%# Eval("per") %></td></tr>
     </ItemTemplate></asp:Repeater></table>
 </body>
 </html>
