@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="user_export_data.2.aspx.cs" Inherits="Dotnet.Admin.User_Export_Data" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="user_export_data.aspx.Export.cs" Inherits="Dotnet.Admin.User_Export_Data" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>导出数据</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="upload.2.aspx.cs" Inherits="Dotnet.Admin.Upload" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="upload.aspx.Save.cs" Inherits="Dotnet.Admin.Upload" %>
 <!DOCTYPE html>
 <html>
 <head><meta charset="utf-8" /><title>上传头像</title></head>
