@@ -94,7 +94,7 @@ namespace Dotnet.Admin
                     DBHelper.Instance.ExeNonquery(sql);
 
                 }
-                DataTable dtTmpCSV = ExcelHelper.ExcelToTable(fileName);
+                DataTable dtExcel = ExcelHelper.ExcelToTable(fileName);
 
 
                 SqlConnection connToDB = new SqlConnection(Helper.GetCon());
@@ -106,7 +106,7 @@ namespace Dotnet.Admin
                 connToDB.Open();
                 string username = ""; string password = "";
 
-                foreach (DataRow dr in dtTmpCSV.Rows)
+                foreach (DataRow dr in dtExcel.Rows)
                 {
                     username = dr["用户名"].ToString().Trim();
                     password = dr["密码"].ToString().Trim(); 
@@ -182,7 +182,7 @@ namespace Dotnet.Admin
             }
         }
 
-        public void BuckCopy(string strTableName, DataTable dtData)
+        public void BulkCopy(string strTableName, DataTable dtData)
         {
             string strConnection = Helper.GetCon("connectionString");
             DataTable table = new DataTable();

@@ -36,9 +36,9 @@ namespace Dotnet.Admin
                 {
                     lbl_username.Text = UsersHelper.GetUserInfoById(uid).Rows[0]["displayname"].ToString();
                     reset.Visible = false;
-                    string[] allrols = UsersHelper.GetUserRolesString(uid).Split(';');
+                    string[] userRoles = UsersHelper.GetUserRolesString(uid).Split(';');
                     string userLists = "<script>";
-                    foreach (string str in allrols)
+                    foreach (string str in userRoles)
                     {
                         if (str != "")
                         {
@@ -48,7 +48,7 @@ namespace Dotnet.Admin
                     }
                     userLists += "</script>";
                     ctlRoles.LeftListDataSource = alroles;
-                    ctlRoles.RightListDataSource = allrols;
+                    ctlRoles.RightListDataSource = userRoles;
                     ctlRoles.DataBind();
                     this.Page.RegisterStartupScript("registerSelected", userLists);                          
                 }

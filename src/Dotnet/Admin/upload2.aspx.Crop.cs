@@ -27,9 +27,9 @@ namespace Dotnet.Admin {
                 System.IO.Directory.CreateDirectory(Server.MapPath(folder));//创建存放区域
             }
             System.IO.Directory.CreateDirectory(Server.MapPath(AppHelper.GetAppPath() + "temp/"));
-            string fileordate = DateTime.Now.ToString("yyyyMMddhhmmss");
-            string file = AppHelper.GetAppPath() + "temp/T" + fileordate + ".jpg";
-            string newfile = folder + "S" + fileordate + ".jpg";
+            string stamp = DateTime.Now.ToString("yyyyMMddhhmmss");
+            string file = AppHelper.GetAppPath() + "temp/T" + stamp + ".jpg";
+            string newfile = folder + "S" + stamp + ".jpg";
 
             Bitmap bmpSource = new Bitmap(Server.MapPath(Session["orginFile"].ToString()));
             //输出缩略图

@@ -18,8 +18,7 @@ namespace Dotnet.Admin
 
         public int GetHashCode(Dept dept)
         {
-            int HashValue = dept.Name == null ? 0 : dept.Name.GetHashCode();
-            return HashValue;
+            return dept.Name == null ? 0 : dept.Name.GetHashCode();
         }
 
     }
@@ -30,12 +29,12 @@ namespace Dotnet.Admin
             this.Name = name;
         }
 
-        private string d;
+        private string name;
 
         public string Name
         {
-            get { return d; }
-            set { d = value; }
+            get { return name; }
+            set { name = value; }
         }
     }
 
