@@ -11,7 +11,7 @@ namespace edoc.edoc
     {
         private void SaveFile()
         {
-            int tree = int.Parse(Request["id"]);
+            int treeid = int.Parse(Request["id"]);
             string projid = Request["projid"];
             string note = Request["note"]??"";
             if(string.IsNullOrEmpty(projid))
@@ -24,7 +24,7 @@ namespace edoc.edoc
 
             string ext = System.IO.Path.GetExtension(file.FileName).ToLower();
 
-            string allow_ext = ((object)Helper.ReadConfigValue(Helper.ReadConfigXml("~/app_data/allow_ext.xml"), "allow_ext")).ToString();
+            string allow_ext = Helper.ReadConfigValue(Helper.ReadConfigXml("~/app_data/allow_ext.xml"), "allow_ext").ToString();
 
             if (!allow_ext.Contains(ext))
             {
@@ -56,7 +56,7 @@ namespace edoc.edoc
 
             string filename = System.IO.Path.GetFileName(file.FileName).Replace("&", "").Replace("#", "").Replace("'", "").Trim();
 
-            string contentype = (length / 1024d).ToString("#.#");
+            string size = (length / 1024d).ToString("#.#");
             string contenttype = file.ContentType;
             string sys_date = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
 
@@ -82,34 +82,34 @@ namespace edoc.edoc
 
                 try
                 {
-                    float.Parse(contentype);
+                    float.Parse(size);
                 }
                 catch
                 {
-                    contentype = "1";
+                    size = "1";
                 }
 
 
-                sqlComm.Parameters.AddWithValue("@size", contentype);
+                sqlComm.Parameters.AddWithValue("@size", size);
                 sqlComm.Parameters.AddWithValue("@uid", userid);
                 sqlComm.Parameters.AddWithValue("@guid", guid);
-                sqlComm.Parameters.AddWithValue("@treeid", tree);
+                sqlComm.Parameters.AddWithValue("@treeid", treeid);
                 sqlComm.Parameters.AddWithValue("@projid", projid);
 
                 sqlConn.Open();
 
-                object o = sqlComm.ExecuteScalar();
+                object newid = sqlComm.ExecuteScalar();
                 sqlConn.Close();
 
-                string resu = "{ 'errorcode':'0','errtext':'','filename':'" + filename + "','size':'" + contentype + " KB','date':'" + sys_date + "','id':'" + o?.ToString() + "', 'guid':'" + guid + "', 'treeid':'" + tree+"','username':'"+displayname+"' }";
+                string result = "{ 'errorcode':'0','errtext':'','filename':'" + filename + "','size':'" + size + " KB','date':'" + sys_date + "','id':'" + newid?.ToString() + "', 'guid':'" + guid + "', 'treeid':'" + treeid+"','username':'"+displayname+"' }";
 
-                HttpContext.Current.Response.Write(resu.Replace("'", "\""));
+                HttpContext.Current.Response.Write(result.Replace("'", "\""));
             }
             catch (Exception ex)
             {
-                string resu = "{ 'errorcode':'15','errtext':'上传失败," + ex.Message + "'}";
+                string result = "{ 'errorcode':'15','errtext':'上传失败," + ex.Message + "'}";
 
-                HttpContext.Current.Response.Write(resu.Replace("'", "\""));
+                HttpContext.Current.Response.Write(result.Replace("'", "\""));
              }
 
              

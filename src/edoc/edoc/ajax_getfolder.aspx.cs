@@ -47,8 +47,8 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
             ArrayList fullname = new ArrayList();
 
             var connection = new SqlConnection(Helper.GetCon());
-            var ss = new SqlCommand();
-            ss.Connection = connection;
+            var cmd = new SqlCommand();
+            cmd.Connection = connection;
             connection.Open();
             string thepath = "";
 
@@ -61,8 +61,8 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
                 @"-2)  select @result";
 
 
-                ss.CommandText = sql;
-                thepath = ss.ExecuteScalar() + "";
+                cmd.CommandText = sql;
+                thepath = cmd.ExecuteScalar() + "";
                 if (thepath.EndsWith("/"))
                 {
                     thepath = thepath.Substring(0, thepath.Length - 1);
@@ -72,13 +72,13 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
             }
             finally
             {
-                ss.Dispose();
+                cmd.Dispose();
                 connection.Close();
             }
 
 
 
-            ArrayList ds2 =new ArrayList();
+            ArrayList folders =new ArrayList();
             int i = 0;
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -94,12 +94,12 @@ select  id, foldername as name,  path, dbo.GetChildCount(id) as isParent,   pare
                   target = "_self"
               };
                 i++;
-                ds2.Add(folder);
+                folders.Add(folder);
                 }
 
 
           
-            string content = JsonConvert.SerializeObject(ds2);
+            string content = JsonConvert.SerializeObject(folders);
 
 
             
