@@ -45,7 +45,7 @@ namespace Portal.Portal
 
 
 
-        public void ProcessDoc(HttpContext context, int id, string guid, bool isOpenInBroswer,string table)
+        public void ProcessDoc(HttpContext context, int id, string guid, bool isOpenInBrowser,string table)
         {
             if (guid == null) return;
             if (table != "" && !System.Text.RegularExpressions.Regex.IsMatch(table, "^[A-Za-z0-9_.]+$")) return;
@@ -78,7 +78,7 @@ namespace Portal.Portal
                 byte[] content = (Byte[])dr["docs"];
                 context.Response.Charset = "utf-8";
                 context.Response.ContentType = contenttype;
-                if (isOpenInBroswer)
+                if (isOpenInBrowser)
                 {
                     context.Response.AddHeader("Content-Disposition", "inline;filename=" + HttpUtility.UrlEncode(System.Text.Encoding.UTF8.GetBytes(dr["filename"].ToString())));
                 }
