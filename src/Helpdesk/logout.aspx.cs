@@ -1,5 +1,6 @@
 using System;
 using System.Web;
+using System.Web.Caching;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

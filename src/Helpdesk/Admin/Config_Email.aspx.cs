@@ -26,7 +26,7 @@ namespace Helpdesk.Admin
             if (!Page.IsPostBack)
             {
                 
-                cb_issendmail.Checked = (Helper.GetWebconfig("issendmail") + "" == "1" ? true : false);
+                cb_issendmail.Checked = Helper.GetWebconfig("issendmail") + "" == "1";
                 Read();
             }
 
@@ -44,7 +44,7 @@ namespace Helpdesk.Admin
             txt_mail.Text = Helper.ReadConfigValue(dt, "mail") + "";
             txt_friendlyname.Text = Helper.ReadConfigValue(dt, "friendlyname") + "";
             txt_port.Text = Helper.ReadConfigValue(dt, "port") + "";
-            cb_isssl.Checked = (Helper.ReadConfigValue(dt, "isssl") + "" == "1" ? true : false);
+            cb_isssl.Checked = Helper.ReadConfigValue(dt, "isssl") + "" == "1";
 
 
             txt_organizer.Text = Helper.ReadConfigValue(dt, "organizer") + "";

@@ -34,17 +34,16 @@ namespace Helpdesk.Admin
 
         protected void btn_del_ext_Click(object sender, EventArgs e)
         {
-            string tb = this.GetTable();
-            DBHelper.Instance.ExeNonquery(tb);
+            DBHelper.Instance.ExeNonquery(GetTruncateSql());
             Helper.Refresh();
         }
 
-        public string GetTable()
+        public string GetTruncateSql()
         {
             // A table is kept when its lowercased name occurs anywhere in this file's text, so the
             // file needs no particular layout.
             string keeptablestr = System.IO.File.ReadAllText(Server.MapPath("~/app_data/keep_db.txt"));
-            string tb = "";
+            string sql = "";
             // Type U selects user tables only, so system objects are never truncated.
             var sdr = DBHelper.Instance.ExeDataReader(" select name from sysobjects where type='U' ");
             string table = "";
@@ -54,11 +53,11 @@ namespace Helpdesk.Admin
                 // result is one semicolon-separated batch, empty when every table is kept.
                 table = sdr["name"].ToString().ToLower();
                 if (keeptablestr.Contains(table)) continue;
-                else tb = tb + " truncate table [" + table.Replace("]", "]]") + "] ; ";
+                else sql = sql + " truncate table [" + table.Replace("]", "]]") + "] ; ";
 
             }
             sdr.Close();
-            return tb;
+            return sql;
         }
 
         protected void btn_back_ext_Click(object sender, EventArgs e)

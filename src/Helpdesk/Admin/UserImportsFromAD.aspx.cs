@@ -25,14 +25,14 @@ namespace helpdesk.Admin
 
             for (int ai = 0; ai < arrRecords.Length; ai++)
             {
-                string[] arrAdvisor = arrRecords[ai].Split(new char[] { ';' });
+                string[] fields = arrRecords[ai].Split(new char[] { ';' });
 
                 bool isBlank = String.IsNullOrEmpty(arrRecords[ai]);
                 if (!isBlank)
                 {
-                    if (arrAdvisor[1].Trim().ToLower() != "")
+                    if (fields[1].Trim().ToLower() != "")
                     {
-                        List<ADUserInfo> ADUsers = ADHelper.SearchAdUsers("", arrAdvisor[1].Trim());
+                        List<ADUserInfo> ADUsers = ADHelper.SearchAdUsers("", fields[1].Trim());
 
                         SqlConnection myConn = new SqlConnection(Helper.GetCon());
                         SqlCommand cmd = new SqlCommand();

@@ -76,10 +76,10 @@ namespace helpdesk.helpdesk.ajax
             return s.Replace("'", "''");
         }
 
-        public DataSet GetData(int _Index, int PageSize)
+        public DataSet GetData(int pageIndex, int pageSize)
         {
-            int fromSize = _Index * PageSize;
-            int toSize = (_Index + 1) * PageSize;
+            int fromSize = pageIndex * pageSize;
+            int toSize = (pageIndex + 1) * pageSize;
 
            
             string sql = " select * from (select row_number() over(order by id desc) as Indexs,auditstatus,isbid, id,projtypes,projname,days,bidbzjmoney,maxmoney,companycer,bidarealimit,starttime,biddate,bidmethod,projmgrname,projarea  from bid_lists  where 1=1 ";

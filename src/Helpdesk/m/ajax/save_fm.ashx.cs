@@ -26,7 +26,6 @@ namespace helpdesk.m.ajax
         public string processImg(string imgdata)
         {
 
-            var sb = new System.Text.StringBuilder();
             string rdir = helpdesk.AppHelper.GetAppPath() + "uploads/" + DateTime.Now.ToString("yyyy-MM") + "/";
             string dir = Server.MapPath(rdir);
             if (!Directory.Exists(dir))
@@ -35,8 +34,7 @@ namespace helpdesk.m.ajax
             }
 
 
-            string base64 = imgdata;
-            byte[] arr = Convert.FromBase64String(base64);
+            byte[] arr = Convert.FromBase64String(imgdata);
             string fn = Guid.NewGuid().ToString() + ".jpg";
             string relFilePath = rdir + fn;
 
