@@ -74,7 +74,7 @@ namespace ServiceDesk.Admin
                         email.Text = uinfocol["email"].ToString();
                         mobile.Text = uinfocol["mobile"].ToString();
 
-                        department.Text = uinfocol["department"].ToString(); ;
+                        department.Text = uinfocol["department"].ToString();
                         displayname.Text = uinfocol["displayname"].ToString();
                         tel.Text = uinfocol["tel"].ToString();
                         fax.Text = uinfocol["fax"].ToString();
@@ -125,9 +125,7 @@ namespace ServiceDesk.Admin
 
          
 
-            string strcls;
-            strcls = "<script language=javascript>parent.location.href=parent.location.href; ;parent.layer.closeAll();</script>";
-            this.Page.RegisterClientScriptBlock("close", strcls);
+            this.Page.RegisterClientScriptBlock("close", "<script language=javascript>parent.location.href=parent.location.href; ;parent.layer.closeAll();</script>");
            
           
 
@@ -141,8 +139,8 @@ namespace ServiceDesk.Admin
         protected void add_Click(object sender, EventArgs e)
         {
           
-               int isok = UsersHelper.AddUser(username.Text, password.Text, displayname.Text, office.Text, fax.Text, tel.Text, email.Text, department.Text, image_small.Text, sex.SelectedItem.Value, title.Text, staffcode.Text, intro.Text, mobile.Text ,"");
-               if (isok > 0)
+               int newUid = UsersHelper.AddUser(username.Text, password.Text, displayname.Text, office.Text, fax.Text, tel.Text, email.Text, department.Text, image_small.Text, sex.SelectedItem.Value, title.Text, staffcode.Text, intro.Text, mobile.Text ,"");
+               if (newUid > 0)
                {
                    if (cb_notice.Checked)
                    {
@@ -153,9 +151,7 @@ namespace ServiceDesk.Admin
 
 
 
-                   string strcls;
-                   strcls = "<script language=javascript>parent.location.href=parent.location.href; ;parent.layer.closeAll();</script>";
-                   this.Page.RegisterClientScriptBlock("close", strcls);
+                   this.Page.RegisterClientScriptBlock("close", "<script language=javascript>parent.location.href=parent.location.href; ;parent.layer.closeAll();</script>");
 
                }
                else
