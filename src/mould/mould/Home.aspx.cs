@@ -39,8 +39,8 @@ namespace mould.mould
                 {
                     try
                     {
-                        string avtor = System.Web.HttpContext.Current.Request.Cookies["userinfo"]["avtor"];
-                        img_avtor.ImageUrl =Server.UrlDecode(avtor);
+                        string avatar = System.Web.HttpContext.Current.Request.Cookies["userinfo"]["avtor"];
+                        img_avtor.ImageUrl =Server.UrlDecode(avatar);
                     }
                     catch { }
                 }

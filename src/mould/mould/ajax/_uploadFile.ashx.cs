@@ -82,10 +82,10 @@ namespace mould.mould.ajax
             System.Web.HttpFileCollection filecoll = System.Web.HttpContext.Current.Request.Files;
             string filename = System.IO.Path.GetFileName(filecoll[0].FileName);
             string extname = System.IO.Path.GetExtension(filecoll[0].FileName);
-            string ext = Helper.ReadConfigValue(Helper.ReadConfigXml("~/app_data/allow_ext.xml"), "allow_ext") + "";
-            ext = ext.ToLower();
+            string allowExt = Helper.ReadConfigValue(Helper.ReadConfigXml("~/app_data/allow_ext.xml"), "allow_ext") + "";
+            allowExt = allowExt.ToLower();
 
-            if (!ext.Contains(extname.ToLower()))
+            if (!allowExt.Contains(extname.ToLower()))
             {
                 return;
             }
