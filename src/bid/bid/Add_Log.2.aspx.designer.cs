@@ -1,6 +1,0 @@
-namespace bid.bid
-{
-    public partial class Add_Log
-    {
-    }
-}
