@@ -22,7 +22,7 @@ namespace Book
 
             if (!Page.IsPostBack)
             {
-                DataTable dt = UsersHelper.GetUserInfoById((uid));
+                DataTable dt = UsersHelper.GetUserInfoById(uid);
 
                 if (dt.Rows.Count > 0)
                 {
@@ -41,7 +41,7 @@ namespace Book
 
                     avtor= image_small.Text = dr["avtor"].ToString();
 
-                    txt_intro.Text = dr["intro"].ToString(); ;
+                    txt_intro.Text = dr["intro"].ToString();
 
                     mobile.Text = dr["mobile"].ToString();
 
@@ -63,11 +63,11 @@ namespace Book
 
         protected void submit_Click(object sender, EventArgs e)
         {
-            string stauts = "1";
+            string isstaff = "1";
             string ismgr = "0";
             string issec = "0";
 
-            stauts = cb_isstaff.Checked ? "1" : "0";
+            isstaff = cb_isstaff.Checked ? "1" : "0";
             ismgr = cb_ismgr.Checked ? "1" : "0";
             issec = cb_issec.Checked ? "1" : "0"; 
 
