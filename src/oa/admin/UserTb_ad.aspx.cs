@@ -15,7 +15,7 @@ namespace oa.admin
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected Label lbl_result;
 
-        ArrayList array2 = new ArrayList();
+        ArrayList adUsernames = new ArrayList();
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Request.QueryString["from"] == "exe")
@@ -36,10 +36,10 @@ namespace oa.admin
 
         public void Do()
         {
-            string[]array=System.IO.File.ReadAllLines(HttpContext.Current.Server.MapPath("~/app_data/ad.xml"));
-            for(int i=0;i<array.Length;i++)
+            string[]lines=System.IO.File.ReadAllLines(HttpContext.Current.Server.MapPath("~/app_data/ad.xml"));
+            for(int i=0;i<lines.Length;i++)
             {
-                string line = array[i];
+                string line = lines[i];
                 if(line!="")
                 {
                     string[] linearray = line.Split(';');
@@ -54,7 +54,7 @@ namespace oa.admin
                         conn.Open();
                         foreach (ADUserInfo item in list)
                         {
-                            array2.Add(item.Username);
+                            adUsernames.Add(item.Username);
                             cmd.CommandText = @"
 
                 if(not exists( select * from users_users where username=@username ))
@@ -94,7 +94,7 @@ namespace oa.admin
 
             if (Request.QueryString["del"] == "1")
             {
-                Delete1(); 
+                DeleteUsersNotInAd(); 
             }
             ExeDept();
 
@@ -113,24 +113,24 @@ namespace oa.admin
 
         }
 
-        public void Delete1()
+        public void DeleteUsersNotInAd()
         {
             DataSet ds = DBHelper.Instance.ExeDataSet(" select username from users_users ");
 
-            ArrayList array1 = new ArrayList();
+            ArrayList storedList = new ArrayList();
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
-                array1.Add(dr["username"].ToString());
+                storedList.Add(dr["username"].ToString());
             }
 
-            string[] array3 = (string[])array1.ToArray(typeof(string));
-            string[] array4 = (string[])array2.ToArray(typeof(string));
+            string[] storedUsernames = (string[])storedList.ToArray(typeof(string));
+            string[] foundUsernames = (string[])adUsernames.ToArray(typeof(string));
 
-            IEnumerable<string> diff = array3.Except(array4);
+            IEnumerable<string> diff = storedUsernames.Except(foundUsernames);
             string strsql = " delete from users_users where username in ('-1'  ";
-            foreach (var stockRecord in diff)
+            foreach (var username in diff)
             {
-                strsql += " ,'" + (stockRecord + "").Replace("'", "''") + "'";
+                strsql += " ,'" + (username + "").Replace("'", "''") + "'";
             }
             strsql += ",  '-2' ) ";
             DBHelper.Instance.ExeNonquery(strsql);
