@@ -117,9 +117,9 @@ on A.name=b.coldbname
                 foreach (DataRow item in ds.Tables[0].Rows)
                 {
 
-                    ICell cellT12 = row.CreateCell(idx);
-                    cellT12.CellStyle = styleB;
-                    cellT12.SetCellValue(item["colExcelName"].ToString());
+                    ICell headerCell = row.CreateCell(idx);
+                    headerCell.CellStyle = styleB;
+                    headerCell.SetCellValue(item["colExcelName"].ToString());
 
                     idx++;
                 }
