@@ -83,15 +83,15 @@ namespace bid.bid.ajax
 
                 //记录日志
                 DateTime currentTime = System.DateTime.Now;
-                string ipaddress = UserHelper.GetUserName;
-                string _ipaddress = UserHelper.GetUserId.ToString();
+                string userName = UserHelper.GetUserName;
+                string userId = UserHelper.GetUserId.ToString();
 
-                LogHelper.InsertBidLog(vid, currentTime, "新建", "新建项目", "", ipaddress, ipaddress, _ipaddress, currentTime, "0");
+                LogHelper.InsertBidLog(vid, currentTime, "新建", "新建项目", "", userName, userName, userId, currentTime, "0");
                 Response.Write(vid);
             }
-            catch (Exception exp2)
+            catch (Exception exp)
             {
-                Response.Write(exp2.Message);
+                Response.Write(exp.Message);
             }
         }
 
@@ -136,11 +136,11 @@ namespace bid.bid.ajax
 
                 //记录日志
                 DateTime currentTime = System.DateTime.Now;
-                string ipaddress = UserHelper.GetUserName;
-                string _ipaddress = UserHelper.GetUserId.ToString();
+                string userName = UserHelper.GetUserName;
+                string userId = UserHelper.GetUserId.ToString();
 
                 //更新
-                LogHelper.InsertBidLog(ID, currentTime, "更新", "更新项目", "", ipaddress, ipaddress, _ipaddress, currentTime, "0");
+                LogHelper.InsertBidLog(ID, currentTime, "更新", "更新项目", "", userName, userName, userId, currentTime, "0");
                 Response.Write(ID);
             }
             catch (Exception exp)

@@ -70,9 +70,9 @@ namespace bid.bid.ajax
 
                 Response.Write(vid);
             }
-            catch (Exception exp2)
+            catch (Exception exp)
             {
-                Response.Write(exp2.Message);
+                Response.Write(exp.Message);
             }
         }
 

@@ -18,13 +18,13 @@ namespace bid.bid.ajax
 
 
 
-                string sqll = " delete from edoc_docs   where guid=@guid";
+                string sql = " delete from edoc_docs   where guid=@guid";
 
                 SqlParameter[] parames = {
                     new SqlParameter("@guid", guid ?? "")
                     };
 
-                DBHelper.Instance.ExeNonquery(sqll, parames);
+                DBHelper.Instance.ExeNonquery(sql, parames);
 
             }
 

@@ -30,7 +30,7 @@ namespace bid.bid.ajax
             string docguid = Request["guid"];
 
             SqlParameter[] p = {
-                new SqlParameter("@guid",(object)docguid ?? "")
+                new SqlParameter("@guid",docguid ?? "")
                 };
 
             DBHelper.Instance.ExeNonquery(" update edoc_docs set isdelete=1 where guid=@guid", p);
