@@ -23,9 +23,9 @@ namespace bid.bid.ajax_bid
 
             if (Request.QueryString["t"] == "delpay")
             {
-                string ids = Request["id"];
-                string pid = DBHelper.Instance.ExeScalar("select pid from sln_pay where id=@id", new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@id", int.Parse(ids)) }) + "";
-                DBHelper.Instance.ExeNonquery(" delete from sln_pay where id=" + int.Parse(ids));
+                string id = Request["id"];
+                string pid = DBHelper.Instance.ExeScalar("select pid from sln_pay where id=@id", new System.Data.SqlClient.SqlParameter[] { new System.Data.SqlClient.SqlParameter("@id", int.Parse(id)) }) + "";
+                DBHelper.Instance.ExeNonquery(" delete from sln_pay where id=" + int.Parse(id));
                 PayHelper.FixPay(pid);
             }
 
@@ -33,9 +33,9 @@ namespace bid.bid.ajax_bid
             {
                 String ids = ToIdList(Server.UrlDecode(Request["id"]));
 
-                string x = " delete from bid_lists where  id in (" + ids + ") ";
+                string sql = " delete from bid_lists where  id in (" + ids + ") ";
 
-                DBHelper.Instance.ExeNonquery(x);
+                DBHelper.Instance.ExeNonquery(sql);
 
             }
 
@@ -46,9 +46,9 @@ namespace bid.bid.ajax_bid
                 String status = int.Parse(Request["status"]).ToString();
                 String ids = ToIdList(Server.UrlDecode(Request["id"]));
 
-                string x = " update  bid_lists set isbid=" + status + " where  id in (" + ids + ") ";
+                string sql = " update  bid_lists set isbid=" + status + " where  id in (" + ids + ") ";
 
-                DBHelper.Instance.ExeNonquery(x);
+                DBHelper.Instance.ExeNonquery(sql);
 
             }
 
@@ -59,9 +59,9 @@ namespace bid.bid.ajax_bid
                 String status = int.Parse(Request["status"]).ToString();
                 String ids = ToIdList(Server.UrlDecode(Request["id"]));
 
-                string x = " update  bid_lists set is_bzj_return=" + status + " where  id in (" + ids + ") ";
+                string sql = " update  bid_lists set is_bzj_return=" + status + " where  id in (" + ids + ") ";
 
-                DBHelper.Instance.ExeNonquery(x);
+                DBHelper.Instance.ExeNonquery(sql);
 
             }
 
@@ -71,9 +71,9 @@ namespace bid.bid.ajax_bid
                 String status = int.Parse(Request["status"]).ToString();
                 String ids = ToIdList(Server.UrlDecode(Request["id"]));
 
-                string x = " update  bid_lists set is_bzj_give=" + status + " where  id in (" + ids + ") ";
+                string sql = " update  bid_lists set is_bzj_give=" + status + " where  id in (" + ids + ") ";
 
-                DBHelper.Instance.ExeNonquery(x);
+                DBHelper.Instance.ExeNonquery(sql);
 
             }
 

@@ -77,8 +77,8 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
             }
 
 
-            DateTime dt1 = DateTime.Parse(Request["year"] + "-1-1");
-            DateTime dt2_ = DateTime.Parse(Request["year"] + "-12-31");
+            DateTime yearStart = DateTime.Parse(Request["year"] + "-1-1");
+            DateTime yearEnd = DateTime.Parse(Request["year"] + "-12-31");
 
 
 
@@ -91,16 +91,16 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
                 DateTime t_start = Convert.ToDateTime(dr["start"]);
                 DateTime t_end = Convert.ToDateTime(dr["end"]);
 
-                if (hasInter(t_start, t_end, dt1, dt2_, ismilestone))
+                if (hasInter(t_start, t_end, yearStart, yearEnd, ismilestone))
                 {
                     DataRow dr2 = dt2.NewRow();
                     dr2["value"] = value;
                     dr2["ismilestone"] = ismilestone;
                     dr2["color"] = color;
-                    if (t_start < dt1)
-                        t_start = dt1;
-                    if (t_end > dt2_)
-                        t_end = dt2_;
+                    if (t_start < yearStart)
+                        t_start = yearStart;
+                    if (t_end > yearEnd)
+                        t_end = yearEnd;
                     dr2["start"] = t_start.ToString("yyyy-MM-dd");
                     dr2["end"] = t_end.ToString("yyyy-MM-dd");
 
@@ -113,7 +113,7 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
 
         }
 
-        public bool hasInter(DateTime dt1, DateTime dt2, DateTime start, DateTime end, string ismilestone)
+        public bool hasInter(DateTime taskStart, DateTime taskEnd, DateTime start, DateTime end, string ismilestone)
         {
             if (ismilestone == "1")
             {
@@ -121,7 +121,7 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
             }
             else
             {
-                if (dt1 > end || dt2 < start) return false; else return true;
+                if (taskStart > end || taskEnd < start) return false; else return true;
             }
 
 

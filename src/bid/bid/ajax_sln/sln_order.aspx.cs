@@ -11,7 +11,7 @@ namespace bid.bid.ajax_sln
         {
             string ids = Request["ids"];
             string indexs = Request["indexs"];
-            string str="";
+            string sql="";
             string[] sids =ids.Split(';');
             string[] sindexs = indexs.Split(';');
 
@@ -19,15 +19,15 @@ namespace bid.bid.ajax_sln
             int n = sids.Length - 1;
             for (int i = 0; i < n; i++)
             {
-                 str = str + " update plan_info set orderid=" + int.Parse(sindexs[i]) + " where id=" + int.Parse(sids[i]) + " ; ";
+                 sql = sql + " update plan_info set orderid=" + int.Parse(sindexs[i]) + " where id=" + int.Parse(sids[i]) + " ; ";
             }
-            if (str != "")
+            if (sql != "")
             {
                 System.Data.SqlClient.SqlCommand sqlComm = new System.Data.SqlClient.SqlCommand();
                 System.Data.SqlClient.SqlConnection Conn = new System.Data.SqlClient.SqlConnection(Helper.GetCon());
                 sqlComm.Connection = Conn;
                 Conn.Open();
-                sqlComm.CommandText = str;
+                sqlComm.CommandText = sql;
                 sqlComm.ExecuteNonQuery();
                 Conn.Close();
             }  
