@@ -287,34 +287,34 @@ select @waituid= waituid from bid_lists where id="+id+" ;  \r\nselect email from
         /// <returns>下一级审批人 </returns>
         public string GetNextUserInfo()
         {
-            string xn = GetDdl(ddl_sc);
-            if (xn == "")
+            string nextUser = GetDdl(ddl_sc);
+            if (nextUser == "")
             {
-                xn = GetDdl(ddl_gc);
+                nextUser = GetDdl(ddl_gc);
             }
 
-            if (xn == "")
+            if (nextUser == "")
             {
-                xn = GetDdl(ddl_js);
+                nextUser = GetDdl(ddl_js);
             }
 
-            if (xn == "")
+            if (nextUser == "")
             {
-                xn = GetDdl(ddl_cw);
+                nextUser = GetDdl(ddl_cw);
             }
 
-            if (xn == "")
+            if (nextUser == "")
             {
-                xn = GetDdl(ddl_zjl);
+                nextUser = GetDdl(ddl_zjl);
             }
 
-            if (xn == "")
+            if (nextUser == "")
             {
-                xn = GetDdl(ddl_dsz);
+                nextUser = GetDdl(ddl_dsz);
             }
           
 
-            return xn;
+            return nextUser;
         
         }
 

@@ -40,7 +40,7 @@ namespace bid.bid
             dt2Time = dt2Time.AddDays(1);
             String dt2 = dt2Time.ToString();
             //sql参数
-            System.Data.SqlClient.SqlParameter[] SqlParameterS = new System.Data.SqlClient.SqlParameter[] {
+            System.Data.SqlClient.SqlParameter[] parameters = new System.Data.SqlClient.SqlParameter[] {
                 new System.Data.SqlClient.SqlParameter("@dt1",dt1),
                 new System.Data.SqlClient.SqlParameter("@dt2",dt2)
             };
@@ -51,7 +51,7 @@ namespace bid.bid
             sql += " select sum(bidbzjmoney) from bid_lists where   is_bzj_give=1 and biddate>=@dt1 and biddate<@dt2 ; ";
             sql += " select sum(bidbzjmoney) from bid_lists where  is_bzj_return=1 and biddate>=@dt1 and biddate<@dt2 ;";
             //输出结果集
-            System.Data.DataSet ds = DBHelper.Instance.ExeDataSet(sql, SqlParameterS);
+            System.Data.DataSet ds = DBHelper.Instance.ExeDataSet(sql, parameters);
             this.lbl_bid.Text = ds.Tables[0].Rows[0][0].ToString();
             this.lbl_total.Text = ds.Tables[1].Rows[0][0].ToString();
             if (this.lbl_total.Text != "0")

@@ -123,7 +123,7 @@ namespace bid.bid
             
 
 
-            string sql1 = @"
+            string sql = @"
             INSERT INTO [bid_lists]
            (
 
@@ -223,7 +223,7 @@ namespace bid.bid
      )
 select SCOPE_IDENTITY()
   ";
-            SqlParameter[] parms1 = new SqlParameter[] {
+            SqlParameter[] parms = new SqlParameter[] {
           
             new SqlParameter("@projname", txt_projname.Text),
             new SqlParameter("@is_bzj_give",this.cb_is_bzj_give.Checked?"1":"0"),
@@ -266,7 +266,7 @@ select SCOPE_IDENTITY()
              new SqlParameter("@isdraft", isdraft?"1":"0"),
             };
 
-            object _id = DBHelper.Instance.ExeScalar(sql1, parms1);
+            object _id = DBHelper.Instance.ExeScalar(sql, parms);
 
             //处理edoc_docs表中的信息
             long randid;
@@ -340,7 +340,7 @@ projmgrname=@projmgrname,
 
    
   ";
-            SqlParameter[] parms1 = new SqlParameter[] {
+            SqlParameter[] parms = new SqlParameter[] {
           
             new SqlParameter("@projname", txt_projname.Text),
             new SqlParameter("@is_bzj_give",this.cb_is_bzj_give.Checked?"1":"0"),
@@ -377,7 +377,7 @@ projmgrname=@projmgrname,
              new SqlParameter("@id",id)
 
             };
-            return DBHelper.Instance.ExeScalar(sql, parms1);
+            return DBHelper.Instance.ExeScalar(sql, parms);
 
         }
         

@@ -17,11 +17,11 @@ namespace bid.bid
             if (!Page.IsPostBack)
             {
                 //付款阶段
-                var dv_proj = BidParam.GetBidParamByType("paytype");
-                foreach (DataRowView d in dv_proj)
+                var payTypes = BidParam.GetBidParamByType("paytype");
+                foreach (DataRowView d in payTypes)
                 {
-                    var a = d["name"].ToString();
-                    lt_paypurpose2.Text += "<input type=radio lay-skin=primary name=paypurpose2  title=\"" + a + "\"  value=\"" + a + "\"/> ";
+                    var name = d["name"].ToString();
+                    lt_paypurpose2.Text += "<input type=radio lay-skin=primary name=paypurpose2  title=\"" + name + "\"  value=\"" + name + "\"/> ";
                 }
 
                 //新建

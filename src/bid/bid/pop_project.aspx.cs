@@ -40,8 +40,8 @@ namespace bid.bid
         {
             int page = int.Parse(Request["page"]); //当前页码
             int limit = int.Parse(Request["limit"]); //每页显示数量
-            int _p = (page - 1) * limit;
-            int _p1 = (page) * limit;
+            int firstRow = (page - 1) * limit;
+            int lastRow = (page) * limit;
 
 
             string order = Request["order"];
@@ -69,7 +69,7 @@ namespace bid.bid
             {
                 sql = sql + " and  projname like '%" + key.Replace("'", "''") + "%' ";
             }
-            sql = sql + " ) A  where Indexs>" + _p.ToString() + " and Indexs<=" + _p1.ToString();
+            sql = sql + " ) A  where Indexs>" + firstRow + " and Indexs<=" + lastRow;
 
             DataSet ds = DBHelper.Instance.ExeDataSet(sql);
 

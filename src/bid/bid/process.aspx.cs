@@ -13,14 +13,14 @@ namespace bid.bid
             if (!Page.IsPostBack)
             {
                 //阶段
-                var procstep = BidParam.GetBidParamByType("procstep");
-                ddl_procstep.DataSource = procstep;
+                var dv = BidParam.GetBidParamByType("procstep");
+                ddl_procstep.DataSource = dv;
                 ddl_procstep.DataTextField = "name";
                 ddl_procstep.DataValueField = "name";
                 ddl_procstep.DataBind();
-                procstep = BidParam.GetBidParamByType("procresult");
+                dv = BidParam.GetBidParamByType("procresult");
 
-                dd_result.DataSource = procstep;
+                dd_result.DataSource = dv;
                 dd_result.DataTextField = "name";
                 dd_result.DataValueField = "name";
                 dd_result.DataBind();

@@ -49,25 +49,25 @@ namespace bid.bid
                     var r = ds.Tables[0].Rows[0];
 
 
-                    foreach (Control s in pnl1.Controls)
+                    foreach (Control ctl in pnl1.Controls)
                     {
-                        if (s is Label)
+                        if (ctl is Label)
                         {
-                            if (s.ClientID.StartsWith("dt_"))
+                            if (ctl.ClientID.StartsWith("dt_"))
                             {
-                                string t = r[s.ClientID.Replace("dt_","")].ToString();
-                                if (t != "")
+                                string value = r[ctl.ClientID.Replace("dt_","")].ToString();
+                                if (value != "")
                                 {
-                                    DateTime t2 = DateTime.Parse(t);
+                                    DateTime date = DateTime.Parse(value);
 
-                                    if (t2.Year!=1900)
-                                        ((Label)s).Text =t2.ToString("yyyy-MM-dd");
+                                    if (date.Year!=1900)
+                                        ((Label)ctl).Text =date.ToString("yyyy-MM-dd");
                                 }
                                 
                             }
                             else
                             {
-                                ((Label)s).Text = r[s.ClientID].ToString();
+                                ((Label)ctl).Text = r[ctl.ClientID].ToString();
                             }
                         }
                     }

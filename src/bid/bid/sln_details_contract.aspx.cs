@@ -38,11 +38,11 @@ namespace bid.bid
             dv.RowFilter = "guid='" + guid?.ToString() + "'";
             foreach (System.Data.DataRowView dr in dv)
             {
-                string f = dr["filename"].ToString();
+                string filename = dr["filename"].ToString();
 
 
                 html += "<div class=item>";
-                    if (f.ToLower().EndsWith(".xlsx"))
+                    if (filename.ToLower().EndsWith(".xlsx"))
                 {
                     html += "<a target=_blank href=\"excel.aspx?url=" + HttpUtility.UrlEncode(dr["filepath"]?.ToString()) + "\" class='layui-btn layui-btn-warm layui-btn-sm' >在线编辑</a>";
                 }

@@ -26,15 +26,15 @@ namespace bid.bid
                 if (Request.QueryString["tid"] != null)
                 {
                     var reValue = DBHelper.Instance.ExeScalar(" select isclose from plan_info where id=" + int.Parse(Request.QueryString["tid"]));
-                    string val2 = reValue.ToString();
-                    if (val2 == "0" || val2 == "")
+                    string isclose = reValue.ToString();
+                    if (isclose == "0" || isclose == "")
                     {
-                        val2 = "1";
+                        isclose = "1";
                     }
                     else {
-                        val2 = "0";
+                        isclose = "0";
                     }
-                    DBHelper.Instance.ExeScalar(" update plan_info set isclose=" + val2 + " where id=" + int.Parse(Request.QueryString["tid"]));
+                    DBHelper.Instance.ExeScalar(" update plan_info set isclose=" + isclose + " where id=" + int.Parse(Request.QueryString["tid"]));
                     Response.Redirect("sln_details_reporting.aspx?pid=" + pid);
                 }
                 if (Request.QueryString["tlock"] != null)

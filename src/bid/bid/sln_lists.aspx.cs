@@ -25,8 +25,8 @@ namespace bid.bid
 
                     int page = int.Parse(Request["page"]);
                     int limit = int.Parse(Request["limit"]);
-                    int MinR = ((page - 1) * limit);
-                    int MaxR = page * limit;
+                    int firstRow = ((page - 1) * limit);
+                    int lastRow = page * limit;
                     string order = (Request["order"] ?? "").ToLower() == "desc" ? "desc" : "asc";
                     string orderfield = "[" + (string.IsNullOrEmpty(Request["field"]) ? "id" : Request["field"]).Replace("]", "]]") + "]";
                     string projtypes = (Request["projtypes"] ?? "").Replace("'", "''");
@@ -79,14 +79,14 @@ namespace bid.bid
                         }
                     }
 
-                    sql = sql + " ) A  where Indexs>" + MinR.ToString() + " and Indexs<=" + MaxR.ToString();
+                    sql = sql + " ) A  where Indexs>" + firstRow + " and Indexs<=" + lastRow;
 
 
                     DataSet dsdata = DBHelper.Instance.ExeDataSet(sql);
 
 
-                    string robj = ("{\"code\":0,\"msg\":\"\",\"count\":" + totalcounts + ",\"data\":" + Newtonsoft.Json.JsonConvert.SerializeObject(dsdata.Tables[0]) + "}");
-                    Response.Write(robj);
+                    string jsonData = ("{\"code\":0,\"msg\":\"\",\"count\":" + totalcounts + ",\"data\":" + Newtonsoft.Json.JsonConvert.SerializeObject(dsdata.Tables[0]) + "}");
+                    Response.Write(jsonData);
                     Response.End();
                 }
 

@@ -67,14 +67,14 @@ namespace bid.bid
             }
 
 
-            int per0 =int.Parse( per?.ToString() ??"");
+            int percent =int.Parse( per?.ToString() ??"");
 
 
-            if (per0 <= 30)
+            if (percent <= 30)
                 return "layui-bg-red";
-            else if (per0 <= 50)
+            else if (percent <= 50)
                 return "layui-bg-orange";
-            else if (per0 <= 80)
+            else if (percent <= 80)
                 return "layui-bg-blue";
             else
                 return "";
