@@ -20,14 +20,14 @@ namespace bid.bid
             if (!Page.IsPostBack)
             {
                 paydate.Text = DateTime.Now.ToString("yyyy-MM-dd");
-                string temp = DBHelper.Instance.ExeScalar("select bidprice from sln_lists where pid=" + int.Parse(pid)) + "";
-                if (temp == "")
+                string price = DBHelper.Instance.ExeScalar("select bidprice from sln_lists where pid=" + int.Parse(pid)) + "";
+                if (price == "")
                 {
                     bidprice.Text = "0";
                 }
                 else
                 {
-                    bidprice.Text = temp.ToString();
+                    bidprice.Text = price;
                 }
             }
 

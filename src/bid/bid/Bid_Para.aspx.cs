@@ -21,9 +21,9 @@ namespace bid.bid
             }
         }
 
-        public string IsHover(string _t)
+        public string IsHover(string type)
         {
-            if (_t == currenttype)
+            if (type == currenttype)
             {
                 return "layui-this";
             }

@@ -32,13 +32,13 @@ namespace bid.bid
             {
                 DataSet _ds = TipHelper.GetTip();
 
-                int _b1 = int.Parse(_ds.Tables[0].Rows[0][0].ToString());
-                int _b2 = int.Parse(_ds.Tables[1].Rows[0][0].ToString());
-                int _b3 = int.Parse(_ds.Tables[2].Rows[0][0].ToString());
-                int c = _b1 + _b2 + _b3;
-                if (c > 0)
+                int signupCount = int.Parse(_ds.Tables[0].Rows[0][0].ToString());
+                int openingCount = int.Parse(_ds.Tables[1].Rows[0][0].ToString());
+                int passedCount = int.Parse(_ds.Tables[2].Rows[0][0].ToString());
+                int total = signupCount + openingCount + passedCount;
+                if (total > 0)
                 {
-                    lbl_count.Text = "(" + c.ToString() + ")";
+                    lbl_count.Text = "(" + total.ToString() + ")";
                     lbl_count.ForeColor = Color.Red;
                 }
                 else

@@ -16,7 +16,7 @@ namespace bid.bid
         }
         protected void btn_upload_Click(object sender, EventArgs e)
         {
-            string Fname = System.IO.Path.GetFileName(f.PostedFile.FileName);
+            string fileName = System.IO.Path.GetFileName(f.PostedFile.FileName);
             string fileExtension = System.IO.Path.GetExtension(f.FileName).ToLower();
         
             if (Request.QueryString["t"] == "img")
@@ -32,7 +32,7 @@ namespace bid.bid
 
             string id = Request.QueryString["id"];
             string filepath = AppHelper.SaveFile(f);
-            string node = " <a  href=\"" + filepath + "\">" + HttpUtility.HtmlEncode(Fname) + "</a>"; 
+            string node = " <a  href=\"" + filepath + "\">" + HttpUtility.HtmlEncode(fileName) + "</a>"; 
 
             SqlParameter[] p = {
                 new SqlParameter("@node",node),

@@ -39,11 +39,11 @@ namespace bid.bid
                 }
 
                 DataSet _ds = TipHelper.GetCount(uid);
-                string _str = _ds.Tables[0].Rows[0][0].ToString();
+                string auditCount = _ds.Tables[0].Rows[0][0].ToString();
 
-                if (_str != "0")
+                if (auditCount != "0")
                 {
-                    lbl_auditcount.Text = "<font color=red>(" + _str + ")</font>";
+                    lbl_auditcount.Text = "<font color=red>(" + auditCount + ")</font>";
                     lbl_auditcount.Visible = true;
                 }
                 else
