@@ -59,7 +59,7 @@ namespace bid.bid
                     try
                     {
                         string sql = " select id from edoc_folder where projid=@projid";
-                        this.treeid = DNHelper.DbProvider.DBHelper.Instance.ExeScalar(sql, new SqlParameter[] { new SqlParameter("@projid", Request.QueryString["id"]) }).ToString();
+                        this.treeid = DBHelper.Instance.ExeScalar(sql, new SqlParameter[] { new SqlParameter("@projid", Request.QueryString["id"]) }).ToString();
                     }
                     catch
                     {
@@ -260,7 +260,7 @@ select SCOPE_IDENTITY()
             new SqlParameter("@note",txt_note.Text),
 
             new SqlParameter("@opuid",opuid),
-            new SqlParameter("@opusername",opusername.ToString()),
+            new SqlParameter("@opusername",opusername),
             new SqlParameter("@opdate",DateTime.Now),
             new SqlParameter("@stepname", txt_stepname.Text),
              new SqlParameter("@isdraft", isdraft?"1":"0"),

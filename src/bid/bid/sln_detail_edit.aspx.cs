@@ -58,7 +58,6 @@ namespace bid.bid
                         "        insert into  sln_lists(pid) values (@pid)         end ";
             DBHelper.Instance.ExeNonquery(sql, new SqlParameter[] { new SqlParameter("@pid", pid) });
 
-            int uid = 0;
 
 
             if (sdays.Text == "")
