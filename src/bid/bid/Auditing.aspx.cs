@@ -29,7 +29,6 @@ namespace bid.bid
         protected void btnSubmit_Click(object sender, EventArgs e)
         {
             Session["c"] = null;
-            int status = 1;
             int id = int.Parse(this.Request.QueryString["id"]);
 
             string sql = " select * from bid_lists where id=" + id;
@@ -96,7 +95,6 @@ namespace bid.bid
                     DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
-            status++;
             //==2 工程部
             if (gcuid == uid.ToString())
             {
@@ -129,7 +127,6 @@ namespace bid.bid
                     DBHelper.Instance.ExeNonquery(" update bid_lists set waituid=0,waitname='' where id=@id", new SqlParameter[] { new SqlParameter("@id", id) });
                 }
             }
-            status++;
             //==3 技术部
             if (jsuid == uid.ToString())
             {
@@ -159,7 +156,6 @@ namespace bid.bid
                 }
             }
 
-            status++;
             //==4 财务部
             if (cwuid == uid.ToString())
             {
@@ -183,7 +179,6 @@ namespace bid.bid
                 }
             }
 
-            status++;
             //==5 总经理
             if (zjluid == uid.ToString())
             {
@@ -201,7 +196,6 @@ namespace bid.bid
                 }
             }
 
-            status++;
             //==6 董事长
             if (dszuid == uid.ToString())
             {
@@ -210,7 +204,6 @@ namespace bid.bid
 
             }
 
-            status++;
             sql = @"insert into sh_logs (shid,uid,myauditstatus,myauditnote) values (" + id + "," + uid + ",@auditstatus,@note)";
 
             DBHelper.Instance.ExeNonquery(sql, AuditParams(auditstatus, audittxt));

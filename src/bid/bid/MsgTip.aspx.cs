@@ -20,13 +20,9 @@ namespace bid.bid
                 }
 
                 DataSet _ds = TipHelper.GetTip();
-                string _b1 = _ds.Tables[0].Rows[0][0].ToString();
-                string _b2 = _ds.Tables[1].Rows[0][0].ToString();
-                string _b3 = _ds.Tables[2].Rows[0][0].ToString();
-
-                lbl_baoming.Text = _b1;
-                lbl_bid.Text = _b2;
-                lbl_passed.Text = _b3;
+                lbl_baoming.Text = _ds.Tables[0].Rows[0][0].ToString();
+                lbl_bid.Text = _ds.Tables[1].Rows[0][0].ToString();
+                lbl_passed.Text = _ds.Tables[2].Rows[0][0].ToString();
 
                 if (lbl_baoming.Text != "0")
                 {
