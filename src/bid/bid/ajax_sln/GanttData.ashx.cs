@@ -69,11 +69,11 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
 
 
             //先根据年度范围过滤 
-            DataTable dt2 = new DataTable();
+            DataTable yearRows = new DataTable();
 
             foreach (DataColumn dc in dt.Columns)
             {
-                dt2.Columns.Add(dc.ColumnName, dc.DataType);
+                yearRows.Columns.Add(dc.ColumnName, dc.DataType);
             }
 
 
@@ -93,7 +93,7 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
 
                 if (hasInter(t_start, t_end, yearStart, yearEnd, ismilestone))
                 {
-                    DataRow dr2 = dt2.NewRow();
+                    DataRow dr2 = yearRows.NewRow();
                     dr2["value"] = value;
                     dr2["ismilestone"] = ismilestone;
                     dr2["color"] = color;
@@ -104,11 +104,11 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
                     dr2["start"] = t_start.ToString("yyyy-MM-dd");
                     dr2["end"] = t_end.ToString("yyyy-MM-dd");
 
-                    dt2.Rows.Add(dr2);
+                    yearRows.Rows.Add(dr2);
                 }
             }
 
-            Response.Write(JsonHelper.DateTableToJson(dt2));
+            Response.Write(JsonHelper.DateTableToJson(yearRows));
 
 
         }
