@@ -22,14 +22,14 @@ namespace Worklog
 
             if (Application["c" + uid] != null)
             {
-                var c = int.Parse(Application["c" + uid].ToString());
-                if (c > 5)
+                var failures = int.Parse(Application["c" + uid].ToString());
+                if (failures > 5)
                 {
                     Helper.Result(this, "你多次修改失败，系统暂停修改密码");
                     return; 
                 }
-                c++;
-                Application["c" + uid] = c;
+                failures++;
+                Application["c" + uid] = failures;
             }
             else
             {
