@@ -55,9 +55,7 @@ public partial class DtHelper
     {
         string[] weekdays = new string[] { "周日", "周一", "周二", "周三", "周四", "周五", "周六" };
 
-        string week = weekdays[Convert.ToInt32(dt.DayOfWeek)];
-
-        return week;
+        return weekdays[Convert.ToInt32(dt.DayOfWeek)];
     }
 
     //取得日期

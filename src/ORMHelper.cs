@@ -119,7 +119,7 @@ public class ORMHelper
                     }
                     else
                     {
-                        sqlWhat += AddParam(parameters, (txt).Text.Replace("\r\n", "<br>")) + " ,";
+                        sqlWhat += AddParam(parameters, txt.Text.Replace("\r\n", "<br>")) + " ,";
                     }
                 }
             }
@@ -368,7 +368,7 @@ public class ORMHelper
                     }
                     else
                     {
-                        sqlWhat += "   " + name + "= " + AddParam(parameters, (txt).Text.Replace("\r\n", "<br>").Replace("'", "")) + " ,";
+                        sqlWhat += "   " + name + "= " + AddParam(parameters, txt.Text.Replace("\r\n", "<br>").Replace("'", "")) + " ,";
                     }
                 }
             }

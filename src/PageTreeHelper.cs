@@ -101,8 +101,7 @@ public class PageTreeHelper
     public static int GetPageChildCount(int pid)
     {
         string sql = " select count(*) from v_folder where parentid=" + pid;
-        int c = int.Parse(DBHelper.Instance.ExeScalar(sql).ToString());
-        return c;
+        return int.Parse(DBHelper.Instance.ExeScalar(sql).ToString());
     }
 
     /// <summary>

@@ -44,8 +44,6 @@ public partial class SimlpeUploadFile : System.Web.UI.Page
 
             string dt = DateTime.Now.ToString("yyMMddHHmmss");
             string div = "div_" + dt;
-            string a = "a_" + dt;
-            string r = "r_" + dt;
 
 
 

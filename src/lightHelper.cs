@@ -22,7 +22,6 @@ public class LightHelper
         DateTime ActureEndDate = DateTime.Parse(actureEndDate.ToString());
         string IsClose = IsClosed.ToString();
 
-        int days = (PlanStartDate - DateTime.Now).Days;
         if (IsClose == "1")
         {
             return "<img src='images/gray.jpg' alt='Task has been closed!' />";

@@ -19,7 +19,7 @@ public class ModelTools
             {
                 if (pT.CanWrite)
                 {
-                    if ((pS.Name.ToString() != "id") && (pS.Name.ToString() != "guid") && (pS.Name.ToString() != "guid2") && (pS.Name.ToString() != "createdate") && (pS.Name.ToString() != exclud))
+                    if ((pS.Name != "id") && (pS.Name != "guid") && (pS.Name != "guid2") && (pS.Name != "createdate") && (pS.Name != exclud))
                     {
                         pT.SetValue(target, pS.GetValue(source));
                     }

@@ -34,8 +34,8 @@ update sln_lists set remainprice=bidprice-@total where pid=@pid";
     public static string FormatMoney(string money,bool showShape=true)
     {
         System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.CultureInfo("zh-CN", false).NumberFormat;
-        if (money==null || money.ToString() == "") money = "0";
-        string strMoney = double.Parse(money.ToString()).ToString("c0", numberFormat);
+        if (money==null || money == "") money = "0";
+        string strMoney = double.Parse(money).ToString("c0", numberFormat);
 
         if (showShape)
         {

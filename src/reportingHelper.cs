@@ -32,7 +32,7 @@ public class ReportingHelper
             {
                 LinkButton linkButton = (LinkButton)c;
 
-                if (linkButton.CommandArgument.ToString() == month.ToString())
+                if (linkButton.CommandArgument == month.ToString())
                 {
                     linkButton.CssClass = "btn btn-flat btn-xs bg-green";
                 }
@@ -146,7 +146,6 @@ public class ReportingHelper
                         {
                             HtmlTableCell htd = new HtmlTableCell();
                             htd.Attributes.Add("class", "tbcell");
-                            content = "";
                             content = "<div class=cellred>" + dv.Count + "</div>";
                             htd.Controls.Add(new LiteralControl(content));
                             htr.Cells.Add(htd);
