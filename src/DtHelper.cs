@@ -14,11 +14,11 @@ public partial class DtHelper
         {
             try
             {
-                DateTime dt2 = DateTime.Parse(dt.ToString());
+                DateTime date = DateTime.Parse(dt.ToString());
 
-                if ((dt2).Year == 1900) return "--";
+                if (date.Year == 1900) return "--";
 
-                return dt2.ToString("yyyy-MM-dd");
+                return date.ToString("yyyy-MM-dd");
             }
             catch
             {
@@ -37,11 +37,11 @@ public partial class DtHelper
         {
             try
             {
-                DateTime dt2 = DateTime.Parse(dt.ToString());
+                DateTime date = DateTime.Parse(dt.ToString());
 
-                if ((dt2).Year == 1900) return "--";
+                if (date.Year == 1900) return "--";
 
-                return dt2.ToString("MM-dd");
+                return date.ToString("MM-dd");
             }
             catch
             {

@@ -181,17 +181,17 @@ public class ORMHelper
 
         if (ds.Tables[0].Rows.Count > 0)
         {
-            string id2 = "";
+            string controlId = "";
 
             var dr = ds.Tables[0].Rows[0];
 
             foreach (Control c in pnl.Controls)
             {
-                id2 = name = c.ClientID;
+                controlId = name = c.ClientID;
 
                 if (c is TextBox)
                 {
-                    if (!excludeID.Contains(";" + id2 + ";"))
+                    if (!excludeID.Contains(";" + controlId + ";"))
                     {
                         var txt = ((TextBox)c);
                         if (name.StartsWith("dt_"))
@@ -217,7 +217,7 @@ public class ORMHelper
 
                 if (c is DropDownList)
                 {
-                    if (!excludeID.Contains(";" + id2 + ";"))
+                    if (!excludeID.Contains(";" + controlId + ";"))
                     {
                         if (name.StartsWith("ddl_"))
                         {
@@ -237,7 +237,7 @@ public class ORMHelper
 
                 if (c is RadioButtonList)
                 {
-                    if (!excludeID.Contains(";" + id2 + ";"))
+                    if (!excludeID.Contains(";" + controlId + ";"))
                     {
                         if (name.StartsWith("rbl_"))
                         {
@@ -282,17 +282,17 @@ public class ORMHelper
 
         if (ds.Tables[0].Rows.Count > 0)
         {
-            string id2 = "";
+            string controlId = "";
 
             var dr = ds.Tables[0].Rows[0];
 
             foreach (Control c in pnl.Controls)
             {
-                id2 = name = c.ClientID;
+                controlId = name = c.ClientID;
 
                 if (c is Label)
                 {
-                    if (!excludeID.Contains(";" + id2 + ";"))
+                    if (!excludeID.Contains(";" + controlId + ";"))
                     {
                         var txt = ((Label)c);
                         if (name.StartsWith("dt_"))

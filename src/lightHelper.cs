@@ -11,15 +11,15 @@ public class LightHelper
     /// <param name="IsClosed"></param>
     /// <param name="planStartDate"></param>
     /// <param name="planEndDate"></param>
-    /// <param name="actureStartDate"></param>
-    /// <param name="actureEndDate"></param>
+    /// <param name="actualStartDate"></param>
+    /// <param name="actualEndDate"></param>
     /// <returns></returns>
-    public static string GetCurrentPlanStatus(object IsClosed, object planStartDate, object planEndDate, object actureStartDate, object actureEndDate)
+    public static string GetCurrentPlanStatus(object IsClosed, object planStartDate, object planEndDate, object actualStartDate, object actualEndDate)
     {
         DateTime PlanStartDate = DateTime.Parse(planStartDate.ToString());
         DateTime PlanEndDate = DateTime.Parse(planEndDate.ToString());
-        DateTime ActureStartDate = DateTime.Parse(actureStartDate.ToString());
-        DateTime ActureEndDate = DateTime.Parse(actureEndDate.ToString());
+        DateTime ActualStartDate = DateTime.Parse(actualStartDate.ToString());
+        DateTime ActualEndDate = DateTime.Parse(actualEndDate.ToString());
         string IsClose = IsClosed.ToString();
 
         if (IsClose == "1")
@@ -36,9 +36,9 @@ public class LightHelper
 
         
 
-        if (PlanEndDate.Year != 1900 && ActureEndDate.Year != 1900)
+        if (PlanEndDate.Year != 1900 && ActualEndDate.Year != 1900)
         {
-            if (PlanEndDate < ActureEndDate)
+            if (PlanEndDate < ActualEndDate)
             {
                 return "<img src='images/red.jpg' alt='该工程延期' />";
             }

@@ -3,7 +3,7 @@ using System;
 public class ModelTools
 {
     //拷贝model
-    public static void CopyModel(object target, object source, string exclud)
+    public static void CopyModel(object target, object source, string exclude)
     {
 
         Type tt = target.GetType();
@@ -19,7 +19,7 @@ public class ModelTools
             {
                 if (pT.CanWrite)
                 {
-                    if ((pS.Name != "id") && (pS.Name != "guid") && (pS.Name != "guid2") && (pS.Name != "createdate") && (pS.Name != exclud))
+                    if ((pS.Name != "id") && (pS.Name != "guid") && (pS.Name != "guid2") && (pS.Name != "createdate") && (pS.Name != exclude))
                     {
                         pT.SetValue(target, pS.GetValue(source));
                     }

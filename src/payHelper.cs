@@ -31,13 +31,13 @@ update sln_lists set remainprice=bidprice-@total where pid=@pid";
     /// </summary>
     /// <param name="money"></param>
     /// <returns></returns>
-    public static string FormatMoney(string money,bool showShape=true)
+    public static string FormatMoney(string money,bool showSymbol=true)
     {
         System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.CultureInfo("zh-CN", false).NumberFormat;
         if (money==null || money == "") money = "0";
         string strMoney = double.Parse(money).ToString("c0", numberFormat);
 
-        if (showShape)
+        if (showSymbol)
         {
             return strMoney;
         }
