@@ -108,7 +108,7 @@ CONVERT(nvarchar(23),planenddate,23) as [end]
                 }
             }
 
-            Response.Write(JsonHelper.DateTableToJson(yearRows));
+            Response.Write(JsonHelper.DataTableToJson(yearRows));
 
 
         }

@@ -43,7 +43,7 @@ namespace mould.mould.ajax
         string strsql="select id, opname,  CONVERT(nvarchar(16),opdate,120) as opdate, filename,filepath from attachments where guid='"+(guid + "").Replace("'", "''")+"' ";
         System.Data.DataSet ds = DBHelper.Instance.ExeDataSet(strsql);
 
-        string json = JsonHelper.DateTableToJson(ds.Tables[0]);
+        string json = JsonHelper.DataTableToJson(ds.Tables[0]);
         Response.Write(json);
 
         }
