@@ -243,7 +243,7 @@ values(@foldername, @parentid,@orderid,@note,@types,@tabid
 
     public static int isFolderExists(string folderName = "投标项目",int parentId = 0)
     {
-        //判断是否存在文件夹39
+        //判断是否存在文件夹
         
         string sql = " select  id from edoc_folder where foldername=@foldername and parentid=" + parentId +" and isdelete=0 ";        
         SqlParameter[] prams = { new SqlParameter("@foldername", folderName ?? "") };
