@@ -27,7 +27,7 @@ public partial class DtHelper
         }
     }
 
-    public static string FormatDt2(object dt)
+    public static string FormatDtMonthDay(object dt)
     {
         if (dt.ToString() == "")
         {
