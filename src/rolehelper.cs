@@ -51,14 +51,14 @@ public class RoleHelper
         }
         else
         {
-            string[] Role = MyRole.ToLower().Split(';');
-            string[] val = SearchRole.ToLower().Split(';');
+            string[] myRoles = MyRole.ToLower().Split(';');
+            string[] searchRoles = SearchRole.ToLower().Split(';');
 
-            foreach (string myrole in Role)
+            foreach (string myrole in myRoles)
             {
                 if (!string.IsNullOrEmpty(myrole))
                 {
-                    foreach (string rolename in val)
+                    foreach (string rolename in searchRoles)
                     {
                         if (myrole == rolename.ToLower())
                         {
